@@ -1,0 +1,99 @@
+namespace Bravinix.ProjectObjectModel {
+    using System.Xml.Serialization;
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class mapMenuCondition
+    {
+        
+        private string fieldField;
+        
+        private string datasourceField;
+        
+        private string datatableField;
+        
+        private string valueField;
+        
+        private mapOperators operatorField;
+        
+        private string wngField;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string field
+        {
+            get
+            {
+                return this.fieldField;
+            }
+            set
+            {
+                this.fieldField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string datasource
+        {
+            get
+            {
+                return this.datasourceField;
+            }
+            set
+            {
+                this.datasourceField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string datatable
+        {
+            get
+            {
+                return this.datatableField;
+            }
+            set
+            {
+                this.datatableField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string value
+        {
+            get
+            {
+                return this.valueField;
+            }
+            set
+            {
+                this.valueField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public mapOperators @operator
+        {
+            get
+            {
+                return this.operatorField;
+            }
+            set
+            {
+                this.operatorField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string wng
+        {
+            get
+            {
+                return this.wngField;
+            }
+            set
+            {
+                this.wngField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Xml.Serialization;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using Bravinix.ProjectObjectModel;
+
+namespace MAPClient
+{
+	public class XmlUtils
+	{
+		public static string getXMLToSend<T>(T data)
+		{
+            XmlSerializer Sidj;
+            Sidj = XmlSerializer.FromTypes(new Type[] { typeof(T) })[0];
+            StringWriter myWriter = new StringWriter();
+            Sidj.Serialize(myWriter, data);
+            return myWriter.GetStringBuilder().ToString();
+		}
+        
+        public static void writeXML<T>(T data, Stream outStream)
+		{
+            XmlSerializer Sidj;
+            Sidj = XmlSerializer.FromTypes(new Type[] { typeof(T) })[0];
+            Sidj.Serialize(outStream, data);
+		}
+        
+		public static T loadFromXMLStream<T>(Stream strm)
+		{
+			try
+			{
+				XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+				T result = (T) serializer.Deserialize(strm);
+				return result;
+			}
+			finally
+			{
+				strm.Close();
+			}
+		}
+
+		public static T loadFromXML<T>(string data)
+		{
+			TextReader reader = new StringReader(data);
+			XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+			T result = (T) serializer.Deserialize(reader);
+			return result;
+
+		}
+
+		public static T loadFromXmlFile<T>(string xmlDataFileName)
+		{
+				FileStream stream = null;
+		
+				try
+				{
+					stream = new FileStream( xmlDataFileName, FileMode.Open );
+					XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+					T result = (T) serializer.Deserialize(stream);
+					return result;
+				}
+				finally
+				{
+					if( stream != null )
+						stream.Close();
+				}
+		}
+	}
+}
