@@ -8,8 +8,6 @@ namespace Bravinix.Utils
 	using System.Diagnostics;
 	using System.Windows.Forms;
 	using Microsoft.Win32;
-	using Infragistics.Win;
-	using Infragistics.Win.AppStyling;
     using System.Collections.Generic;
     using System.Threading;
 
@@ -17,7 +15,6 @@ namespace Bravinix.Utils
     using log4net.Appender;
     using log4net.Layout;
     using log4net.Repository.Hierarchy;
-    using Infragistics.Win.Misc;
     using log4net.Core;
     using log4net.Config;
 

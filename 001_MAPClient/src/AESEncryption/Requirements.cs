@@ -30,6 +30,32 @@ namespace AESEncryption
             byte[] decryptedData = ms.ToArray();
             return decryptedData;
         }
+
+        /// <summary>
+        /// Text form of encrypted project files, keys and password fields: base64 of the UTF-8
+        /// text encrypted with the default key and IV.
+        /// </summary>
+        public static string encrypt2(string clearText)
+        {
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(clearText);
+            return Convert.ToBase64String(Encrypt(data, EncryptionParams.defaultKey, EncryptionParams.defaultIV));
+        }
+
+        /// <summary>
+        /// Returns "" for text that encrypt2 did not write.
+        /// </summary>
+        public static string decrypt2(string cipherText)
+        {
+            try
+            {
+                byte[] data = Convert.FromBase64String(cipherText.Trim());
+                return System.Text.Encoding.UTF8.GetString(Decrypt(data, EncryptionParams.defaultKey, EncryptionParams.defaultIV));
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
     }
    public class EncryptionParams
    {

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Bravinix.Utils
 {
     public class Misc 
@@ -8,6 +11,23 @@ namespace Bravinix.Utils
         public static bool IsEmpty(string[] x)
         {
             return x == null || x.Length==0;
+        }
+
+        /// <summary>
+        /// Reads "name=value" lines; blank lines and lines starting with # are skipped.
+        /// </summary>
+        public static Dictionary<string, string> parseProperties(string text)
+        {
+            Dictionary<string, string> dict = new Dictionary<string, string>();
+            foreach (string line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string l = line.Trim();
+                int eq = l.IndexOf('=');
+                if (l.StartsWith("#") || eq < 0)
+                    continue;
+                dict[l.Substring(0, eq).Trim()] = l.Substring(eq + 1).Trim();
+            }
+            return dict;
         }
       
     }
