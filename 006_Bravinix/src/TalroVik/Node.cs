@@ -1139,6 +1139,7 @@ namespace Bravinix.TalroVik
         private Value Print(WorkSpace ws)
         {
             Node _node = child[0];
+            ws.print(_node.exec(ws).ToString());
             return new Value();
         }
 
