@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 using System.Globalization;
+using Lua511;
 
 namespace LuaInterfaceLite {
     public abstract class Proxy {

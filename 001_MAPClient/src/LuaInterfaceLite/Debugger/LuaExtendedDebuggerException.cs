@@ -7,7 +7,7 @@ namespace LuaInterfaceLite.Debugger
     /// <summary>
     /// Exception type raised by the extended Lua debugger, with the standard three constructors.
     /// </summary>
-    class LuaExtendedDebuggerException : ApplicationException
+    public class LuaExtendedDebuggerException : ApplicationException
     {
         public LuaExtendedDebuggerException()
         {

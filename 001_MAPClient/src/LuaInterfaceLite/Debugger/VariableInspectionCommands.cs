@@ -216,23 +216,24 @@ namespace LuaInterfaceLite.Debugger {
         public override string DoExecute(LuaDebugger debugger, LuaDebug debug) {
             string result = string.Empty;
             try {
+                object value = null;
                 // Args[1] is lowercased, so "N" and "n" are treated the same.
                 switch (Info.Args[1].ToLower()) {
                     case "nil":
                         break;
                     case "s":
-                        string text = Info.Args[2];
+                        value = Info.Args[2];
                         break;
                     case "b":
-                        bool.Parse(Info.Args[2]);
+                        value = bool.Parse(Info.Args[2]);
                         break;
                     case "n":
-                        double.Parse(Info.Args[2]);
+                        value = double.Parse(Info.Args[2]);
                         break;
                     default:
-                        result = "E|Invalid Value Type";
-                        break;
+                        return "E|Invalid Value Type";
                 }
+                debugger.SetLocalVar(debug, Info.Args[0], value);
             } catch (Exception e) {
                 result = "E|Invalid Value";
                 System.Diagnostics.Trace.WriteLine(e.Message);

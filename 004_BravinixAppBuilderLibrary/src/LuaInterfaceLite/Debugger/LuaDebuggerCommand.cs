@@ -18,7 +18,41 @@ namespace LuaInterfaceLite.Debugger
         public const char SEPARATOR = '|';
         private CommandInfo m_Info;
 
+        public LuaDebuggerCommand(LuaDebugger debugger)
+        {
+        }
+
         #region Public Methods
+
+        /// <summary>
+        /// The command as last parsed by Accepts.
+        /// </summary>
+        public CommandInfo Info
+        {
+            get { return m_Info; }
+        }
+
+        public bool OnlyWhileRunning
+        {
+            get { return (bool)GetCommandInfo("OnlyWhileRunning"); }
+        }
+
+        /// <summary>
+        /// Runs the command; an error comes back as the reply "E|message".
+        /// </summary>
+        public string Execute(LuaDebugger debugger, LuaDebug debug)
+        {
+            try
+            {
+                return DoExecute(debugger, debug);
+            }
+            catch (Exception ex)
+            {
+                return "E|" + ex.Message;
+            }
+        }
+
+        public abstract string DoExecute(LuaDebugger debugger, LuaDebug debug);
 
         public virtual string CommandName
         {
@@ -57,6 +91,8 @@ namespace LuaInterfaceLite.Debugger
                         return attr.CommandName;
                     case "CommandArgsNumber":
                         return attr.CommandArgsNumber;
+                    case "OnlyWhileRunning":
+                        return attr.OnlyWhileRunning;
                 }
                 throw new LuaExtendedDebuggerException(
                     "AttributeName not found or invalid: " + attributeName);
