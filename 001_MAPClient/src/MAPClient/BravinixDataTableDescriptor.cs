@@ -164,6 +164,14 @@ namespace MAPClient
         {
             return this.pk;
         }
+
+        /// <summary>
+        /// The column a row is labelled by: its primary key, as BravinixDataRow.ToString shows it.
+        /// </summary>
+        public String getLabelField()
+        {
+            return this.pk;
+        }
         public void addDetailDescriptor(String name, BravinixDataTableDescriptor detailDescriptor)
         {
             detailsDescriptors.Add(name, detailDescriptor);

@@ -1,7 +1,6 @@
 using System;
 
 
-using LuaInterfaceLiteCe;
 
 using MAPClient;
 

@@ -1,8 +1,6 @@
 using System;
-using Symbol.Collections;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
-using Kowal.json;
 
 namespace MAPClient
 {

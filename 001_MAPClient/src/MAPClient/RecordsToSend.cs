@@ -45,7 +45,7 @@ namespace MAPClient
 		    StringBuilder res = new StringBuilder(); 
 		    foreach (String pk in pks)
 		    {
-			    res.Append("<pk value=\"").Append(pk).Append("</pk\"");
+			    res.Append("<pk value=\"").Append(pk).Append("\"/>");
 		    }
 		    if (res.Length>0)
 		    {

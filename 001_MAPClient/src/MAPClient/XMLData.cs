@@ -5,10 +5,6 @@ namespace MAPClient {
     using System.Text;
     using ComponentAce.Compression.Libs.zlib;
     using Bravinix.ProjectObjectModel;
-    using Core.Data;
-	using Core.IO;
-    using Bravinix.ProjectObjectModel.IO;
-    using Bravinix.ProjectObjectModel.Types;
 
     /// <summary>
     /// Holds one bundle: the XML content, sent compressed, plus named binary blobs. send writes the
@@ -265,10 +261,11 @@ namespace MAPClient {
                 os.Write(zippedXML);
 
                 // The checksum covers the compressed bytes, not the plain XML, and is written as
-                // decimal digits.
+                // decimal digits after their length, as ReadString reads it.
                 Adler32 crc = new Adler32();
                 crc.reset();
                 crc.update(zippedXML);
+                os.Write(System.Net.IPAddress.NetworkToHostOrder((short)crc.getValue().ToString().Length));
                 os.Write(crc.getValue().ToString().ToCharArray());
 
                 //write each of the blobs
@@ -276,8 +273,8 @@ namespace MAPClient {
                 {
                     byte[] blob = getBlobs()[name];
 
-                    // Each blob entry: id 2, name length, name, data length, data, then its
-                    // Adler-32 as decimal text.
+                    // Each blob entry: id 2, name length, name, data length, data, then the
+                    // length of its Adler-32 as decimal text and that text.
                     os.Write(System.Net.IPAddress.NetworkToHostOrder(2));//2 for blob
                     os.Write(System.Net.IPAddress.NetworkToHostOrder((short)name.Length));
                     os.Write(name.ToCharArray());
@@ -286,6 +283,7 @@ namespace MAPClient {
 
                     crc = new Adler32();
                     crc.update(blob);
+                    os.Write(System.Net.IPAddress.NetworkToHostOrder((short)crc.getValue().ToString().Length));
                     os.Write(crc.getValue().ToString().ToCharArray());
                 }
 
