@@ -38,7 +38,7 @@ namespace BelmeRia.Multimedia.Audio
             len = new byte[4];
             st.Read(len, 0, 4);
             //Skip
-            st.Position = m_posStart + m_nSize;
+            st.Position = m_posStart + 8 + m_nSize;
         }
 
         /// <summary>

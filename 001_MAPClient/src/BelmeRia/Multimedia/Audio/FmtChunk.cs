@@ -56,8 +56,8 @@ namespace BelmeRia.Multimedia.Audio
             // zero.
             st.Read(len, 0, Math.Min(20,m_nSize));
             m_fmt = new BelmeRia.Win32.WaveFormatEx(len);
-            // Moves to start plus declared size, however much was read.
-            st.Position = m_posStart + m_nSize;
+            // Moves past the 8-byte header and the declared size, however much was read.
+            st.Position = m_posStart + 8 + m_nSize;
         }
 
     }
