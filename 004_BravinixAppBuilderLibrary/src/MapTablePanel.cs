@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
 

@@ -1,14 +1,12 @@
 using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
-using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
 using Bravinix.ProjectObjectModel;
 

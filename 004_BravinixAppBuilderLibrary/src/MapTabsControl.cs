@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win;
 using Bravinix.Utils;
 using System.Data.OleDb;

@@ -1,7 +1,7 @@
 // Stand-in for Infragistics.Win.FormattedLinkLabel: UltraFormattedLinkLabel and UltraFormattedTextEditor on the
 // plain WinForms LinkLabel. A formatted value is shown as its text: <br/> breaks the line, other tags are
 // dropped, entities are decoded and each <a href="..."> becomes a link that opens its address when clicked.
-using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -70,8 +70,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                 StringBuilder text = new StringBuilder();
                 int pos = 0, linkStart = -1;
                 string address = null;
-                System.Collections.Generic.List<LinkArea> areas = new System.Collections.Generic.List<LinkArea>();
-                System.Collections.Generic.List<string> addresses = new System.Collections.Generic.List<string>();
+                List<LinkArea> areas = new List<LinkArea>();
+                List<string> addresses = new List<string>();
                 foreach (Match m in tag.Matches(source))
                 {
                     text.Append(WebUtility.HtmlDecode(source.Substring(pos, m.Index - pos)));
@@ -121,5 +121,14 @@ namespace Infragistics.Win.FormattedLinkLabel
     public class UltraFormattedTextEditor : UltraFormattedLinkLabel
     {
         public bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// The space between the border and the text, the same on both sides.
+        /// </summary>
+        public new Size Padding
+        {
+            get { return new Size(base.Padding.Left, base.Padding.Top); }
+            set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); }
+        }
     }
 }

@@ -210,6 +210,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private ColumnsCollection columns = new ColumnsCollection();
         private UltraGridOverride bandOverride = new UltraGridOverride();
+        private bool colHeadersVisible = true, hidden;
 
         internal UltraGridBand(string key, DataTable table, DataRelation relation, UltraGridBand parentBand)
         {
@@ -217,7 +218,6 @@ namespace Infragistics.Win.UltraWinGrid
             Table = table;
             Relation = relation;
             ParentBand = parentBand;
-            ColHeadersVisible = true;
             foreach (DataColumn dc in table.Columns)
                 columns.Add(new UltraGridColumn(this, dc));
         }
@@ -226,8 +226,8 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridBand ParentBand { get; private set; }
         public ColumnsCollection Columns { get { return columns; } }
         public UltraGridOverride Override { get { return bandOverride; } }
-        public bool ColHeadersVisible { get; set; }
-        public bool Hidden { get; set; }
+        public bool ColHeadersVisible { get { return colHeadersVisible; } set { colHeadersVisible = value; changed(); } }
+        public bool Hidden { get { return hidden; } set { hidden = value; changed(); } }
         public string AddButtonCaption { get; set; }
 
         internal DataTable Table { get; private set; }
@@ -251,6 +251,15 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal UltraGrid Grid { get; set; }
 
+        /// <summary>
+        /// A setting of the band or of its columns changed: the rows are shown again.
+        /// </summary>
+        internal void changed()
+        {
+            if (Grid != null)
+                Grid.rebuild();
+        }
+
         internal AllowAddNew allowAddNew()
         {
             return bandOverride.AllowAddNew != AllowAddNew.Default ? bandOverride.AllowAddNew : Grid.DisplayLayout.Override.AllowAddNew;
@@ -267,6 +276,8 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private ColumnHeader header = new ColumnHeader();
         private Appearance cellAppearance;
+        private bool hidden;
+        private int width = 100;
 
         internal UltraGridColumn(UltraGridBand band, DataColumn column)
         {
@@ -274,22 +285,20 @@ namespace Infragistics.Win.UltraWinGrid
             Key = column.ColumnName;
             DataType = column.DataType;
             header.Caption = column.Caption;
-            Width = 100;
         }
 
         public string Key { get; private set; }
         public UltraGridBand Band { get; private set; }
         public Type DataType { get; private set; }
         public ColumnHeader Header { get { return header; } }
-        public bool Hidden { get; set; }
-        public int Width { get; set; }
+        public bool Hidden { get { return hidden; } set { hidden = value; Band.changed(); } }
+        public int Width { get { return width; } set { width = value; Band.changed(); } }
         public ColumnStyle Style { get; set; }
         public Activation CellActivation { get; set; }
         public CellClickAction CellClickAction { get; set; }
         public ButtonDisplayStyle ButtonDisplayStyle { get; set; }
         public ValueList ValueList { get; set; }
         public Appearance CellAppearance { get { return cellAppearance ?? (cellAppearance = new Appearance()); } set { cellAppearance = value; } }
-        public int Index { get { return Band.Columns.IndexOf(this); } }
     }
 
     public class ColumnsCollection : List<UltraGridColumn>
@@ -502,7 +511,6 @@ namespace Infragistics.Win.UltraWinGrid
         public bool IsAddRow { get { return !isTemplate && DataRow.RowState == DataRowState.Detached; } }
         public bool IsDeleted { get { return DataRow.RowState == DataRowState.Deleted || (!isTemplate && DataRow.RowState == DataRowState.Detached && !ParentCollection.pendingAdds().Contains(this)); } }
         public int Index { get { return ParentCollection.rows().IndexOf(this); } }
-        public object ListObject { get { return DataRow; } }
 
         internal DataRow DataRow { get; private set; }
         internal DataGridViewRow Display { get; set; }
@@ -613,11 +621,6 @@ namespace Infragistics.Win.UltraWinGrid
         public int IndexOf(string key)
         {
             return FindIndex(delegate(UltraGridCell c) { return c.Column.Key == key; });
-        }
-
-        public bool Exists(string key)
-        {
-            return IndexOf(key) != -1;
         }
     }
 
@@ -759,7 +762,7 @@ namespace Infragistics.Win.UltraWinGrid
             ScrollBars = ScrollBars.None;
             SelectionMode = DataGridViewSelectionMode.CellSelect;
             MultiSelect = false;
-            EditMode = DataGridViewEditMode.EditOnEnter;
+            EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             BackgroundColor = SystemColors.Window;
             ShowCellToolTips = false;
             ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
@@ -777,9 +780,10 @@ namespace Infragistics.Win.UltraWinGrid
         private List<BandGrid> blocks = new List<BandGrid>();
         private bool rebuildPending, rebindPending, showing;
         private ContextMenuStrip dropDown;
+        private MethodInvoker waiting;
         private UltraGridCell activeCell;
         private UltraGridRow activeRow;
-        private UltraGridCell hotCell, textEditCell;
+        private UltraGridCell textEditCell;
         internal UltraGridCell editCell, dropDownCell;
         internal object editValue;
         internal string editText;
@@ -939,12 +943,23 @@ namespace Infragistics.Win.UltraWinGrid
                 showCell(row.Cells[e.Column.ColumnName]);
         }
 
+        /// <summary>
+        /// Runs the action once the current event is done, or once the grid is first shown.
+        /// </summary>
         private void later(MethodInvoker action)
         {
             if (IsHandleCreated)
                 BeginInvoke(action);
             else
-                action();
+                waiting += action;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (waiting != null)
+                BeginInvoke(waiting);
+            waiting = null;
         }
 
         /// <summary>
@@ -1028,6 +1043,11 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (editCell == cell)
                 editCell = null;
+            if (Equals(cell.Value, value ?? DBNull.Value))
+            {
+                showCell(cell);
+                return;
+            }
             if (BeforeCellUpdate != null)
             {
                 BeforeCellUpdateEventArgs args = new BeforeCellUpdateEventArgs(cell, value);
@@ -1070,7 +1090,6 @@ namespace Infragistics.Win.UltraWinGrid
             UltraGridCell cell = editCell;
             object value = editValue;
             editCell = null;
-            Console.WriteLine("DEBUGCOMMIT " + Environment.StackTrace);
             try
             {
                 if (value is string && cell.Column.DataType != typeof(string) && cell.Column.DataType != typeof(object))
@@ -1125,10 +1144,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         protected override void OnLeave(EventArgs e)
         {
-            if (showing)
-                return;
-            closeDropDown();
-            activate(null, null);
+            if (!showing)
+            {
+                closeDropDown();
+                activate(null, null);
+            }
             base.OnLeave(e);
         }
 
@@ -1322,6 +1342,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         private int endBlock(BandGrid block)
         {
+            block.CurrentCell = null;
             int height = block.ColumnHeadersVisible ? block.ColumnHeadersHeight : 0;
             foreach (DataGridViewRow r in block.Rows)
                 height += r.Height;
@@ -1420,13 +1441,20 @@ namespace Infragistics.Win.UltraWinGrid
             }
             else if (style == ColumnStyle.DropDownList || style == ColumnStyle.DropDown || style == ColumnStyle.DropDownValidate)
                 showDropDown(cell);
+            else
+                ((DataGridView)sender).BeginEdit(true);
         }
 
         private void block_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             UltraGridCell cell = cellAt((DataGridView)sender, e.ColumnIndex, e.RowIndex);
-            ActiveCell = cell;
             textEditCell = null;
+            if (showing)
+            {
+                e.Cancel = true;
+                return;
+            }
+            ActiveCell = cell;
             if (cell.effectiveStyle() != ColumnStyle.Edit || !cell.editable())
             {
                 e.Cancel = true;
@@ -1481,8 +1509,7 @@ namespace Infragistics.Win.UltraWinGrid
                 MouseEnterElement(this, new UIElementEventArgs(new HeaderUIElement(rect, ((BandGrid)view).Band.Columns[view.Columns[e.ColumnIndex].Name])));
                 return;
             }
-            hotCell = cellAt(view, e.ColumnIndex, e.RowIndex);
-            MouseEnterElement(this, new UIElementEventArgs(new CellUIElement(rect, hotCell)));
+            MouseEnterElement(this, new UIElementEventArgs(new CellUIElement(rect, cellAt(view, e.ColumnIndex, e.RowIndex))));
         }
 
         private void block_CellMouseLeave(object sender, DataGridViewCellEventArgs e)

@@ -89,6 +89,7 @@ namespace Infragistics.Win.UltraWinListView
         private UltraListViewSettingsList viewSettingsList = new UltraListViewSettingsList();
         private ScrollBarLook scrollBarLook = new ScrollBarLook();
         private AppearanceHolder appearance;
+        private UltraListViewStyle view;
 
         public new event ItemSelectionChangedEventHandler ItemSelectionChanged;
 
@@ -96,7 +97,7 @@ namespace Infragistics.Win.UltraWinListView
         {
             items = new UltraListViewItemsCollection(base.Items);
             itemSettings = new UltraListViewItemSettings(this);
-            base.View = System.Windows.Forms.View.List;
+            View = UltraListViewStyle.List;
         }
 
         public new UltraListViewItemsCollection Items { get { return items; } }
@@ -107,8 +108,12 @@ namespace Infragistics.Win.UltraWinListView
 
         public new UltraListViewStyle View
         {
-            get { return (UltraListViewStyle)Enum.Parse(typeof(UltraListViewStyle), base.View == System.Windows.Forms.View.LargeIcon ? "Icons" : base.View == System.Windows.Forms.View.Tile ? "Tiles" : base.View.ToString()); }
-            set { base.View = value == UltraListViewStyle.Details ? System.Windows.Forms.View.Details : value == UltraListViewStyle.List ? System.Windows.Forms.View.List : value == UltraListViewStyle.Tiles ? System.Windows.Forms.View.Tile : System.Windows.Forms.View.LargeIcon; }
+            get { return view; }
+            set
+            {
+                view = value;
+                base.View = value == UltraListViewStyle.Details ? System.Windows.Forms.View.Details : value == UltraListViewStyle.List ? System.Windows.Forms.View.List : value == UltraListViewStyle.Tiles ? System.Windows.Forms.View.Tile : System.Windows.Forms.View.LargeIcon;
+            }
         }
 
         public new UIElementBorderStyle BorderStyle

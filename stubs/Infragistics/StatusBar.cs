@@ -1,8 +1,7 @@
 // Stand-in for Infragistics.Win.UltraWinStatusBar: UltraStatusBar on the plain WinForms StatusStrip, its text
 // panels (status labels) and progress panels (progress bars).
-using System;
-using System.ComponentModel;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinStatusBar

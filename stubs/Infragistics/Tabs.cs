@@ -55,21 +55,25 @@ namespace Infragistics.Win.UltraWinTabControl
         private bool visible = true, enabled = true;
         private Appearance appearance, activeAppearance;
         private EventHandler repaint;
+        private int fixedWidth;
 
         public UltraTab()
         {
             repaint = delegate { if (owner != null) owner.Invalidate(); };
         }
 
-        public UltraTab(string key, string text) : this()
-        {
-            Key = key;
-            Text = text;
-        }
-
         public string Key { get; set; }
         public object Tag { get; set; }
-        public int FixedWidth { get; set; }
+        public int FixedWidth
+        {
+            get { return fixedWidth; }
+            set
+            {
+                fixedWidth = value;
+                if (owner != null)
+                    owner.sync();
+            }
+        }
         public UltraTabControl TabControl { get { return owner; } }
         public int Index { get { return owner == null ? -1 : owner.Tabs.IndexOf(this); } }
         public Appearance Appearance { get { return appearance ?? (Appearance = new Appearance()); } set { appearance = watch(appearance, value); } }
@@ -141,8 +145,6 @@ namespace Infragistics.Win.UltraWinTabControl
             }
         }
 
-        public bool Active { get { return Selected; } set { Selected = value; } }
-
         internal void setOwner(UltraTabControl value)
         {
             owner = value;
@@ -180,12 +182,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
         public UltraTab Add()
         {
-            return Add(null, "");
-        }
-
-        public UltraTab Add(string key, string text)
-        {
-            UltraTab tab = new UltraTab(key, text);
+            UltraTab tab = new UltraTab();
             AddRange(new UltraTab[] { tab });
             return tab;
         }
@@ -255,7 +252,16 @@ namespace Infragistics.Win.UltraWinTabControl
         public UltraTabsCollection Tabs { get { return tabs; } }
         public List<Control> SharedControls { get { return sharedControls; } }
         public UltraTabSharedControlsPage SharedControlsPage { get { return sharedControlsPage; } set { sharedControlsPage = value; placeSharedControls(); } }
-        public new Appearance Appearance { get { return appearance ?? (Appearance = new Appearance()); } set { appearance = value; Invalidate(); } }
+        public new Appearance Appearance
+        {
+            get { return appearance ?? (Appearance = new Appearance()); }
+            set
+            {
+                appearance = value;
+                appearance.Changed += delegate { Invalidate(); };
+                Invalidate();
+            }
+        }
         public Appearance ActiveTabAppearance { get; set; }
         public Appearance SelectedTabAppearance { get; set; }
         public Appearance TabHeaderAreaAppearance { get; set; }
@@ -351,6 +357,12 @@ namespace Infragistics.Win.UltraWinTabControl
             {
                 syncing = false;
             }
+            // Tabs of a set width are all drawn as wide as the widest of them.
+            int width = 0;
+            foreach (UltraTab tab in tabs)
+                width = Math.Max(width, tab.Visible ? tab.FixedWidth : 0);
+            if (width > 0)
+                TabSize = new Size(width, 0);
             selectionChanged();
         }
 
@@ -426,7 +438,7 @@ namespace Infragistics.Win.UltraWinTabControl
             UltraTab tab = page == null ? null : page.Tab;
             bool selected = e.Index == SelectedIndex;
             Appearance look = tab == null ? null : selected && tab.ActiveAppearance.BackColor != Color.Empty ? tab.ActiveAppearance : tab.Appearance;
-            Color back = look != null && look.BackColor != Color.Empty ? look.BackColor : appearance != null && appearance.BackColor != Color.Empty ? appearance.BackColor : SystemColors.Control;
+            Color back = look != null && look.BackColor != Color.Empty ? look.BackColor : appearance != null && appearance.BackColor != Color.Empty ? appearance.BackColor : selected ? SystemColors.Window : SystemColors.Control;
             Color fore = tab != null && !tab.Enabled ? SystemColors.GrayText : look != null && look.ForeColor != Color.Empty ? look.ForeColor : SystemColors.ControlText;
             Font font = look == null ? Font : look.getFont(Font);
             using (Brush brush = new SolidBrush(back))

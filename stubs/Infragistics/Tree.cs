@@ -193,13 +193,6 @@ namespace Infragistics.Win.UltraWinTree
             leftImages = new ImagesCollection(this);
         }
 
-        public UltraTreeNode(string key, string text) : this()
-        {
-            Name = key;
-            Text = text;
-        }
-
-        public string Key { get { return Name; } set { Name = value; } }
         public new TreeNodesCollection Nodes { get { return nodes; } }
         public new UltraTreeNode Parent { get { return (UltraTreeNode)base.Parent; } }
         public ImagesCollection LeftImages { get { return leftImages; } }
@@ -276,6 +269,16 @@ namespace Infragistics.Win.UltraWinTree
 
         public void BringIntoView()
         {
+            EnsureVisible();
+        }
+
+        /// <summary>
+        /// Scrolls the node into view, with its shown children below it when includeChildren is set.
+        /// </summary>
+        public void BringIntoView(bool includeChildren)
+        {
+            if (includeChildren && IsExpanded && base.Nodes.Count > 0)
+                base.Nodes[base.Nodes.Count - 1].EnsureVisible();
             EnsureVisible();
         }
 

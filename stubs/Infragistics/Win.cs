@@ -2,7 +2,6 @@
 // FontData, the shared enums, ValueList and the UI element events. An Appearance holds the colours, font,
 // image and alignment a control shows; the stand-in controls apply it to their plain WinForms base.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
