@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Bravinix.ProjectObjectModel;
-using Bravinix.DataAccess;
-using Bravinix.Controls;
-using Bravinix.ModelService;
 using Bravinix.DataRecordModel;
-using MAPClient.Synch;
-using MAPClient.TalroVikActions;
 using Bravinix.TalroVik;
 using System.Reflection;
 using System.Windows.Forms;

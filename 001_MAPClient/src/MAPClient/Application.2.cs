@@ -274,7 +274,7 @@ namespace MAPClient
             DialogResult result = dialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                byte[] imgData = ImageReader.ReadFully(dialog.FileName);
+                byte[] imgData = Utils.ReadFullyFile(dialog.FileName);
                 if (imgData != null)
                 {
                     setValue(imgData);
@@ -636,15 +636,25 @@ namespace MAPClient
     }
 
 	/// <summary>
-	/// Lets a field reach its sibling fields by name and read the current data row.
+	/// The fields of a screen (BravinixPanelScreen): lets a field reach its sibling fields by name,
+	/// read the current data row and report a change.
 	/// </summary>
-	public interface FieldListInterface
+	public interface ScreenFieldList
 	{
 		ScreenFieldInterface getBravinixField(string fieldName);
 		BravinixDataRow getDataRow();
-		bool getFieldschanged();
+		bool getAnyFieldChanged();
 		void setFieldschanged(bool val);
-		String getDataLabel(String labelfield);
+		void addElement(ScreenFieldInterface field, String name);
+		ScreenFieldInterface fieldAt(int i);
+		void fieldChanged(Control field, int context);
+		AppInstance getAppInstance();
+		ScreenFieldInterface getField(String name);
+		BravinixGrid getParentGrid();
+		BravinixDataRow getParentGridRow();
+		void processFieldChanged(ScreenFieldInterface bravinixField);
+		bool saveRecord();
+		void setInhibitFieldChanges(bool val);
 	}
 
 }

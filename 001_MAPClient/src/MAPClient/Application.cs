@@ -7,8 +7,6 @@ using System.Text;
 
 using MAPClient;
 
-using Microsoft.WindowsMobile.Status;
-using Microsoft.WindowsMobile.PocketOutlook;
 using Microsoft.Win32; 
 
 using LuaInterfaceLite;

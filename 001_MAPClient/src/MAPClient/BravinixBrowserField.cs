@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
-using Bravinix.ExceptionObjectModel;
 using Bravinix.ProjectObjectModel;
 using Bravinix.TalroVik;
-using OpenNETCF.Net;
 
 namespace MAPClient
 {

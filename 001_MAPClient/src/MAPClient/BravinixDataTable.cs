@@ -1057,11 +1057,10 @@ public class BravinixDataTable : LuaBindable
 		bool dorecord;
 		
 		// A row that exists on the server and was deleted locally is sent as a pk with a deleted
-		// flag only; no fields are added and the opening tag is left unclosed here, and the detail
-		// loop below can still append to it.
+		// flag only; no fields are added, and the detail loop below can still append to it.
 		if (!(bravinixDataRow.isNewRecord()) && bravinixDataRow.isDeleted())
 		{// only pk is synched if already exists and has been deleted on client
-			XMLRecordNode.Append(" deleted=\"true\"");
+			XMLRecordNode.Append(" deleted=\"true\">");
 			dorecord = true;
 		}
 		else {

@@ -5,13 +5,11 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
 using LuaInterfaceLite;
 using Bravinix.ProjectObjectModel;
 using Bravinix.TalroVik;
 using MAPClient;
 using System.Reflection;
-using BarCodeInterface;
 using MAPClient.BarcodeInterface;
 
 namespace MAPClient {

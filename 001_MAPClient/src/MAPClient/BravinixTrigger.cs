@@ -5,13 +5,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Bravinix.TalroVik;
-using Bravinix.TalroVik.TalroVikInterface;
 
 
-using Col_ColObj = Bravinix.ProjectObjectModel.ColumnCollection;
 using MAPClient.BarCodeListeners;
 using System.Text;
-using Microsoft.WindowsCE.Forms;
 
 namespace MAPClient
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OpenNETCF.Windows.Forms;
 
-using MapSupport;
 using System.Threading;
 
 namespace MAPClient

@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using MapSupport;
 
-using OpenNETCF.Windows.Forms;
-using OpenNETCF.WindowsCE.Forms;
 
 namespace MAPClient
 {

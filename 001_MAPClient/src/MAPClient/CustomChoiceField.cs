@@ -1,5 +1,4 @@
 using System;
-using Wings;
 using Bravinix.ProjectObjectModel;
 
 using System.ComponentModel;

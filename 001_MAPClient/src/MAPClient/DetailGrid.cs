@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
-using Bravinix.ExceptionObjectModel;
 using Bravinix.ProjectObjectModel;
 
 namespace MAPClient

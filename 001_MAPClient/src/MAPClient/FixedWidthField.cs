@@ -7,8 +7,6 @@ namespace MAPClient
 
     using Bravinix.ProjectObjectModel;
 
-    using OpenNETCF.Drawing;
-    using OpenNETCF.Windows.Forms;
 
     /// <summary>
     /// Wraps either an editable BravinixTextBox or a read-only FixedWidthLabelField, never both at

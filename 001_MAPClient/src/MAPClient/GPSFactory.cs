@@ -1,5 +1,4 @@
 using System;
-using OpenNETCF.Win32;
 using GPSDLL;
 using System.Reflection;
 

@@ -2,7 +2,6 @@ using System;
 using GPSDLL; 
 using System.Threading; 
 using Bravinix.ProjectObjectModel; 
-using OpenNETCF.WindowsCE; 
 
 namespace MAPClient 
 { 

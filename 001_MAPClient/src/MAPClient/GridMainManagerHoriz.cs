@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using OpenNETCF.Windows.Forms;
 using System.Collections.Generic;
 using Bravinix.ProjectObjectModel;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using net.sf.jremoting;
 
-using MineZaUtil;
 using Bravinix.ProjectObjectModel;
 
 namespace MAPClient

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Bravinix.ProjectObjectModel;
-using Bravinix.Client.MAPActions;
 
 namespace MAPClient
 {

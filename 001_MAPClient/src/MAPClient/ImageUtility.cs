@@ -259,7 +259,7 @@ namespace MAPClient
                 Bitmap img = null;
                 try
                 {
-                    img = new Bitmap(rect.Width, rect.Height, bitmap.PixelFormat);
+                    img = new Bitmap(rect.Width, rect.Height, (System.Drawing.Imaging.PixelFormat)bitmap.PixelFormat);
                 }
                 catch (OutOfMemoryException)
                 {
@@ -268,7 +268,7 @@ namespace MAPClient
                 }
 
                 System.Threading.Thread.Sleep(100);
-                System.Drawing.Imaging.BitmapData _bmpData = img.LockBits(new Rectangle(0, 0, img.Width, img.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, bitmap.PixelFormat);
+                System.Drawing.Imaging.BitmapData _bmpData = img.LockBits(new Rectangle(0, 0, img.Width, img.Height), System.Drawing.Imaging.ImageLockMode.WriteOnly, (System.Drawing.Imaging.PixelFormat)bitmap.PixelFormat);
                 // Keeps the start of the locked memory, because the loop moves bitmap.Scan0 and
                 // UnlockBits needs the original pointer.
                 IntPtr _p1 = new IntPtr(bitmap.Scan0.ToInt32());

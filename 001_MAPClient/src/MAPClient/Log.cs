@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
-using Microsoft.WindowsMobile.Forms;
 using System.Windows.Forms;
 using System.Threading;
 

@@ -9,7 +9,7 @@ namespace MAPClient
 	/// closes; when checkServer is set the dialog stays open while a background thread verifies the
 	/// login.
 	/// </summary>
-	public class LoginScreen : System.Windows.Forms.Form
+	public class PasswordPopupScreen : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
 
@@ -131,12 +131,20 @@ namespace MAPClient
 		/// </summary>
 		private string origUserName = "";
 		
-		public LoginScreen()
+		public PasswordPopupScreen()
 		{
 			InitializeComponent();
 		}
 
-		public LoginScreen(bool checkServer, string titlestr)
+		/// <summary>
+		/// The password prompt of a synch whose login was refused.
+		/// </summary>
+		public PasswordPopupScreen(MapApp mapAppContext, bool checkServer, bool reLogin, bool allowCancel, string titlestr)
+			: this(checkServer, titlestr)
+		{
+		}
+
+		public PasswordPopupScreen(bool checkServer, string titlestr)
 		{
 			InitializeComponent();
 			this.checkServer = checkServer;

@@ -2,7 +2,6 @@ using Bravinix.ProjectObjectModel;
 using System; 
 using System.Drawing; 
 using System.Windows.Forms; 
-using Wings; 
 
 namespace MAPClient 
 { 

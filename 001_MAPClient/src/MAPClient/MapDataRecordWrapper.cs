@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Bravinix.DataRecordModel;
 using LuaInterfaceLite;
 using System.Reflection;
-using Bravinix.DataAccess;
-using Bravinix.Controls;
-using MAPClient.Synch;
 using Bravinix.TalroVik;
 
 namespace MAPClient

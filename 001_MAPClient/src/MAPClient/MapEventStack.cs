@@ -5,11 +5,7 @@ using System.Reflection;
 using System.Collections;
 using System.Net.Mail;
 using System.Net.Sockets;
-using Microsoft.WindowsMobile.Forms;
-using Microsoft.WindowsMobile.PocketOutlook.MessageInterception;
-using Microsoft.WindowsMobile.PocketOutlook;
 using Bravinix.ProjectObjectModel;
-using Microsoft.WindowsMobile.Status;
 using LuaInterfaceLite;
 using Bravinix.DataRecordModel;
 

@@ -4,7 +4,6 @@ using System.Data.SqlTypes;
 using System.Reflection;
 using System.Windows.Forms;
 using MAPClient;
-using OpenNETCF.WindowsCE;
 using Bravinix.ProjectObjectModel;
 
 namespace MAPClient

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using LuaInterfaceLite;
-using ScannerNS;
 using Bravinix.ProjectObjectModel;
-using PDARegistry;
 using System.Reflection;
 namespace MAPClient
 {
@@ -18,21 +16,21 @@ namespace MAPClient
 
   
                 case "GPS_GetLocation":
-                    return (int)MapScreenAction.GPS_GetLocation;
+                    return (int)mapActionTypes.GPS_GetLocation;
                 case "GPS_ShowLocation":
-                    return (int)MapScreenAction.GPS_ShowLocation;
+                    return (int)mapActionTypes.GPS_ShowLocation;
       
                 case "Image_Camera":
-                    return (int)MapScreenAction.Image_Camera;
+                    return (int)mapActionTypes.Image_Camera;
                 case "Image_FromFile":
-                    return (int)MapScreenAction.Image_FromFile;
+                    return (int)mapActionTypes.Image_FromFile;
      
                 case "Media_Record":
-                    return (int)MapScreenAction.Media_Record;
+                    return (int)mapActionTypes.Media_Record;
                   case "Media_Append":
-                    return (int)MapScreenAction.Media_Append;
+                    return (int)mapActionTypes.Media_Append;
                     case "Media_Play":
-                    return (int)MapScreenAction.Media_Play;
+                    return (int)mapActionTypes.Media_Play;
                 
                 default:
                     throw new LuaBridgeException("Field Action not found: " + name);

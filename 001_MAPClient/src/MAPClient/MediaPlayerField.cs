@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
-using Microsoft.WindowsMobile.Status;
 
 namespace MAPClient
 {

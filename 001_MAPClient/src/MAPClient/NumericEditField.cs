@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using OpenNETCF.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 
 namespace MAPClient

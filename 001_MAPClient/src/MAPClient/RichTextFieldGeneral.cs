@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Microsoft.WindowsCE.Forms;
-using Bravinix.ExceptionObjectModel;
 using Bravinix.ProjectObjectModel;
 
 namespace MAPClient
@@ -235,6 +233,15 @@ namespace MAPClient
         }
 
         public override void setChangeListener(EventHandler listener)
+        {
+        }
+
+        public override void RowFieldChanging(BravinixDataRow row, string fieldChanged, RowChangeListeners.ListenTypes type)
+        {
+            setValue(row, false);
+        }
+
+        public override void RowFieldsChangesComplete(BravinixDataRow row)
         {
         }
 

@@ -7,13 +7,13 @@ namespace MAPClient
     public class UpdatePasswordThread
     {
         private Thread reloader;
-	    private LoginScreen screen;
+	    private PasswordPopupScreen screen;
 	    private DataSync datasync;
 
 	    private String username;
 	    private String password;
 
-        public UpdatePasswordThread(LoginScreen screen, String username, String password)
+        public UpdatePasswordThread(PasswordPopupScreen screen, String username, String password)
 	    {
 		    this.screen = screen;
 		    datasync = new DataSync(null, null, true);

@@ -3,7 +3,6 @@ using System.Text;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using OpenNETCF.IO;
 using OpenNETCF.Diagnostics;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsCE.Forms;
@@ -122,6 +121,18 @@ namespace MAPClient
               CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
             private static extern int SystemParametersInfo4Strings(uint uiAction,
               uint uiParam, System.Text.StringBuilder pvParam, uint fWinIni);
+
+            //   Wrapper function to get the platform type string.
+            public static string GetPlatformType()
+            {
+                System.Text.StringBuilder platformStr = new System.Text.StringBuilder(50);
+                if (SystemParametersInfo4Strings((uint)SystemParametersInfoActions.SPI_GETPLATFORMTYPE,
+                    (uint)platformStr.Capacity, platformStr, 0) == 0)
+                {
+                    throw new System.Exception("Error getting platform type.");
+                }
+                return platformStr.ToString();
+            }
 
             //   Wrapper function to get platform and OEM strings.
             public static string GetOemAndPlatformInfo()

@@ -448,6 +448,7 @@ namespace MAPClient
                                       MapApp.getApp().getAppInstance().getAppData(),
                                         listenersNotified, hrd.xmlData, notifyBuffer, true, synchRule.getDeleteAll(), tablesToUpdate, rowsToUpdate);
 
+                    this.synchResult.setRecordsReceived(theseresults.getRecordsReceived());
                     this.synchResult.setDeletedRecords(theseresults.getDeletedRecords());
                     this.synchResult.setUpdatedRecords(theseresults.getUpdatedRecords());
                     this.synchResult.setNewRecords(theseresults.getNewRecords());

@@ -1,3 +1,5 @@
+using PInvoke = MAPClient.Utils.PInvoke;
+
 namespace Platform
 {
     /// <summary>

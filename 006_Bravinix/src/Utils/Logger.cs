@@ -15,6 +15,11 @@ namespace Bravinix.Utils
         {
         }
 
+        public static void log(String line, Exception e)
+        {
+            log(line + e);
+        }
+
         public static void clear()
         {
             try

@@ -629,11 +629,11 @@ namespace Bravinix.TalroVik
 
         private ScreenFieldInterface getField(Value mainscreen, string fieldid)
         {
-            if (!(mainscreen.OVal is MainScreenBase))
+            if (!(mainscreen.OVal is ScreenInterface))
             {
                 throw new Exception("object not a gridscreen in getFieldList");
             }
-            MainScreenBase screen = (MainScreenBase)mainscreen.OVal;
+            ScreenInterface screen = (ScreenInterface)mainscreen.OVal;
             return getField(screen.getFieldList(), fieldid);
         }
 
@@ -1243,7 +1243,7 @@ namespace Bravinix.TalroVik
                     }
                 case NOW:
                     {
-                        return new Value(Utils.javaTimeNow());
+                        return new Value(MAPClient.Utils.javaTimeNow());
                     }
                 case DATESERIAL:
                     {
@@ -1326,7 +1326,7 @@ namespace Bravinix.TalroVik
                             throw new Exception("invalid value day");
                         }
                         DateTime newdate = new DateTime(tempyear, tempmonth, tempday, temphour, tempminute, tempsec, 0);
-                        return new Value(Utils.DateTimeTicksTojavaTicks(newdate.Ticks));
+                        return new Value(MAPClient.Utils.DateTimeTicksTojavaTicks(newdate.Ticks));
                     }
                 case DATEADD:
                     {
@@ -1338,7 +1338,7 @@ namespace Bravinix.TalroVik
                         int dval2 = SupportClass.StackSupport.Pop(stack).IVal;
                         string key = (SupportClass.StackSupport.Pop(stack).SVal).ToLower();
                         long currdte = SupportClass.StackSupport.Pop(stack).LVal;
-                        DateTime dnew = new DateTime(Utils.DateTimeTicksTojavaTicks(currdte));
+                        DateTime dnew = new DateTime(MAPClient.Utils.DateTimeTicksTojavaTicks(currdte));
                         if (key == "second")
                         {
                             dnew = dnew.AddSeconds(dval2);
@@ -1368,7 +1368,7 @@ namespace Bravinix.TalroVik
                             throw new Exception("invalid key " + key);
                         }
 
-                        return new Value(Utils.javaDataTicksToDateTime(dnew.Ticks));
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(dnew.Ticks));
                     }
                 // FREEMEM and TOTALMEM always return 0.
                 case FREEMEM:
@@ -1861,49 +1861,49 @@ namespace Bravinix.TalroVik
                         // Dates are long tick counts, as NOW and DATESERIAL produce them, and are
                         // converted through Utils for each part.
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Year);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Year);
                     }
                 case MONTH:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Month);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Month);
                     }
                 case DAYOFMONTH:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Day);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Day);
                     }
                 case HOUR:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Hour);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Hour);
                     }
                 case MINUTE:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Minute);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Minute);
                     }
                 case SECOND:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Second);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Second);
                     }
                 case MILLISECOND:
                     {
                         node = root.child[0];
                         node.exec(this);
                         long milliseconds = SupportClass.StackSupport.Pop(stack).LVal;
-                        return new Value(Utils.javaDataTicksToDateTime(milliseconds).Millisecond);
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(milliseconds).Millisecond);
                     }
                 case DATEFORMAT:
                     {
@@ -1913,7 +1913,7 @@ namespace Bravinix.TalroVik
                         long val2 = SupportClass.StackSupport.Pop(stack).LVal;
                         // The arguments pop as (date, format). The format is a .NET DateTime
                         // format string, such as "yyyy-MM-dd".
-                        return new Value(Utils.javaDataTicksToDateTime(val2).ToString(val));
+                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(val2).ToString(val));
                     }
                 case GETGRIDVALUE:
                     {
@@ -2205,7 +2205,7 @@ namespace Bravinix.TalroVik
                         string gatewayname = (SupportClass.StackSupport.Pop(stack).SVal);
                         if (gatewayname == "XCHARGE")
                         {
-                            XCharge xc = new XCharge(fieldList, chargeid, billingtable);
+                            MAPClient.XCharge xc = new MAPClient.XCharge(fieldList, chargeid, billingtable);
                             xc.doCharge();
                         }
                         return new Value();

@@ -29,6 +29,30 @@ namespace Bravinix.Utils
             }
             return dict;
         }
+
+        /// <summary>
+        /// The member of TTo with the same name as value (case-blind).
+        /// </summary>
+        public static TTo EnumToEnum<TTo, TFrom>(TFrom value)
+        {
+            return (TTo)Enum.Parse(typeof(TTo), value.ToString(), true);
+        }
+
+        /// <summary>
+        /// Opens a document or URL with the program the desktop registers for it.
+        /// </summary>
+        public static void RunShellExecuteOpen(string path)
+        {
+            System.Diagnostics.Process.Start(path);
+        }
+
+        /// <summary>
+        /// Opens the folder that holds path (or path itself if it is a folder).
+        /// </summary>
+        public static void RunShellExecuteOpenDir(string path)
+        {
+            System.Diagnostics.Process.Start(System.IO.Directory.Exists(path) ? path : System.IO.Path.GetDirectoryName(path));
+        }
       
     }
 }

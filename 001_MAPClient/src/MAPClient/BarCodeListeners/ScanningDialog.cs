@@ -60,7 +60,7 @@ namespace MAPClient.BarCodeListeners {
                 this.barcode = barcodeData.Value;
                 // The close is queued through the app's InvokeLater and not called directly, and
                 // any error from Close is logged rather than thrown back to the caller.
-                MapApp.getApp().InvokeLater(new Action(delegate {
+                MapApp.getApp().InvokeLater(new MAPClient.Action(delegate {
                     try {
                         this.Close();
                     } catch (Exception e) {
