@@ -42,7 +42,7 @@ namespace Bravinix.DBMetadata
 		public string[] getDatabaseNames()
 		{					
 			// Returns schema names of the current database, not server databases.
-			string sql = "Select SCHEMA_NAME AS 'Database' from INFORMATION_SCHEMA.SCHEMATA";
+			string sql = "Select SCHEMA_NAME AS \"Database\" from INFORMATION_SCHEMA.SCHEMATA";
 			NpgsqlCommand cmd = new NpgsqlCommand(sql, conn);
 			NpgsqlDataReader r = null;
 			try

@@ -78,6 +78,11 @@ namespace Bravinix.DBMetadata
 			_conn = null;
 		}
 
+		public DataUtils.DBTypes getDBType()
+		{
+			return getDBType(conn);
+		}
+
 		/// <summary>
 		/// Matches the exact driver name reported by the connection; any other name, including
 		/// different versions of these drivers, gives Unknown.
@@ -87,9 +92,9 @@ namespace Bravinix.DBMetadata
 			string type = conn.Driver;
 			if(type.Equals("Microsoft ODBC for Oracle"))
 				return DataUtils.DBTypes.Oracle;
-			 if(type.Equals("mysqlodbc5.dll"))
+			 if(type.Equals("mysqlodbc5.dll") || type.Equals("libmaodbc.so"))
 				return DataUtils.DBTypes.MySql;
-			  if(type.Equals("PostgreSql"))
+			  if(type.Equals("PostgreSql") || type.Equals("psqlodbcw.so"))
 				return DataUtils.DBTypes.Postgre;
 			  if(type.Equals("sqlsrvr32.dll"))
 				return DataUtils.DBTypes.SqlServer;

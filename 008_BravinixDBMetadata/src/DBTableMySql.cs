@@ -47,7 +47,7 @@ namespace Bravinix.DBMetadata
                             // result still yields its columns.
                             for (int i = 0, len = myDataReader.FieldCount; i < len; i++)
                             {
-                                fType = myDataReader.GetDataTypeName(i);
+                                fType = myDataReader.GetDataTypeName(i).ToLower();
                                 colName = myDataReader.GetName(i);
                                 addField(colName, fType);
                             }
@@ -119,12 +119,11 @@ namespace Bravinix.DBMetadata
         {
             // The LEFT JOIN keeps the table row even when it has no PRIMARY constraint; the column
             // is then null.
-            string sqlStr = "USE INFORMATION_SCHEMA;"+
-"select CONCAT(t.table_name,'.',t.table_schema) as tbl,"+
+            string sqlStr = "select CONCAT(t.table_name,'.',t.table_schema) as tbl,"+
 "c.column_name as colname "+
 ", c.constraint_name "+
-"from TABLES AS t "+ 
-"LEFT JOIN KEY_COLUMN_USAGE AS c ON (t.TABLE_NAME=c.TABLE_NAME "+
+"from INFORMATION_SCHEMA.TABLES AS t "+ 
+"LEFT JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS c ON (t.TABLE_NAME=c.TABLE_NAME "+
 "AND c.CONSTRAINT_SCHEMA=t.TABLE_SCHEMA AND constraint_name='PRIMARY') "+
 "WHERE t.table_schema!='information_schema' AND t.table_type = 'BASE TABLE' AND t.table_name = @tblName AND t.table_schema=@schema";
             MySqlCommand myCommand = new MySqlCommand(sqlStr, db.conn);

@@ -86,10 +86,9 @@ namespace Bravinix.DBMetadata
 						{
 							string colName = rdr.GetString(0);
 							string fType = rdr.GetString(1);
-							// SHOW COLUMNS returns name then type in the first two columns; the
-							// primary flag here is taken from whether the type text starts with
-							// "PR".
-							DBField f = new DBField(colName, getAttributeType(fType), fType.StartsWith("PR"));
+							// SHOW COLUMNS returns name, type, null and key ("PRI") in the first
+							// four columns.
+							DBField f = new DBField(colName, getAttributeType(fType), rdr.GetString(3).StartsWith("PR"));
 							fields.Add(colName, f);
 						}
 					}

@@ -29,8 +29,7 @@ namespace Bravinix.DBMetadata
 
 			if(isSqlTable)
 			{
-				// Prepends the database name to the user's query; the name is not escaped.
-				NpgsqlCommand cmd = new NpgsqlCommand("USE " + db.dbname + ";" + sqlStr, db.conn);
+				NpgsqlCommand cmd = new NpgsqlCommand(sqlStr, db.conn);
 				NpgsqlDataReader rdr = null;
 				try
 				{
@@ -58,8 +57,7 @@ namespace Bravinix.DBMetadata
 			}
 			else
 			{
-				// Stays empty, so no field here is ever flagged primary.
-				indexColNames = new List<string>();
+				indexColNames = loadIndexes(tblName);
 				fields = new Dictionary<string, DBField>();
 				string sql = "Select " +
 								"COLUMN_NAME, DATA_TYPE " +
@@ -104,9 +102,12 @@ namespace Bravinix.DBMetadata
 		
 		private List<string> loadIndexes(string table)
 		{
-			// The table name is inlined unescaped.
-			string sql = "SHOW INDEX FROM " + table + " WHERE Non_unique = 0";
+			// The primary key's columns.
+			string sql = "SELECT k.column_name FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS t " +
+				"JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE k ON k.constraint_name = t.constraint_name AND k.table_name = t.table_name " +
+				"WHERE t.constraint_type = 'PRIMARY KEY' AND t.table_name = @tableName";
 			NpgsqlCommand cmd = new NpgsqlCommand(sql, db.conn);
+			cmd.Parameters.AddWithValue("@tableName", table ?? "");
 			NpgsqlDataReader rdr = cmd.ExecuteReader();
 
 			List<string> indices = new List<string>();
@@ -123,16 +124,15 @@ namespace Bravinix.DBMetadata
 		private void addField(string colName, string fType, bool index)
 		{			
 			DataUtils.columnTypes colType; 
-			// Real, float and decimal map to integer here, unlike the other providers.
 			if(fType == "real" || fType == "float" || fType == "decimal" )
-				colType = DataUtils.columnTypes.AttributeTypeINT;
+				colType = DataUtils.columnTypes.AttributeTypeFloat;
 			else if(fType.Contains("int") || fType == "numeric" || fType == "bool")
 				colType = DataUtils.columnTypes.AttributeTypeINT;
 			else if(fType.Contains("char"))
 				colType = DataUtils.columnTypes.AttributeTypeStr;
 			else if(fType.Contains("date") || fType.Contains("time"))
 				colType = DataUtils.columnTypes.AttributeTypeDatetime;
-			else if(fType.Contains("blob") || fType.Contains("binary"))
+			else if(fType.Contains("blob") || fType.Contains("binary") || fType == "bytea")
 				colType = DataUtils.columnTypes.AttributeTypeBlob;
 			else
 				colType = DataUtils.columnTypes.AttributeTypeStr;

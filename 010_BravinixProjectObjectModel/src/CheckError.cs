@@ -12,7 +12,7 @@ namespace Bravinix.ProjectObjectModel
     /// </summary>
     public class CheckError
     {
-        public enum Types { Warning, Error };
+        public enum Types { Warning, Error, DEFECT };
         public string msg;
         public string fieldname;
         public string value;
@@ -180,7 +180,7 @@ namespace Bravinix.ProjectObjectModel
         /// whether it is empty.
         /// </summary>
         public CheckError( int code, string prefix, mapObject obj, string fieldname,
-            string msg, Types type, string value)
+            string msg, Types type = Types.Error, string value = null)
         {
             this.code = code;
             this.msg = msg;                         // error message

@@ -188,6 +188,30 @@ namespace Bravinix.ProjectObjectModel
 
         private string wngField;
 
+        long lastSynchRunTime = 0;
+
+        public void updateLastSynch()
+        {
+            lastSynchRunTime = (DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerMillisecond;
+        }
+        public long getLastSynch()
+        {
+            return lastSynchRunTime;
+        }
+
+        int synchSecondsInt = -1;
+        public int getSynchSecs()
+        {
+            if (synchSecondsInt == -1)
+            {
+                if (synchsecs == null || synchsecs.Equals(""))
+                    synchSecondsInt = 0;
+                else
+                    synchSecondsInt = int.Parse(synchsecs);
+            }
+            return synchSecondsInt;
+        }
+
         /// <remarks/>
         public mapSynchPolicySettings()
         {

@@ -172,7 +172,7 @@ namespace Bravinix.ProjectObjectModel
                 mapResourceItem o = new mapResourceItem();
                 o.id = resid;
                 o.val = value;
-                items = mapObject.mapArrays.InsertAtEnd<mapResourceItem>(items, o);
+                items = mapArrays.InsertAtEnd<mapResourceItem>(items, o);
             }
 
             m_resources[resid] = value;

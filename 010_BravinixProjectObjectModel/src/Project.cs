@@ -100,6 +100,17 @@ namespace Bravinix.ProjectObjectModel
                 return new System.Drawing.Font(fontname , fheight , fstyle );
 
             }
+            public System.Drawing.Font getFont()
+            {
+                int fnheight = (int)Math.Round(this.heightFloat);
+                System.Drawing.FontStyle fnbold = new System.Drawing.FontStyle();
+                if (this.bold)
+                    fnbold = System.Drawing.FontStyle.Bold;
+                if (this.italic)
+                    fnbold |= System.Drawing.FontStyle.Italic;
+                System.Drawing.Font fnfont = new System.Drawing.Font("Arial", fnheight, fnbold);
+                return fnfont;
+            }
             public mapCellsFont deepcopy()
             {
                 mapCellsFont newfont = new mapCellsFont ();
@@ -235,6 +246,30 @@ namespace Bravinix.ProjectObjectModel
 
         private Char widthUnits;
         private Char xPosUnits;
+
+        private string m_modifedFormatString;
+        /// <summary>
+        /// Modified version of the format string for C# compatibility (e.g. E to d, mm to m, hh to h and Java formats)
+        /// </summary>
+        public string ModifiedFormatString
+        {
+            get
+            {
+                if ((m_modifedFormatString == null) && (this.formatstring != null))
+                    m_modifedFormatString = javaToCDateFormatConverter(this.formatstring);
+                return m_modifedFormatString;
+            }
+        }
+        private static string javaToCDateFormatConverter(string format)
+        {
+            System.Text.StringBuilder s = new System.Text.StringBuilder(format);
+
+            // Convert Java dates to C# equivalents
+            s.Replace("e", "ddd").Replace("ee", "ddd").Replace("eee", "ddd").Replace("eeee", "dddd");
+            s.Replace("E", "ddd").Replace("EE", "ddd").Replace("EEE", "ddd").Replace("EEEE", "dddd");
+
+            return s.ToString();
+        }
 
         public mapColumn()
         {

@@ -285,6 +285,15 @@ namespace Bravinix.ProjectObjectModel
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class mapConstraint : mapObject {
         
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string constraintFieldValue;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string startsWithField;
+        
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public string startsWithValue;
+        
         private string constraintfieldField;
         
         private string lookupfieldField;

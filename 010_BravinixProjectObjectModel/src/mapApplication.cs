@@ -46,6 +46,14 @@ public class mapApplication : mapObject {
 
     private string wngField;
 
+    public int timerscriptinterval_int {
+        get {
+            if (this.timerscriptinterval == null || this.timerscriptinterval == "")
+                return 0;
+            return Int32.Parse(this.timerscriptinterval);
+        }
+    }
+
     public mapApplication() {
         this.timerscriptintervalField = "0";
         this.logintypeField = mapAppLoginTypes.none;

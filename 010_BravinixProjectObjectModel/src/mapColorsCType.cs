@@ -190,6 +190,53 @@ namespace Bravinix.ProjectObjectModel
         }
 
 
+        bool m_isFocused;
+
+        public mapColorsCType()
+        {
+        }
+        public mapColorsCType(mapColors forecolor, mapColors backcolor, mapColors bordercolor, mapColors focuscolor)
+        {
+            this.forecolor = forecolor;
+            this.forecolorSpecified = true;
+            this.backcolor = backcolor;
+            this.backcolorSpecified = true;
+            this.bordercolor = bordercolor;
+            this.bordercolorSpecified = true;
+            this.focuscolor = focuscolor;
+            this.focuscolorSpecified = true;
+        }
+        /// <summary>
+        /// The colours of copyfrom, where a colour is the global default the one of defaultColors
+        /// is taken instead.
+        /// </summary>
+        public mapColorsCType(mapColorsCType copyfrom, mapColorsCType defaultColors)
+            : this(copyfrom.ForeColor, copyfrom.BackColor, copyfrom.BorderColor, copyfrom.FocusColor)
+        {
+            if (defaultColors != null)
+            {
+                if (copyfrom.ForeColor == mapColors.Black)
+                    this.forecolor = defaultColors.ForeColor;
+                if (copyfrom.BackColor == mapColors.White)
+                    this.backcolor = defaultColors.BackColor;
+                if (copyfrom.BorderColor == mapColors.DarkGray)
+                    this.bordercolor = defaultColors.BorderColor;
+                if (copyfrom.FocusColor == mapColors.LightGreen)
+                    this.focuscolor = defaultColors.FocusColor;
+            }
+        }
+        public mapColorsCType clone()
+        {
+            return new mapColorsCType(this.ForeColor, this.BackColor, this.BorderColor, this.FocusColor);
+        }
+
+        [XmlIgnore]
+        public bool isFocused
+        {
+            get { return m_isFocused; }
+            set { m_isFocused = value; }
+        }
+
         public mapColorsCType deepcopy()
         {
             mapColorsCType cp = new mapColorsCType();

@@ -1851,6 +1851,72 @@ namespace Bravinix.ProjectObjectModel {
             return widthUnits;
         }
 
+        /// <summary>
+        /// This field's height in pixels
+        /// </summary>
+        public int height_int {
+            get {
+                if (height == null || height == "")
+                    return 0;
+                return int.Parse(height);
+            }
+        }
+        /// <summary>
+        /// This field's text font size, in pixels
+        /// </summary>
+        public int fontsize_int {
+            get {
+                return (int)Math.Round(Convert.ToInt32(fontsize) * MapGlobal.BB_WM_fontscaling);
+            }
+        }
+        /// <summary>
+        /// Get the width of the title/label for this field
+        /// </summary>
+        public int getTitleWidth(int fieldWidth) {
+            setupTitleWidth();
+            if (titlewidthUnits == '%')
+                return (fieldWidth * m_titlewidth_int) / 100;
+            return (int)Math.Round(m_titlewidth_int * MapGlobal.resizeHeightFactor);
+        }
+        /// <summary>
+        /// Get the width of this field, compared to the width of its surrounding container.(If width is percentage-based, does a comparison)
+        /// </summary>
+        public int getWidth(int parentWidth) {
+            setupWidth();
+            if (widthUnits == '%')
+                return (parentWidth * m_width_int) / 100;
+            else if (m_width_int == 0)
+                return parentWidth;
+            return (int)Math.Round(m_width_int * MapGlobal.resizeWidthFactor);
+        }
+
+        mapColorsCType defaultColors = new mapColorsCType();
+        /// <summary>
+        /// Get the colors specified by the parent objects of this field
+        /// </summary>
+        public mapColorsCType getDefaultColors() {
+            return defaultColors;
+        }
+        /// <summary>
+        /// Set the colors specified by the parent objects of this field. Affects all child fields.
+        /// </summary>
+        public void setDefaultColors(mapColorsCType colors) {
+            defaultColors = colors;
+            if (fields != null && fields.Items != null) {
+                foreach (var fld in fields.Items) {
+                    if (fld is mapField)
+                        ((mapField)fld).setDefaultColors(colors);
+                }
+            }
+        }
+        /// <summary>
+        /// Get the colors specified by this field (or the MAP globals that this field inherits from)
+        /// </summary>
+        public mapColorsCType getColors() {
+            return new mapColorsCType(new mapColorsCType(forecolorSpecified ? forecolor : MapGlobal.forecolor, backcolorSpecified ? backcolor : MapGlobal.backcolor
+                    , bordercolorSpecified ? bordercolor : MapGlobal.bordercolor, focuscolorSpecified ? focuscolor : MapGlobal.focuscolor), this.defaultColors);
+        }
+
         [XmlIgnore()]
         public int width_int {
             get {

@@ -112,6 +112,25 @@ namespace Bravinix.ProjectObjectModel {
         
         private string labelparentvaluefieldField;
         
+        public static int MAXROWS = 12;
+
+        public int horizspan_int {
+            get {
+                if (this.horizspan == null || this.horizspan == "")
+                    return 0;
+                return int.Parse(this.horizspan);
+            }
+        }
+
+        public int rows_int {
+            get {
+                int rows = 0;
+                if (!string.IsNullOrEmpty(this.rows))
+                    rows = int.Parse(this.rows);
+                return rows;
+            }
+        }
+
         public mapGrid() {
             this.rowsField = "0";
             this.positionField = mapPosition.left;

@@ -234,6 +234,22 @@ namespace Bravinix.ProjectObjectModel {
             return true;
          }
 
+        private mapColorsCType defcolors;
+
+        [XmlIgnore]
+        public mapColorsCType Colors {
+            get { return defcolors; }
+            set { defcolors = value; }
+        }
+
+        public int height_int {
+            get {
+                if (this.height == null || this.height == "")
+                    return 0;
+                return Int32.Parse(this.height);
+            }
+        }
+
         #region Color Support Methods
 
         [XmlIgnore]

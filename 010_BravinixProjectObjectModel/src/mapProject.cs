@@ -895,7 +895,7 @@ namespace Bravinix.ProjectObjectModel {
                 foreach (Bravinix.Utils.IniFile.IniSection.IniKey key in section.Keys)
                 {
                     string langid = key.GetName();
-                    string val = key.GetValue().Replace("\\\\n", "\n").Replace("\\\\t", "\t");
+                    string val = key.GetValue().Replace("\\n", "\n").Replace("\\t", "\t");
                     setLanguageResource(langid, section.Name, val);
                 }
             }

@@ -37,6 +37,11 @@ namespace Bravinix.ProjectObjectModel
 
 
 
+        /// <summary>
+        /// The column type the client gives a detail table's column.
+        /// </summary>
+        public static mapFieldDefType DETAILTYPE = ((mapFieldDefType)(99));
+
         public mapTableField()
         {
             this.pkField = false;
@@ -281,7 +286,7 @@ namespace Bravinix.ProjectObjectModel
         public override string ToString()
         {
 
-            return "Data Field#" + mapObject.getArrayPosition(parent.fields) + (IsEmpty(name) ? "" : name);
+            return "Data Field#" + getArrayPosition(parent.fields) + (IsEmpty(name) ? "" : name);
         }
 
         public override void setParentReferences(mapObject p, mapProject project)

@@ -35,6 +35,16 @@ namespace Bravinix.ProjectObjectModel {
 
         private string wngField;
 
+        public int fontsize_int
+        {
+            get
+            {
+                if (this.fontsize == null || this.fontsize == "")
+                    return Convert.ToInt32(Math.Round(9F * MapGlobal.BB_WM_fontscaling));
+                return Convert.ToInt32(Math.Round(Convert.ToInt32(this.fontsize) * MapGlobal.BB_WM_fontscaling));
+            }
+        }
+
         public mapTabs()
         {
             this.fontsizeField = "10";

@@ -39,9 +39,7 @@ namespace Program.Tests
         [Fact]
         public void ErrorHandlerWritesToItsLog()
         {
-            // The test host is not the program's exe: load the log4net.xml shipped beside this
-            // assembly before ErrorHandler looks for its appender.
-            log4net.Config.XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log4net.xml")));
+            // log4net.xml is loaded by LogSetup when the tests load.
             ErrorHandler.setParams("", false);
             string marker = "marker " + Guid.NewGuid();
             ErrorHandler.handleError(new Exception(marker));

@@ -1,0 +1,180 @@
+namespace Bravinix.ProjectObjectModel {
+
+    // The enum half of the xsd output: member names are the project file's XML values.
+
+    // Colour names; mapColorConvert turns them into System.Drawing colours by name.
+    [System.SerializableAttribute()]
+    public enum mapColors {
+        Default, White, Black, DarkGray, LightGray, LightGreen, Transparent, none
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapAlign {
+        left, center, right, Left, Center, Right, Top, Bottom
+    }
+
+    // none is 0 and the values run 0..n-1: the designer lists the operators from 1 up.
+    [System.SerializableAttribute()]
+    public enum mapOperators {
+        none, always, never, eq, neq, gt, gteq, lt, lteq, contains, startswith, endswith, empty, notempty,
+        equals, notEquals, ge, zNone
+    }
+
+    // -1 is no member: mapField uses it for "no field".
+    [System.SerializableAttribute()]
+    public enum mapFieldType {
+        textbox, label, integer, real, date, datetime, time, email, phone, password, notefield, list,
+        button, image, signature, gpslocation, map, audio, video, media, panel, separator, @decimal,
+        @string, AUDIOPLAYER, DATE, DATETIME, GPS, Grid, INTEGER, NUMBER, SECONDS, SYSTEMTIME, check,
+        checkbox, container, currency, gps, horizpanel, html, imagejpeg, imagelink, language,
+        mapSeparatorField, multistring, note, number, para, sender, text, text_edit, timeint, timestamp,
+        timevalue, unknown, view
+    }
+
+    // Values run 0..n-1 (the designer uses the position in GetNames); lower case first, so a case-blind Parse finds it.
+    [System.SerializableAttribute()]
+    public enum mapFieldDefType {
+        none, text, integer, real, date, datetime, time, boolean, bitmap, jpeg, blob, detailTable, barcode,
+        gpslocation, Text, Integer, Real, Date, Datetime, Time, Boolean, Bitmap, Blob, Barcode
+    }
+
+    [System.SerializableAttribute()]
+    public enum tableTypes {
+        Unknown, Lookup, Secondary, Detail, Join, RowObject, @readonly, advanced, change_tracker, custom,
+        data, datasource, detail, detailTable, detailtable, download_only, extsecurity, join, joinTable,
+        lookupTable, media, none, primaryTable, rowlookupTable, secondary, Sql, Stream, subtable,
+        ttsecondaryTable
+    }
+
+    [System.SerializableAttribute()]
+    public enum metatabletypes {
+        db, sql, derived, metacrosswalk, metadevice, metameta, query, template, unknown
+    }
+
+    // Scripts name actions by number (the client's action(int)): keep the order.
+    [System.SerializableAttribute()]
+    public enum mapActionTypes {
+        NoAction, ShowScreen, Close, Save, Discard, Next, Previous, Synch, Script, AppExit, HideRecord,
+        ShowSetupMenu, OpenInBrowser, ReadBarcode, GPS_GetLocation, GPS_ShowLocation, Image_Camera,
+        Image_FromFile, Image_View, GridColumn_Sort, GridColumn_Filter, GridColumn_ClearFilter, Ring,
+        Vibrate, Find, Logout, AppBackground, SwitchApplication, EnableTab, DisableTab, SelectTab,
+        ShowProgress, CloseProgress, Media_Record, Media_Play, Media_Append, AudioAppend, AudioNew,
+        AudioPlay, GetImageFromDevice, GetImageFromLocalFile, ShowImage, ShowLocation, Signature_Capture,
+        Signature_Clear, StartGPSLocation, VideoControl_Pause, VideoControl_Start, VideoControl_Stop,
+        assign, broadCastDetailsLong, broadCastDetailsShort, cancel, changeMap, close, disabletab,
+        enabletab, getnext, gotonext, gotoprevious, mergeTable, newRow, none, openform, playaudio,
+        playvideo, removeRow, resetform, runScript, save, saveonly, search, showToast, showtab, sync_schema,
+        synch, synchronize, synctable
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapSystemMenuOverride {
+        Default
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapPosition {
+        left, center, right, Left, Center, Right
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapGridLayout {
+        vert, horiz, Chart, Custom, GRID_1_COL, Horizontal, Vertical, chart, grid, grid12, grid20,
+        horizontal, multiple, one, vertical
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapThemes {
+        Classic
+    }
+
+    // Same names as DBTable.DataTableLocation: Misc.EnumToEnum converts by name.
+    [System.SerializableAttribute()]
+    public enum mapTableLocation {
+        ServerSide, Calendar, Contacts, Messages, server, unknown
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapSynchTypes {
+        Standard
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapServerType {
+        None, Unknown, MySQL, Oracle, WebService, Zim, SqlServer, SqlServer2005, Postgres, ODBC, MySql,
+        Access, Custom, FirebirdLiteV2, Localdb, MapServer, MapServerSql, NA_Firebird, NA_JDBC_Connection,
+        NA_MAP_server, NA_MSSQL, NA_MYSQL, NA_ODBC_Thru_Optional_NetworkDrive, NA_ORACLE, NA_PostGreSQL,
+        NA_Progress_Thru, NA_Sybase, OData, SqlAnywhere, SyncValidate, WebUpload, ameaWebService, ce,
+        embedded, interbase, mcmdb, mysql, none
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapScriptType {
+        lua, talrovik
+    }
+
+    // The designer uses the value as its combo index: 0 foreground, 1 background, 2 background with wait screen.
+    [System.SerializableAttribute()]
+    public enum mapScriptThreading {
+        fore, back, backwait
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapPollTypes {
+        none, None, Up, Down
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapMenuItemTypes {
+        Action, Separator, Sep1, item
+    }
+
+    // The designer shows the names with " & " for "_".
+    [System.SerializableAttribute()]
+    public enum mapMenuItemShowTypes {
+        always, ifchanged, ifnotchanged, ifnotfirst, ifnotlast, ifchanged_ifnotfirst, ifchanged_ifnotlast,
+        ifnotchanged_ifnotfirst, ifnotchanged_ifnotlast, Both, Footer, Header
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapListTypes {
+        list, search, combo, editablelist, online, file, link, listpopup, popup
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapGpsProviders {
+        Satelite
+    }
+
+    // In the designer's order: on demand, only on external power, always on.
+    [System.SerializableAttribute()]
+    public enum mapGPSActivity {
+        off, external, on
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapDeviceValidationTypes {
+        PIN, CustomApp, NEVER
+    }
+
+    // 0..3 are the designer's none, new record, copy selected, update selected; scripts pass the number (the client's show(int)).
+    [System.SerializableAttribute()]
+    public enum mapDataBindType {
+        none, @new, copy, update, find, Copy, Insert, Update
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapConstraintTypes {
+        lookuptable, linktolistfield, listvalues, basechoice, get, lookuplist, table
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapChartType {
+        bar, pie
+    }
+
+    [System.SerializableAttribute()]
+    public enum mapAppLoginTypes {
+        none, reqlogon, logonapp, activedirectory
+    }
+}
