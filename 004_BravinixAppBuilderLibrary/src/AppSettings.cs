@@ -103,6 +103,10 @@ namespace Bravinix.AppBuilder.Library
         public string lastUDCTime = DateTime.Now.ToString("yyyy-MM-dd");
         public bool usageDataCollectorEnable = false;
         /// <summary>
+        /// Where frmUsage.UpdateUsage posts the usage data; this machine unless set otherwise.
+        /// </summary>
+        public string usageDataCollectorUrl = "http://127.0.0.1/usage";
+        /// <summary>
         /// This field also backs getLicenseExpired and setLicenseExpired, so the two names read and
         /// write the same value.
         /// </summary>

@@ -12,7 +12,6 @@ using Bravinix.ProjectObjectModel;
 using Bravinix.Utils;
 using Bravinix.Config;
 
-using ScintillaNet;
 using Infragistics.Win.UltraWinTabControl;
 
 namespace Bravinix.AppBuilder.Library {

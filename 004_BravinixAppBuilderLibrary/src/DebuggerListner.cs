@@ -267,7 +267,8 @@ namespace Bravinix.AppBuilder.Library
 
         private string HandleCommandFromDevice(string commands)
         {
-            string[] commandss = commands.Replace("\0", "").Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            // The device ends a message with its closing tag and no line end, so one read can hold several.
+            string[] commandss = Regex.Split(commands.Replace("\0", ""), "\r\n|(?<=</DEBUG_[A-Z]+>)");
 
             foreach (string commandsIn in commandss)
             {

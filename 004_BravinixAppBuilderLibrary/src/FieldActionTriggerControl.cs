@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Wizard.UI;
 using Bravinix.ProjectObjectModel;
 using Bravinix.AppBuilder;
-using Bravinix.Controls;
 using Bravinix.Utils;
 using Bravinix.DBMetadata;
 

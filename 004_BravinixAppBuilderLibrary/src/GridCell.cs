@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Bravinix.ProjectObjectModel;
-using Bravinix.AppBuilder.Library.IF2Library;
 
 namespace Bravinix.AppBuilder.Library
 {

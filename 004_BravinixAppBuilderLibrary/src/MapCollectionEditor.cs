@@ -6,8 +6,6 @@ using Bravinix.ProjectObjectModel;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Reflection;
-using ScintillaNet;
-using Bravinix.AppBuilder.Library.Applications.Luacode;
 using System.Data;
 using System.Data.Common;
 using Bravinix.DBMetadata;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
-using MapStudio.Controls.Color;
 using System.Windows.Forms.Design;
 using System.ComponentModel.Design;
 using System.Drawing.Design;

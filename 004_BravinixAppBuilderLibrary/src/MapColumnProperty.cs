@@ -197,12 +197,12 @@ namespace Bravinix.AppBuilder.Library
         {
             get
             {
-                return this._mapColumn.textalign;
+                return (mapPosition)this._mapColumn.textalign;
             }
 
             set
             {
-                this._mapColumn.textalign = value;
+                this._mapColumn.textalign = (mapAlign)value;
             }
         }
 

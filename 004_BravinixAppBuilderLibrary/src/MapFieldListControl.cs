@@ -8,7 +8,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 
 using Bravinix.ProjectObjectModel;
-using Bravinix.AppBuilder.Library.IF2Library;
 using Bravinix.Utils;
 
 namespace Bravinix.AppBuilder.Library

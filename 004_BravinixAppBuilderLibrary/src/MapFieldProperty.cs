@@ -512,8 +512,8 @@ namespace Bravinix.AppBuilder.Library
     [ReadOnly(false), Category("Appearance"), DisplayName("TextAlign"), Description("Set Horizontal alignment of the data field.")]
     public mapPosition Align
     {
-      get { return _mapField.align; }
-      set { _mapField.align = value; }
+      get { return (mapPosition)_mapField.align; }
+      set { _mapField.align = (mapAlign)value; }
     }
 
 

@@ -11,7 +11,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
 
 
-using Bravinix.AppBuilder.Library.IF2Library;
 using Bravinix.ProjectObjectModel;
 using Bravinix.Utils;
 

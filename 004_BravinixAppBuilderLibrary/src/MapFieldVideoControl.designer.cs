@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Microsoft.DeviceEmulatorManager.Interop._9_0;
 
 
 

@@ -7,7 +7,6 @@ namespace Bravinix.AppBuilder.Library
     using System.ComponentModel;
     using System.Windows.Forms;
     using Bravinix.ProjectObjectModel;
-    using NullableStringAndIntTypeConverter;
     using AESEncryption;
     using Bravinix.Utils;
 
@@ -265,8 +264,8 @@ namespace Bravinix.AppBuilder.Library
         [ReadOnly(false)]
         public readableGPSActivity GpsMode
         {
-            get { return (mapProject.gpsmode); }
-            set { mapProject.gpsmode = value; }
+            get { return (readableGPSActivity)(mapProject.gpsmode); }
+            set { mapProject.gpsmode = (mapGPSActivity)value; }
         }
 
         [Category("GPS")]
@@ -320,10 +319,10 @@ namespace Bravinix.AppBuilder.Library
         [RefreshProperties(RefreshProperties.All)]
         public deviceValidation DeviceValidation
         {
-            get { return (mapProject.validatedevice); }
+            get { return (deviceValidation)(mapProject.validatedevice); }
             set
             {
-                mapProject.validatedevice = value;
+                mapProject.validatedevice = (mapDeviceValidationTypes)value;
             }
         }
 

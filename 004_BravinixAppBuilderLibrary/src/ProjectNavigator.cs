@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
-using Bravinix.Wizard.Controls;
 using Infragistics.Win.UltraWinTree;
 using Bravinix.Utils;
 using System.Collections.Generic;

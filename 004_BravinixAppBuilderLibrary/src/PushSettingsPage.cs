@@ -6,17 +6,12 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinEditors;
-using ScintillaNet;
 
 
 using Bravinix.Utils;
 using Bravinix.Config;
 using Bravinix.AppBuilder.Library;
 using Bravinix.ProjectObjectModel;
-using Bravinix.MobileDB.DBUtils;
-using Bravinix.MobileDB.FieldMetadata;
-using WaitCursor;
-using Bravinix.AppBuilder.Library.UIUtils;
 
 
 namespace Bravinix.AppBuilder.Library

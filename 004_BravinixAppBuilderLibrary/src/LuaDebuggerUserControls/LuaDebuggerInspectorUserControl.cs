@@ -16,6 +16,7 @@ namespace Bravinix.AppBuilder.Library.LuaDebuggerUserControls
             //
             InitializeComponent();
             this.tpInpector.DoubleClick += new EventHandler(tpInpector_DoubleClick);
+            this.dgvLocals.CellValueChanged += new DataGridViewCellEventHandler(dgvLocals_CellValueChanged);
         }
         #endregion
 
