@@ -1,6 +1,5 @@
 namespace Bravinix.AppBuilder.Library
 {
-    using System;
     using System.Windows.Forms;
     using Wizard.UI;
     using Bravinix.ProjectObjectModel;

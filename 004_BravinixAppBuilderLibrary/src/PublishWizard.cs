@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Wizard.UI;
 
 using Bravinix.ProjectObjectModel;

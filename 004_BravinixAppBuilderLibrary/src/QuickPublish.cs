@@ -1,7 +1,5 @@
 namespace Launch
 {
-    using System.Windows.Forms;
-
     /// <summary>
     /// Status window of a quick publish. PublishMethods adds its status and URL labels to the
     /// right of panel1 (which holds the product image), shows the window while it publishes and

@@ -1407,7 +1407,7 @@ namespace Bravinix.AppBuilder.Library
             Bravinix.Utils.DataUtils.DBTypes[] types = (Bravinix.Utils.DataUtils.DBTypes[])Enum.GetValues(typeof(Bravinix.Utils.DataUtils.DBTypes));
             foreach (Bravinix.Utils.DataUtils.DBTypes dBTypes in types)
             {
-                if (this.cmbNativeDBType.Text == dBTypes.ToString())
+                if (this.cmbNativeDBType.Text.StartsWith(dBTypes.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     return dBTypes;
                 }

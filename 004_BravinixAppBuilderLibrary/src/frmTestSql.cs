@@ -1,8 +1,6 @@
 namespace Bravinix.AppBuilder.Library
 {
-    using System;
     using System.Collections.Generic;
-    using System.Windows.Forms;
 
     /// <summary>
     /// Shows a field's SQL as it would run with the test values of the table fields: each

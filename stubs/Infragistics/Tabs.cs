@@ -388,9 +388,15 @@ namespace Infragistics.Win.UltraWinTabControl
             }
         }
 
+        /// <summary>
+        /// A tab selected before the control is created is reported once it is created, when the
+        /// form's handlers are hooked up.
+        /// </summary>
         private void selectionChanged()
         {
             placeSharedControls();
+            if (!Created)
+                return;
             UltraTab tab = SelectedTab;
             if (tab == lastSelected)
                 return;
@@ -398,6 +404,12 @@ namespace Infragistics.Win.UltraWinTabControl
             lastSelected = tab;
             if (SelectedTabChanged != null)
                 SelectedTabChanged(this, new SelectedTabChangedEventArgs(previous, tab));
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            selectionChanged();
         }
 
         protected override void OnSelectedIndexChanged(EventArgs e)

@@ -67,13 +67,16 @@ namespace Program.Tests
             {
                 // The designer shows the error over its main window; close it when it appears.
                 main.Show();
+                List<Form> before = new List<Form>();
+                foreach (Form f in Application.OpenForms)
+                    before.Add(f);
                 Form shown = null;
                 Timer t = new Timer();
                 t.Interval = 100;
                 t.Tick += delegate
                 {
                     foreach (Form f in Application.OpenForms)
-                        if (f != main) { shown = f; t.Stop(); f.Close(); return; }
+                        if (!before.Contains(f)) { shown = f; t.Stop(); f.Close(); return; }
                 };
                 t.Start();
                 DbException e = Assert.Throws<DbException>(delegate { p.getDbDatabase(); });

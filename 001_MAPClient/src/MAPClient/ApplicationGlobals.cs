@@ -12,7 +12,7 @@ namespace MAPClient
         /// Data files sit beside the executable. The folder comes from CodeBase because the device
         /// framework has no current-directory concept.
         /// </summary>
-        public static String DataStoreFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        public static String DataStoreFolder = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         public static String tableDataDir = DataStoreFolder + "\\tables\\";
         public static String projectpath = DataStoreFolder + "\\project.xml";
         public static String picturesDir = DataStoreFolder + "\\pictures\\";

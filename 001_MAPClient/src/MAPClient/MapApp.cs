@@ -287,11 +287,11 @@ namespace MAPClient
             progress.ShowDialog();
             appInstance = null;
             activeScreen = null;
-            project.saveToFile();
             if (project.getNumApplications() == 0)
             {
                 reloader.throwException();
             }
+            project.saveToFile();
         }
 
         /// <summary>

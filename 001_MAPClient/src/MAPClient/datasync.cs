@@ -881,6 +881,10 @@ namespace MAPClient
                     hrd.addError("Sync Block Upload Error: " + server + "\n Msg is: " + e.Message + " " + e.GetType().Name);
                     Logger.log("datasync:run2:" + hrd.lastError);
                 }
+                catch (UserMessageException)
+                {
+                    throw;
+                }
                 catch (Exception e)
                 {
                     hrd.addError("Sync Error: " + server + "\n Msg is: " + e.Message + " " + e.GetType().Name);
