@@ -62,21 +62,25 @@ namespace Program.Tests
         [Fact]
         public void WrongPasswordEndsInTheDesignersError()
         {
+            // The designer shows the error over Application.OpenForms[0]: a domain of its own keeps
+            // windows of earlier tests out of it.
+            DesignerTests.ownDomain(wrongPassword);
+        }
+
+        static void wrongPassword()
+        {
             mapProject p = project(mapServerType.Postgres, string.Format(pg, "wrong"));
             using (Form main = new Form())
             {
                 // The designer shows the error over its main window; close it when it appears.
                 main.Show();
-                List<Form> before = new List<Form>();
-                foreach (Form f in Application.OpenForms)
-                    before.Add(f);
                 Form shown = null;
                 Timer t = new Timer();
                 t.Interval = 100;
                 t.Tick += delegate
                 {
                     foreach (Form f in Application.OpenForms)
-                        if (!before.Contains(f)) { shown = f; t.Stop(); f.Close(); return; }
+                        if (f != main) { shown = f; t.Stop(); f.Close(); return; }
                 };
                 t.Start();
                 DbException e = Assert.Throws<DbException>(delegate { p.getDbDatabase(); });

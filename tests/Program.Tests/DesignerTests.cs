@@ -25,7 +25,7 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Runs the action on a window thread while a user acts on each open window every 100 ms;
+        /// Runs the action on a window thread while a user acts on each of its open windows every 100 ms;
         /// returns the texts of the message boxes, closing each (Mono's keeps its text in msgbox_text).
         /// </summary>
         internal static List<string> run(Action action, Action<Form> user)
@@ -40,7 +40,7 @@ namespace Program.Tests
                     foreach (Form f in new List<Form>(openForms()))
                     {
                         FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        if (text != null)
+                        if (text != null && !f.InvokeRequired)
                         {
                             shown.Add((string)text.GetValue(f));
                             f.Close();
@@ -48,7 +48,7 @@ namespace Program.Tests
                         }
                     }
                     foreach (Form f in new List<Form>(openForms()))
-                        if (f.Visible && user != null)
+                        if (!f.InvokeRequired && f.Visible && user != null)
                             user(f);
                 };
                 timer.Start();
@@ -64,7 +64,46 @@ namespace Program.Tests
             return shown;
         }
 
-        static IEnumerable<Form> openForms()
+        /// <summary>
+        /// The language manager adds the picked language to the project on Ok.
+        /// </summary>
+        [Fact]
+        public void LanguageManagerAddsALanguage()
+        {
+            mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            Assert.DoesNotContain("fr", project.getLanguageIds());
+            bool added = false;
+            run(() => MapLanguageManagerDialog.doDialog(project), (f) =>
+            {
+                if (!(f is MapLanguageManagerDialog))
+                    return;
+                if (!added)
+                {
+                    added = true;
+                    ComboBox langs = find<ComboBox>(f, "cmbAvailableLangs");
+                    langs.SelectedItem = mapProject.FindLangById("fr");
+                    click(f, "-> Add Language");
+                }
+                else
+                    click(f, "Ok");
+            });
+            Assert.Contains("fr", project.getLanguageIds());
+        }
+
+        /// <summary>
+        /// Mono hands a BackgroundWorker's completion to the first thread that made a window in the
+        /// domain: a test whose job ends in one runs in a domain of its own.
+        /// </summary>
+        internal static void ownDomain(CrossAppDomainDelegate test, params object[] args)
+        {
+            AppDomain domain = AppDomain.CreateDomain("designer", null, AppDomain.CurrentDomain.SetupInformation);
+            for (int i = 0; i < args.Length; i++)
+                domain.SetData(i.ToString(), args[i]);
+            // not unloaded: Mono's Npgsql fails in the test domain after a domain that used it is unloaded
+            domain.DoCallBack(test);
+        }
+
+        internal static IEnumerable<Form> openForms()
         {
             foreach (Form f in Application.OpenForms)
                 yield return f;
@@ -104,7 +143,6 @@ namespace Program.Tests
             Assert.True(ui.Join(30000));
             Assert.Equal(true, designer.GetData("asked"));
             Assert.Equal(WhiteLabel.productName + " has not been activated", designer.GetData("shown"));
-            AppDomain.Unload(designer);
         }
 
         static System.Threading.Timer user;
@@ -269,12 +307,71 @@ namespace Program.Tests
             Assert.Equal(new string[] { "Error: 156  Synch Rules: not set in customers", "Warn: 152  screen: no grid or fields in Tabs Main", "Warn: 166  escapemenu: not set in Form #1 Main" }, errors.ToArray());
         }
 
+        static UltraTreeNode node(TreeNodesCollection nodes, string text)
+        {
+            foreach (UltraTreeNode n in nodes)
+            {
+                UltraTreeNode found = n.Text == text ? n : node(n.Nodes, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The navigator's Add on an application's forms adds a form, its menu copies one under a
+        /// new name and deletes one.
+        /// </summary>
         [Fact]
-        public void FieldDroppedOnTheDesignSurfaceLandsInTheForm()
+        public void NavigatorAddsCopiesAndDeletesAForm()
+        {
+            mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            mapApplication app = project.applications.application[0];
+            List<string> ids = new List<string>();
+            run(() =>
+            {
+                using (Form main = new Form())
+                {
+                    ProjectNavigator navigator = new ProjectNavigator() { Dock = DockStyle.Fill };
+                    main.Controls.Add(navigator);
+                    main.Show();
+                    navigator.NewLoadProjectIntoForm(project);
+                    UltraTree tree = find<UltraTree>(navigator, "ut_NavigatorTree");
+                    FieldInfo dragNode = typeof(ProjectNavigator).GetField("dragNode", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Action<string, UltraTreeNode> act = (name, n) =>
+                    {
+                        dragNode.SetValue(navigator, n);
+                        typeof(ProjectNavigator).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(navigator, new object[] { null, EventArgs.Empty });
+                    };
+                    UltraTreeNode forms = node(tree.Nodes, "Main").Parent;
+                    act("btnAddNew_Click", forms);
+                    act("toolStripMenuCopyform_Click", node(tree.Nodes, "Main"));
+                    act("toolStripMenuDeleteForm_Click", node(tree.Nodes, "Main"));
+                    foreach (mapOption f in app.forms)
+                        ids.Add(f.id);
+                }
+            }, (f) =>
+            {
+                if (f is GetFormName)
+                {
+                    find<Control>(f, "txtId").Text = "Copy";
+                    click(f, "OK");
+                }
+            });
+            Assert.Equal(new string[] { "Form1", "Copy" }, ids.ToArray());
+        }
+
+        /// <summary>
+        /// Each field kind of the toolbox dropped on the design surface lands in the form, titled
+        /// as its toolbox item.
+        /// </summary>
+        [Fact]
+        public void FieldsDroppedOnTheDesignSurfaceLandInTheForm()
         {
             mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
             mapOption form = project.applications.application[0].forms[0];
-            run(() =>
+            List<string> kinds = new List<string>();
+            List<string> shown = run(() =>
             {
                 using (Form main = new Form() { Size = new System.Drawing.Size(1000, 800) })
                 {
@@ -284,16 +381,25 @@ namespace Program.Tests
                     navigator.NewLoadProjectIntoForm(project);
                     MapEditPanel panel = navigator.getMapEditPanel(true, project.applications.application[0]);
                     panel.Init(form, null, null);
-                    Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem textbox = find<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(panel, "toolbox").Groups["Fields"].Items["textbox"];
                     MapTabFieldsControl surface = null;
                     foreach (Control c in allControls(panel))
                         if (c is MapTabFieldsControl)
                             surface = (MapTabFieldsControl)c;
-                    surface.mapFields_DragDrop(surface, new DragEventArgs(new DataObject(textbox), 0, 10, 10, DragDropEffects.All, DragDropEffects.All));
+                    foreach (Infragistics.Win.UltraWinExplorerBar.UltraExplorerBarItem item in find<Infragistics.Win.UltraWinExplorerBar.UltraExplorerBar>(panel, "toolbox").Groups["Fields"].Items)
+                    {
+                        if (item.Key == "Wizard")
+                            continue;
+                        kinds.Add(item.Text);
+                        surface.mapFields_DragDrop(surface, new DragEventArgs(new DataObject(item), 0, 10, 10, DragDropEffects.All, DragDropEffects.All));
+                    }
                 }
             }, null);
-            mapField field = (mapField)form.tabs.tab[0].fields.Items[0];
-            Assert.Equal("Text Box", field.title);
+            List<string> titles = new List<string>();
+            foreach (object f in form.tabs.tab[0].fields.Items)
+                titles.Add(f is mapField ? ((mapField)f).title : f.GetType().Name);
+            Assert.Empty(shown);
+            Assert.Equal(kinds.Count, titles.Count);
+            Assert.Equal(kinds, titles);
         }
 
         /// <summary>
@@ -344,6 +450,12 @@ namespace Program.Tests
         [Fact]
         public void QuickPublishToTheServerThenTheClientDownloadsIt()
         {
+            ownDomain(quickPublish);
+        }
+
+        static void quickPublish()
+        {
+            LicenseActivation.curLicense = new LicenseActivation("not a key");
             string folder = Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N"));
             mapProject project = sample(folder);
             System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -355,6 +467,7 @@ namespace Program.Tests
             File.WriteAllText(Path.Combine(folder, "server", "devices.txt"), "DEVA\n");
             project.selectedDeploy.dataserverurl = "http://127.0.0.1:" + port + "/MapDataServer";
             bool loggedIn = false;
+            string status = "";
             try
             {
                 List<string> shown = run(() =>
@@ -367,6 +480,9 @@ namespace Program.Tests
                         Application.DoEvents();
                         Thread.Sleep(50);
                     }
+                    foreach (Form f in openForms())
+                        foreach (Control c in allControls(f))
+                            status += f.GetType().Name + ": " + c.Text + "; ";
                 }, (f) =>
                 {
                     if (f is AskUserPasswordDialog && !loggedIn)
@@ -377,7 +493,7 @@ namespace Program.Tests
                         click(f, "Ok");
                     }
                 });
-                Assert.True(loggedIn);
+                Assert.True(loggedIn, status + string.Join("|", shown));
                 string xml = new System.Net.WebClient().DownloadString(project.selectedDeploy.dataserverurl + "/ProjectXml?PIN=DEVA&DEV=WM&MODEL=x&OS=5&VER=1");
                 Assert.Equal("Shop", ObjectXMLSerializer<mapProject>.LoadFromString(xml).name);
                 Assert.True(File.Exists(Path.Combine(folder, "Shop.deploy")));
@@ -397,6 +513,14 @@ namespace Program.Tests
         [InlineData(mapServerType.MySQL, "server=127.0.0.1;user id=maptest;password={0};database=maptest;")]
         public void ReloadDbMetadataFromBothServers(mapServerType type, string connect)
         {
+            ownDomain(reload, type, connect);
+        }
+
+        static void reload()
+        {
+            LicenseActivation.curLicense = new LicenseActivation("not a key");
+            mapServerType type = (mapServerType)AppDomain.CurrentDomain.GetData("0");
+            string connect = (string)AppDomain.CurrentDomain.GetData("1");
             mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
             project.dbservertype = type;
             project.seldbinfo.encryptConnectString(string.Format(connect, "wrong"));
