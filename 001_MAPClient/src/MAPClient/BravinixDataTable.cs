@@ -1369,6 +1369,7 @@ public class BravinixDataTable : LuaBindable
 
 		List<string> recordsreceived=new List<string>();
 		List<BravinixDataRow> newrows=new List<BravinixDataRow>();
+		List<BravinixDataRow> deletedrows=new List<BravinixDataRow>();
 		
 		for(int i = 0; i < numrecords; i++)
 		{
@@ -1419,8 +1420,10 @@ public class BravinixDataTable : LuaBindable
 			   dataTableRow = this.newRow(pkeyvalue);
 			   newrecord = true;
 			   // A row received from the server is not new, so it is not sent back as a newrecord
-			   // on the next sync.
-			   dataTableRow.setNewRecordLocal(false); // with pk when true the record is sent to server for new ids only
+			   // on the next sync; a row read back from the table file keeps its flags.
+			   dataTableRow.setNewRecordLocal(recordsMap.newrecord); // with pk when true the record is sent to server for new ids only
+			   if(recordsMap.deleted)
+				   deletedrows.Add(dataTableRow);
 			}
 			else
 			{
@@ -1506,6 +1509,10 @@ public class BravinixDataTable : LuaBindable
 			// New rows are added in one pass after the loop, so they are looked up as absent while
 			// the loop runs.
 			addRows(newrows);
+			foreach(BravinixDataRow row in deletedrows) {
+				updateDeletedList(row, true);
+				row.setDeletedLocal(true);
+			}
 			
 			results.getNewRecords().AddRange(newrows);
 		}

@@ -326,7 +326,7 @@ namespace MAPClient {
                     ScreenFieldInterface field = (ScreenFieldInterface)fieldAt(i);
                     // The last detail grid with a barcode wins.
                     if ((field is BravinixDetailGrid) && ((BravinixDetailGrid)field).hasBarcode()) {
-                        barcodeGridName = ((BravinixGrid)field).getTableName();
+                        barcodeGridName = ((BravinixGrid)field).getMapGrid().id;
                     }
                 }
             }
@@ -679,6 +679,9 @@ namespace MAPClient {
         /// hides; the shown-panel count drops only here.
         /// </summary>
         public void hideme() {
+            if (barcodeReader != null) {
+                barcodeReader.terminate();
+            }
             barcodeReader = null;
             if (previousScreen != null) {
                 previousScreen.runOnDisplays();

@@ -135,8 +135,8 @@ namespace MAPClient
 			{ 
 				field = value; 
 				// Shows the wait prompt when there is no fix, the fix time is invalid, or the fix
-				// time is within 300000 ms (5 minutes) of now.
-				if (lastLocation == null || !lastLocation.TimeValid || Utils.DateTimeTojavaTicks(lastLocation.Time) + 300000L > Utils.javaTimeNow()) 
+				// is older than 300000 ms (5 minutes).
+				if (lastLocation == null || !lastLocation.TimeValid || Utils.DateTimeTojavaTicks(lastLocation.Time) + 300000L < Utils.javaTimeNow()) 
 				{ 
 					// ask to wait 
 					BaseMainForm.AskWait askWait = new BaseMainForm.AskWait(); 

@@ -35,7 +35,7 @@ namespace MAPClient
             if (this.methods == null) 
             {
                 this.methods = new List<MethodInfo>();
-                this.methods.Add(typeof(MapEnv).GetMethod("getColumnValue"));
+                this.methods.Add(typeof(MapDataRecordWrapper).GetMethod("getColumnValue"));
             }
             return this.methods;
         }

@@ -128,10 +128,8 @@ namespace MAPClient {
             List<string> errorLogs = new List<string>();
             List<string> infoLogs = new List<string>();
 
-            Logger.getErrorLogs(errorLogs, infoLogs);
             // Only error logs are listed here.
-            for(int i = 0; i < errorLogs.Count; i++) 
-               logList += "\r\n" + errorLogs.ToArray()[i];            
+            logList += "\r\n" + Logger.getErrorLogs(errorLogs, infoLogs);
 
             this.txtBoxDetailInfo.Text += logList;
         }
