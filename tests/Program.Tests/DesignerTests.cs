@@ -362,6 +362,44 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// The upload conditions of a table's synch rule: two added, the first set to a field,
+        /// operator and value, the second deleted.
+        /// </summary>
+        [Fact]
+        public void SynchRuleConditionsAreAddedSetAndDeleted()
+        {
+            mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            mapSynchPolicy policy = project.applications.application[0].metadata.secondarytables[0].synchPolicies[0];
+            run(() =>
+            {
+                using (Form main = new Form())
+                {
+                    SynchRulesControl rules = new SynchRulesControl() { Dock = DockStyle.Fill };
+                    main.Controls.Add(rules);
+                    main.Show();
+                    // as its host, the table editor, listens
+                    rules.Changed += () => { };
+                    rules.init(project.applications.application[0].metadata.secondarytables[0], tableTypes.secondary, true, null);
+                    MethodInfo add = typeof(SynchRulesControl).GetMethod("btnNewCondition_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+                    add.Invoke(rules, new object[] { null, EventArgs.Empty });
+                    add.Invoke(rules, new object[] { null, EventArgs.Empty });
+                    List<SynchConditionControl> conditions = new List<SynchConditionControl>();
+                    foreach (Control c in allControls(rules))
+                        if (c is SynchConditionControl)
+                            conditions.Add((SynchConditionControl)c);
+                    find<ComboBox>(conditions[0], "cmbField").SelectedIndex = find<ComboBox>(conditions[0], "cmbField").FindStringExact("name");
+                    find<ComboBox>(conditions[0], "cmbOperator").SelectedIndex = find<ComboBox>(conditions[0], "cmbOperator").FindStringExact("=");
+                    find<Control>(conditions[0], "txtValue").Text = "x";
+                    typeof(SynchConditionControl).GetMethod("btnDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(conditions[1], new object[] { null, EventArgs.Empty });
+                }
+            }, null);
+            Assert.Single(policy.synchConditions);
+            Assert.Equal("name", policy.synchConditions[0].field);
+            Assert.Equal(mapOperators.eq, policy.synchConditions[0].@operator);
+            Assert.Equal("x", policy.synchConditions[0].value);
+        }
+
+        /// <summary>
         /// Each field kind of the toolbox dropped on the design surface lands in the form, titled
         /// as its toolbox item.
         /// </summary>
@@ -497,6 +535,67 @@ namespace Program.Tests
                 string xml = new System.Net.WebClient().DownloadString(project.selectedDeploy.dataserverurl + "/ProjectXml?PIN=DEVA&DEV=WM&MODEL=x&OS=5&VER=1");
                 Assert.Equal("Shop", ObjectXMLSerializer<mapProject>.LoadFromString(xml).name);
                 Assert.True(File.Exists(Path.Combine(folder, "Shop.deploy")));
+            }
+            finally
+            {
+                server.stop();
+            }
+        }
+
+        /// <summary>
+        /// The publish wizard, Next through its pages to the server stand-in: the last page
+        /// publishes once the user logs in.
+        /// </summary>
+        [Fact]
+        public void PublishWizardPublishesToTheServer()
+        {
+            ownDomain(publishWizard);
+        }
+
+        static void publishWizard()
+        {
+            LicenseActivation.curLicense = new LicenseActivation("not a key");
+            string folder = Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N"));
+            mapProject project = sample(folder);
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            MapServer.MapDataServer server = new MapServer.MapDataServer(port, Path.Combine(folder, "server"), "admin", "adminpw");
+            server.start();
+            project.selectedDeploy.dataserverurl = "http://127.0.0.1:" + port + "/MapDataServer";
+            project.selectedDeploy.dataserverroot = "127.0.0.1:" + port;
+            project.selectedDeploy.dataserverappname = "MapDataServer";
+            project.selectedDeploy.dbmachinename = "127.0.0.1";
+            project.selectedDeploy.dbusername = "maptest";
+            List<string> pages = new List<string>();
+            DialogResult result = DialogResult.None;
+            try
+            {
+                List<string> shown = run(() => result = new PublishWizard(project).ShowDialog(), (f) =>
+                {
+                    if (f is AskUserPasswordDialog)
+                    {
+                        find<Control>(f, "txtUser").Text = "admin";
+                        find<Control>(f, "txtPassword").Text = "adminpw";
+                        click(f, "Ok");
+                    }
+                    if (!(f is WizardSheet))
+                        return;
+                    foreach (Control c in allControls(f))
+                        if (c is WizardPage && c.Visible)
+                        {
+                            if (!pages.Contains(c.Name))
+                                pages.Add(c.Name);
+                            // each page's Finish goes on to the next page; Next where a page has no Finish
+                            bool finish = new List<Control>(allControls(f)).Exists(b => b is Button && b.Text == "&Finish" && b.Enabled);
+                            click(f, finish ? "&Finish" : "&Next >");
+                        }
+                });
+                Assert.True(result == DialogResult.OK, string.Join("|", pages) + " / " + string.Join("|", shown));
+                // Finish on the first page passes the settings pages on to the last
+                Assert.Equal(new string[] { "DataServerSettings", "CompletePublish" }, pages.ToArray());
+                Assert.Equal("Shop", ObjectXMLSerializer<mapProject>.LoadFromString(File.ReadAllText(Path.Combine(folder, "server", "project.xml"))).name);
             }
             finally
             {
