@@ -798,6 +798,14 @@ namespace Bravinix.AppBuilder.Library
         private void btnSynchwiz_Click(object sender, EventArgs e)
         {
             mapSynchPolicy policy = policies[curPolicyIndex];
+            int cur = curPolicyIndex;
+            // The wizard's pages and its review page work on the table's rules, so rules added
+            // here are handed to the table first.
+            table.synchPolicies = getChangedPolicies();
+            new SynchRuleWizard(table, policy).ShowDialog(this);
+            // Reloaded whatever the result: the chosen page has set the rule's sql before Finish.
+            init(table, tableType, m_showingSql, parent);
+            utsc_NavigatorTab.SelectedTab = utsc_NavigatorTab.Tabs[cur];
         }
 
         private void txtRecordsRemovedSql_TextChanged(object sender, EventArgs e)

@@ -15,6 +15,14 @@ namespace Wizard.UI
         public event CancelEventHandler QueryCancel;
 
         /// <summary>
+        /// Pages whose designer code sets no size get the size most pages are laid out at.
+        /// </summary>
+        public WizardPage()
+        {
+            Size = new System.Drawing.Size(710, 474);
+        }
+
+        /// <summary>
         /// The sheet the page was added to, or null before AddPage.
         /// </summary>
         public WizardSheet GetWizard()
