@@ -282,7 +282,7 @@ namespace MAPClient
                         byte* pNewImagePixel = (byte*)_bmpData.Scan0.ToPointer(); 
                         // Each row goes native memory -> managed buffer -> managed bitmap, and
                         // both pointers move forward by one stride.
-                        for (int i = 0; i < bitmap.Height - 1; i++)
+                        for (int i = 0; i < bitmap.Height; i++)
                         {
                             Marshal.Copy(bitmap.Scan0, row, 0, stride);
                             Marshal.Copy(row, 0, (IntPtr)pNewImagePixel, row.Length);

@@ -10,6 +10,16 @@ namespace MAPClient
     public static class CLSID
     {
         public static readonly Guid Clsid_IImageFactory = new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E");
+
+        // COM is started before the factory is created. Under Mono this also loads ole32.dll from
+        // beside the program, where the runtime's own CoCreateInstance then finds it.
+        static CLSID()
+        {
+            CoInitializeEx(IntPtr.Zero, 0);
+        }
+
+        [DllImport("ole32.dll")]
+        private static extern int CoInitializeEx(IntPtr reserved, uint coInit);
     }
 
     public enum PixelFormatID : int

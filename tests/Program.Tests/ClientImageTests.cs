@@ -1,0 +1,137 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Bravinix.ProjectObjectModel;
+using MAPClient;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// The client's image field: pictures are decoded and scaled by the device's imaging factory (the
+    /// ole32 / imaging stand-in in stubs/CeNative) into a screen's field bound to Settings.photo.
+    /// </summary>
+    [Collection("Client")]
+    public class ClientImageTests
+    {
+        private BravinixPanelScreen screen;
+        private BravinixDataRow settings;
+
+        public ClientImageTests()
+        {
+            if (MapApp.getApp() == null)
+                new MapApp(null, null, new string[0]);
+            mapTable table = new mapTable();
+            table.name = "Settings";
+            table.fields = new mapTableField[] { new mapTableField(), new mapTableField() };
+            table.fields[0].name = "id";
+            table.fields[0].pk = true;
+            table.fields[1].name = "photo";
+            table.fields[1].type = mapFieldDefType.bitmap;
+            mapApplication application = new mapApplication();
+            application.name = "Images";
+            application.metadata = new mapMetaData();
+            application.metadata.rowobjects = new mapTable[] { table };
+            mapField photo = new mapField();
+            photo.id = "Photo";
+            photo.type = mapFieldType.image;
+            photo.datatable = "Settings";
+            photo.datasource = "Settings.photo";
+            mapTab tab = new mapTab();
+            tab.name = "Main";
+            tab.colors = new mapColorsCType();
+            tab.fields = new mapFields();
+            tab.fields.Items = new object[] { photo };
+            mapOption form = new mapOption();
+            form.id = form.name = "Main";
+            form.colors = new mapColorsCType();
+            form.tabs = new mapTabs();
+            form.tabs.tab = new mapTab[] { tab };
+            application.forms = new mapOption[] { form };
+            RealAppData real = new RealAppData(application.name, application);
+            real.buildTablesFromXml(application.metadata);
+
+            BravinixDataTable rows = real.getDataTable("Settings");
+            settings = rows.newRowWithPK("1");
+            settings.setCellData("Settings.photo", picture(400, 300), false);
+            rows.addRowWithPk(settings, "1");
+            RealAppInstance.clearAppInstances();
+            screen = RealAppInstance.createAppInst(new AppData(real)).getGlobalFormByName("Main");
+            screen.fieldlist_dataBind_OnPanelShow(mapDataBindType.update, false);
+        }
+
+        /// <summary>
+        /// A JPEG whose left half is red and right half blue.
+        /// </summary>
+        private static byte[] picture(int width, int height)
+        {
+            using (Bitmap bmp = new Bitmap(width, height))
+            using (MemoryStream jpeg = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.Red);
+                    g.FillRectangle(Brushes.Blue, width / 2, 0, width / 2, height);
+                }
+                bmp.Save(jpeg, ImageFormat.Jpeg);
+                return jpeg.ToArray();
+            }
+        }
+
+        private BravinixBitmapField field()
+        {
+            return (BravinixBitmapField)screen.getField("Photo");
+        }
+
+        private Bitmap shown()
+        {
+            return (Bitmap)field().Controls.OfType<PictureBox>().Single().Image;
+        }
+
+        [Fact]
+        public void ImageFieldShowsTheRecordsPictureScaledIntoTheField()
+        {
+            Bitmap bmp = shown();
+            PictureBox box = field().Controls.OfType<PictureBox>().Single();
+            // 400 x 300 keeps its 4:3 shape and fills the height of the field's box.
+            Assert.Equal(new Size(400 * box.Height / 300, box.Height), bmp.Size);
+            Assert.True(bmp.Width < box.Width);
+            Assert.True(bmp.GetPixel(5, 5).R > 200 && bmp.GetPixel(5, 5).B < 50);
+            Assert.True(bmp.GetPixel(bmp.Width - 5, 5).B > 200 && bmp.GetPixel(bmp.Width - 5, 5).R < 50);
+        }
+
+        [Fact]
+        public void CameraPictureIsImportedIntoTheFieldAndSavedInTheRecord()
+        {
+            // The timer takes the picture in the camera dialog, then answers Yes to importing it.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is CECamera.CameraForm && form.Visible)
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(((CECamera.CameraForm)form).CameraCapture, new object[] { EventArgs.Empty });
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        timer.Stop();
+                        form.Controls.OfType<Button>().First(b => b.Text.Contains("Yes")).PerformClick();
+                    }
+                }
+            };
+            timer.Start();
+            field().menuCamera();
+
+            Bitmap bmp = shown();
+            Assert.Equal(new Size(100, 100), bmp.Size);
+            Assert.True(screen.saveRecord());
+            byte[] photo = (byte[])settings.getCellData("Settings.photo");
+            Assert.Equal(new byte[] { 0xFF, 0xD8 }, photo.Take(2).ToArray());
+            Assert.Same(photo, field().getValue());
+        }
+    }
+}
