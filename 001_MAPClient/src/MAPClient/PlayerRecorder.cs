@@ -47,6 +47,8 @@ namespace MAPClient
             // The recorder works on a temporary file at this path. It raises the start and done
             // events wired below, which drive the timers and the button states.
             _recorder = new PlayRecordHandler(@"Program Files//Tempfile");
+            // A new player holds no note until one is handed to it.
+            _recorder.ClearVoiceNote();
 
             _recorder.DonePlaying += new BelmeRia.Multimedia.Audio.WaveFinishedHandler(_recorder_DonePlaying);
             _recorder.DoneRecording += new BelmeRia.Multimedia.Audio.WaveFinishedHandler(_recorder_DoneRecording);
@@ -70,9 +72,15 @@ namespace MAPClient
 
         public void setVoiceData(byte[] data) {
             this.data = data;
+            _recorder.SetVoiceNote(new VoiceNote(data));
         }
          
+        /// <summary>
+        /// What was recorded is in the recorder's file.
+        /// </summary>
         public byte[] getVoiceData() {
+            if (changed)
+                this.data = _recorder.GetVoiceNote().GetVoiceInMemory();
             return this.data;
         }
 

@@ -430,7 +430,7 @@ namespace MAPClient
                 if (number != null) {
                     BravinixMenuItem menuCall = new BravinixMenuItem("Dial this number", false);
                     menuCall.Click += delegate(object sender, EventArgs ev) {
-                        return;
+                        MakeCall(number, true);
                     };
                     menu.MenuItems.Add(menuCall);
                 }
