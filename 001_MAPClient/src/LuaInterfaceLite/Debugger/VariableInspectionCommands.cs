@@ -130,8 +130,9 @@ namespace LuaInterfaceLite.Debugger {
                 FieldInfo[] fields = oObj.GetType().GetFields();
                 foreach (PropertyInfo property in properties) {
                     // Properties and fields share one dictionary, so a duplicate name throws; a
-                    // property getter that throws also propagates.
-                    members.Add(property.Name, property.GetValue(oObj, null));
+                    // property getter that throws also propagates. Write-only properties are skipped.
+                    if (property.CanRead)
+                        members.Add(property.Name, property.GetValue(oObj, null));
                 }
                 foreach (FieldInfo field in fields) {
                     members.Add(field.Name, field.GetValue(oObj));
