@@ -277,9 +277,9 @@ namespace Bravinix.AppBuilder.Library
                 }
                 catch (System.ComponentModel.Win32Exception ew)
                 {
-                    // Matched against the English message text, so on other system languages the
-                    // hint is not shown; every other start failure is silently ignored.
-                    if (ew.Message == "The system cannot find the file specified")
+                    // ERROR_FILE_NOT_FOUND gets the hint; every other start failure is silently
+                    // ignored.
+                    if (ew.NativeErrorCode == 2)
                     {
                         System.Windows.Forms.MessageBox.Show("Cannot start device manager in " + p.StartInfo.FileName + ". Is Device Emulator 3.0 installed?");
                     }
