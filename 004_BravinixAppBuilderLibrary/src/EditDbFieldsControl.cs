@@ -505,7 +505,7 @@ namespace Bravinix.AppBuilder.Library
         private void addJoinTable(DataRow parentRow, string parentTableName, mapTable table)
         {
             Bravinix.Utils.ErrorHandler.Debug("populateTable");
-            DataTable headerTable = createHeaderTable(table.name, tableTypes.join, "Join on " + parentTableName + ".", parentRow.GetHashCode(), table);
+            DataTable headerTable = createHeaderTable(table.name, tableTypes.Join, "Join on " + parentTableName + ".", parentRow.GetHashCode(), table);
             addSqlTable(headerTable.Rows[0], table, table.name, parentRow.GetHashCode());
             // Links the parent header's Link to the join header's ParentLink. With this relation
             // the join appears as a child band of its parent table.
@@ -515,7 +515,7 @@ namespace Bravinix.AppBuilder.Library
             // joins.
             parentRow = headerTable.Rows[0];
 
-            DataTable dataTable = createDataTable(table.name + "%%Join", "Join " + table.name, tableTypes.join);
+            DataTable dataTable = createDataTable(table.name + "%%Join", "Join " + table.name, tableTypes.Join);
             if (table.fields != null)
             {
                 foreach (mapTableField field in table.fields)
@@ -652,7 +652,7 @@ namespace Bravinix.AppBuilder.Library
             if (tableType == tableTypes.datasource ||
                 table.type == tableTypes.media ||
                 table.type == tableTypes.custom ||
-                (table.type == tableTypes.join && this.m_table.type != tableTypes.@readonly))
+                (table.type == tableTypes.Join && this.m_table.type != tableTypes.@readonly))
             {
                 row = dt.NewRow();
                 row[dcSqlType] = "Insert";
@@ -1007,7 +1007,7 @@ namespace Bravinix.AppBuilder.Library
                         }
                         // Only join headers can be deleted; the root header gets no Delete button.
                         if (e.Row.Cells.IndexOf(sDelJoin) != -1 &&
-                            e.Row.Cells[sTableType].Value.ToString() == tableTypes.join.ToString())
+                            e.Row.Cells[sTableType].Value.ToString() == tableTypes.Join.ToString())
                         {
                             UltraGridCell delcell = e.Row.Cells[sDelJoin];
                             delcell.Value = "Delete";
@@ -2024,7 +2024,7 @@ namespace Bravinix.AppBuilder.Library
                         // The join's name is its header DataTable's name, which createHeaderTable
                         // set to the table name.
                         table.name = rel.ChildTable.TableName;
-                        table.type = tableTypes.join;
+                        table.type = tableTypes.Join;
                         table.joinparentfield = tbl.Rows[0][this.sJoinParentLinkField].ToString();
                         table.joinfield = tbl.Rows[0][this.sJoinLinkField].ToString();
                         maptable.AddJoinedTable(table);
@@ -2458,7 +2458,7 @@ namespace Bravinix.AppBuilder.Library
                     string tnamechild = getTableName(e.Cell.Row.Band.Key);
                     mapTable childtbl = metadata.findTable(tnamechild);
                     List<string> fields = new List<string>();
-                    if (childtbl.type != tableTypes.join)
+                    if (childtbl.type != tableTypes.Join)
                     {
                         childtbl.AddFieldNames(fields);
                     }
@@ -2515,7 +2515,7 @@ namespace Bravinix.AppBuilder.Library
                         mapTableLocation tableloc = 0;
                         metatabletypes type = 0;
                         string auth = null;
-                        string tablename = SelectTableDialog.getTableName(metadata, parenttblname, ref childname, ref parentname, tableTypes.join, ref type, ref auth, ref tableloc);
+                        string tablename = SelectTableDialog.getTableName(metadata, parenttblname, ref childname, ref parentname, tableTypes.Join, ref type, ref auth, ref tableloc);
                         if (tablename == "" || tablename == null)
                         {
                             return;
@@ -2542,7 +2542,7 @@ namespace Bravinix.AppBuilder.Library
                         table.name = tablename;
                         table.metatabletype = type;
                         table.tablelocation = tableloc;
-                        table.type = tableTypes.join;
+                        table.type = tableTypes.Join;
 
                         parenttbl.AddJoinedTable(table);
                         e.Cell.CancelUpdate();
@@ -2699,7 +2699,7 @@ namespace Bravinix.AppBuilder.Library
                         // built as a join.
                         if (e.Cell.Band.ParentBand != null && e.Cell.Band.ParentBand.Key.Contains("_%%_"))
                         {
-                            tabType = tableTypes.join;
+                            tabType = tableTypes.Join;
                         }
                         if (e.Cell.Row.Band.Key.StartsWith("JoinDef") && !e.Cell.Row.IsTemplateAddRow)
                         {

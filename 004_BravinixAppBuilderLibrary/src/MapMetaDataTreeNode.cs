@@ -5,7 +5,7 @@ namespace Bravinix.AppBuilder.Library
 
     /// <summary>
     /// Project-tree node labelled "Data" for a mapMetaData object. It has two children, added in
-    /// this order: secondary tables, then row objects as stream tables.
+    /// this order: secondary tables, then row objects.
     /// </summary>
     internal class MapMetaDataTreeNode : UltraTreeNode, IMapTreeNodeInterface
     {
@@ -23,7 +23,7 @@ namespace Bravinix.AppBuilder.Library
                 MapTablesTreeNode mapTablesSecTreeNode = new MapTablesTreeNode(new mapTableArray(null, _mapMetaData.secondarytables, "", tableTypes.Secondary, _mapMetaData));
                 this.Nodes.Add(mapTablesSecTreeNode.GetTreeNode());
 
-                MapTablesTreeNode mapTablesRowTreeNode = new MapTablesTreeNode(new mapTableArray(null, _mapMetaData.rowobjects, "", tableTypes.Stream, _mapMetaData));
+                MapTablesTreeNode mapTablesRowTreeNode = new MapTablesTreeNode(new mapTableArray(null, _mapMetaData.rowobjects, "", tableTypes.RowObject, _mapMetaData));
                 this.Nodes.Add(mapTablesRowTreeNode.GetTreeNode());
 
             }

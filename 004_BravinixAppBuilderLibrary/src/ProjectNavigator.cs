@@ -921,30 +921,30 @@ namespace Bravinix.AppBuilder.Library
                     // reach its parent and the project.
                     parentTable.setParentReferences(parentTable.mParent, project);
                 }
-                else if (tblsTreeNode.tableType == tableTypes.join)
+                else if (tblsTreeNode.tableType == tableTypes.Join)
                 {
-                    newTable.type = tableTypes.join;
+                    newTable.type = tableTypes.Join;
                     parentTable.joinedtables =
                        mapArrays.InsertAtEnd<mapTable>(parentTable.joinedtables, newTable);
                     newTable.addPKField();
                     parentTable.setParentReferences(parentTable.mParent, project);
                 }
-                else if (tblsTreeNode.tableType == tableTypes.secondary)
+                else if (tblsTreeNode.tableType == tableTypes.Secondary)
                 {
                     mapMetaData applicationTable = (mapMetaData)tblsTreeNode.GetMapObject();
                     applicationTable.secondarytables =
                          mapArrays.InsertAtEnd<mapTable>(applicationTable.secondarytables, newTable);
                     applicationTable.setParentReferences(applicationTable.mParent, project);
-                    newTable.type = tableTypes.secondary;
+                    newTable.type = tableTypes.Secondary;
                     newTable.addPKField();
                 }
-                else if (tblsTreeNode.tableType == tableTypes.none)
+                else if (tblsTreeNode.tableType == tableTypes.RowObject)
                 {
                     mapMetaData applicationTable = (mapMetaData)tblsTreeNode.GetMapObject();
                     applicationTable.rowobjects =
                          mapArrays.InsertAtEnd<mapTable>(applicationTable.rowobjects, newTable);
                     applicationTable.setParentReferences(applicationTable.mParent, project);
-                    newTable.type = tableTypes.none;
+                    newTable.type = tableTypes.RowObject;
                     newTable.addPKField();
                 }
                 else
@@ -1394,6 +1394,8 @@ namespace Bravinix.AppBuilder.Library
         private void ut_NavigatorTree_SelectionDragStart(object sender, EventArgs e)
         {
             MapOptionTreeNode trnode = dragNode as MapOptionTreeNode;
+            if (trnode != null)
+                ut_NavigatorTree.DoDragDrop(trnode, DragDropEffects.Move);
         }
 
         /// <summary>
@@ -1433,17 +1435,18 @@ namespace Bravinix.AppBuilder.Library
 
                     int targetIndex = node.Index;
                     childNode.Nodes.Insert(targetIndex + nbr, dragNode);
-                    // The grid's forms array is rewritten in the new tree order. The tree children
-                    // and the array are expected to match one-to-one.
-                    mapGrid pGrid = (mapGrid)((IMapTreeNodeInterface)childNode).GetMapObject();
+                    // The forms array of the grid or application is rewritten in the new tree order.
+                    // The tree children and the array are expected to match one-to-one.
+                    mapObject owner = ((IMapTreeNodeInterface)childNode).GetMapObject();
+                    mapOption[] forms = owner is mapGrid ? ((mapGrid)owner).forms : ((mapApplication)owner).forms;
                     int ndx = 0;
                     foreach (UltraTreeNode tNode in childNode.Nodes)
                     {
                         IMapTreeNodeInterface imf = (IMapTreeNodeInterface)tNode;
                         mapOption pOpt = (mapOption)imf.GetMapObject();
-                        pGrid.forms[ndx++] = pOpt;
+                        forms[ndx++] = pOpt;
                     }
-                    pGrid.project.dirty = true;
+                    owner.project.dirty = true;
 
                 }
             }

@@ -308,7 +308,7 @@ namespace Bravinix.AppBuilder.Library
                 case tableTypes.detailTable:
                     this.lblMainTbl.Text = action + " the detail table";
                     break;
-                case tableTypes.joinTable:
+                case tableTypes.Join:
                     this.lblMainTbl.Text = action + " the join table";
                     break;
                 case tableTypes.lookupTable:
@@ -345,14 +345,14 @@ namespace Bravinix.AppBuilder.Library
             }
 
             if (tableTypes.detailTable == tableType
-                || tableTypes.joinTable == tableType)
+                || tableTypes.Join == tableType)
             {
                 showParentItems = true;
             }
 
             if (tableTypes.lookupTable == tableType
                 || tableTypes.detailTable == tableType
-                || tableTypes.joinTable == tableType)
+                || tableTypes.Join == tableType)
             {
                 // With no parent table name the link labels keep their designer text and the link
                 // list stays disabled.
@@ -369,7 +369,7 @@ namespace Bravinix.AppBuilder.Library
                         this.lstNewTableLinkField.Enabled = true;
                         this.lstParentTableField.Visible = false;
                     }
-                    else if (tableTypes.joinTable == tableType)
+                    else if (tableTypes.Join == tableType)
                     {
                         this.lblParentTableLinkField.Text = "Link to field in " + this.parentTable;
                         this.lblNewTableLinkField.Text = "Join table link key";
@@ -444,7 +444,7 @@ namespace Bravinix.AppBuilder.Library
                 this.lstNewTableLinkField.Enabled = true;
                 this.lblNewTableLinkField.Text = "Select foreign key to link to parent table";
             }
-            else if (tableTypes.joinTable == tableType)
+            else if (tableTypes.Join == tableType)
             {
                 this.lblNewTableLinkField.Text = "Link to this field";
             }

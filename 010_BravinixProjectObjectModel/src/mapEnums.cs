@@ -38,12 +38,14 @@ namespace Bravinix.ProjectObjectModel {
         gpslocation, Text, Integer, Real, Date, Datetime, Time, Boolean, Bitmap, Blob, Barcode
     }
 
+    // The model sets a table's kind under its own name (Secondary, Detail); the navigator, the field
+    // editor and the table picker read the same kind under theirs, so those names share its value.
     [System.SerializableAttribute()]
     public enum tableTypes {
         Unknown, Lookup, Secondary, Detail, Join, RowObject, @readonly, advanced, change_tracker, custom,
-        data, datasource, detail, detailTable, detailtable, download_only, extsecurity, join, joinTable,
-        lookupTable, media, none, primaryTable, rowlookupTable, secondary, Sql, Stream, subtable,
-        ttsecondaryTable
+        data, download_only, extsecurity, lookupTable, none, primaryTable, rowlookupTable, Sql, Stream,
+        subtable, secondary = Secondary, datasource = Secondary, ttsecondaryTable = Secondary,
+        detail = Detail, detailtable = Detail, detailTable = Detail, media = Detail
     }
 
     [System.SerializableAttribute()]

@@ -307,6 +307,7 @@ namespace Infragistics.Win.UltraWinTree
         private ColumnSettings columnSettings = new ColumnSettings();
         private UIElementBorderStyle borderStyle;
         private TreeNode lastTopNode, hotNode;
+        private UltraTreeNode activeNode;
         private Color hotBackColor, hotForeColor;
 
         public new event AfterNodeSelectEventHandler AfterSelect;
@@ -328,7 +329,8 @@ namespace Infragistics.Win.UltraWinTree
 
         public new TreeNodesCollection Nodes { get { return nodes; } }
         public SelectedNodesCollection SelectedNodes { get { return selectedNodes; } }
-        public UltraTreeNode ActiveNode { get { return (UltraTreeNode)SelectedNode; } set { SelectedNode = value; } }
+        // the node the user last picked; a node's Selected alone leaves it, as in UltraTree
+        public UltraTreeNode ActiveNode { get { return activeNode; } set { activeNode = value; SelectedNode = value; } }
         public Appearance Appearance { get { return holder().get(); } set { holder().set(value); } }
         public ColumnSettings ColumnSettings { get { return columnSettings; } }
         public Override Override { get; set; }
@@ -371,6 +373,8 @@ namespace Infragistics.Win.UltraWinTree
 
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
+            if (e.Action != TreeViewAction.Unknown)
+                activeNode = (UltraTreeNode)e.Node;
             base.OnAfterSelect(e);
             if (AfterSelect != null)
                 AfterSelect(this, new SelectEventArgs(selectedNodes));
@@ -392,6 +396,8 @@ namespace Infragistics.Win.UltraWinTree
 
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
+            // UltraTree activates the node pressed before its drag starts
+            ActiveNode = (UltraTreeNode)e.Item;
             base.OnItemDrag(e);
             if (SelectionDragStart != null)
                 SelectionDragStart(this, e);

@@ -8,6 +8,7 @@ using Bravinix.AppBuilder.Library;
 using Bravinix.ProjectObjectModel;
 using Bravinix.Utils;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTree;
 using Xunit;
 
@@ -383,6 +384,176 @@ namespace Program.Tests
             Assert.Equal("db0", deploy.@params[0].value);
             Assert.Equal("key", deploy.@params[1].name);
             Assert.Equal("a;b!", deploy.@params[1].value);
+        }
+
+        static mapProject postgres()
+        {
+            mapProject project = DesignerTests.sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            project.dbservertype = mapServerType.Postgres;
+            project.seldbinfo.encryptConnectString("server=127.0.0.1;port=5432;user id=maptest;password=maptest; database=maptest;");
+            project.seldbinfo.ODBCDatabaseName = "maptest";
+            return project;
+        }
+
+        static T field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// The project in the navigator: job gets it, its tree and, once a table is clicked (the
+        /// user leaves another node for it), the table panel's field editor.
+        /// </summary>
+        static List<string> tables(mapProject project, Action<ProjectNavigator, UltraTree, Func<string, EditDbFieldsControl>> job, Action<Form> user)
+        {
+            return DesignerTests.run(() =>
+            {
+                using (Form main = new Form() { Size = new System.Drawing.Size(1000, 700) })
+                {
+                    ProjectNavigator navigator = new ProjectNavigator() { Dock = DockStyle.Fill };
+                    main.Controls.Add(navigator);
+                    main.Show();
+                    navigator.NewLoadProjectIntoForm(project);
+                    UltraTree tree = DesignerTests.find<UltraTree>(navigator, "ut_NavigatorTree");
+                    job(navigator, tree, (name) =>
+                    {
+                        UltraTreeNode table = node(tree.Nodes, name);
+                        for (UltraTreeNode n = table.Parent; n != null; n = n.Parent)
+                            n.Expanded = true;
+                        tree.ActiveNode = table.Parent;
+                        tree.ActiveNode = table;
+                        pump();
+                        return field<EditDbFieldsControl>(navigator.getExistingTablePanel(), "editDbFieldsControl1");
+                    });
+                }
+            }, user);
+        }
+
+        /// <summary>
+        /// The user picks orderlines in the table picker, linked on orderid to the parent's id; the
+        /// link fields offered are kept.
+        /// </summary>
+        static Action<Form> pickOrderlines(List<string> offered)
+        {
+            return (f) =>
+            {
+                if (f.GetType().Name != "SelectTableDialog")
+                    return;
+                ListBox tables = DesignerTests.find<ListBox>(f, "lstTables"), link = DesignerTests.find<ListBox>(f, "lstNewTableLinkField"), parent = DesignerTests.find<ListBox>(f, "lstParentTableField");
+                tables.SelectedIndex = tables.Items.IndexOf("orderlines");
+                foreach (ListBox list in new ListBox[] { link, parent })
+                    foreach (object item in list.Items)
+                        offered.Add(item.ToString());
+                link.SelectedIndex = link.Items.IndexOf("orderid");
+                parent.SelectedIndex = parent.Items.IndexOf("id");
+                DesignerTests.click(f, "Ok");
+            };
+        }
+
+        /// <summary>
+        /// A secondary table in the table panel has its Select, Insert and Update rows; a field set
+        /// to Update goes into the Update, whose Test shows it with the fields' test values.
+        /// </summary>
+        [Fact]
+        public void SecondaryTableSqlRowsAreTestedWithTheTestValues()
+        {
+            List<string> rows = new List<string>();
+            string tested = null;
+            tables(postgres(), (navigator, tree, open) =>
+            {
+                UltraGrid grid = field<UltraGrid>(open("customers"), "grdDBFields");
+                RowsCollection sql = grid.Rows[0].ChildBands[0].Rows, fields = grid.Rows[0].ChildBands[1].Rows;
+                fields[1].Cells["Sync"].Value = true;
+                fields[0].Cells["TestValue"].Value = "7";
+                fields[1].Cells["TestValue"].Value = "Ann";
+                foreach (UltraGridRow row in sql)
+                    rows.Add(row.Cells["sqltype"].Text + ": " + row.Cells["sql"].Text);
+                field<CellEventHandler>(grid, "ClickCellButton")(grid, new CellEventArgs(sql[2].Cells["Test"]));
+            }, (f) =>
+            {
+                if (f is frmTestSql)
+                {
+                    tested = DesignerTests.find<TextBox>(f, "txtSql").Text;
+                    DesignerTests.click(f, "Close");
+                }
+            });
+            Assert.Equal(new string[] { "Select: SELECT customers.id,customers.name FROM  customers",
+                "Insert: INSERT INTO customers (name) VALUES (:customers.name:);SELECT CURRVAL(pg_get_serial_sequence('my_tbl_name','id_col_name'));",
+                "Update: UPDATE customers SET customers.name=:customers.name: WHERE customers.id=:customers.id:" }, rows.ToArray());
+            Assert.Equal("UPDATE customers SET customers.name='Ann' WHERE customers.id=7", tested);
+        }
+
+        /// <summary>
+        /// A secondary table's Synchronization tab shows its rules, and saving the table's fields keeps them.
+        /// </summary>
+        [Fact]
+        public void SecondaryTableSynchRulesAreShownAndKept()
+        {
+            mapProject project = postgres();
+            mapTable table = project.applications.application[0].metadata.secondarytables[0];
+            List<string> rules = new List<string>();
+            bool shown = false;
+            tables(project, (navigator, tree, open) =>
+            {
+                EditDbFieldsControl fields = open("customers");
+                shown = field<UltraTabControl>(fields, "ultraTabControl").Tabs[1].Visible;
+                foreach (UltraTab tab in field<UltraTabStripControl>(field<SynchRulesControl>(fields, "synchRulesControl1"), "utsc_NavigatorTab").Tabs)
+                    rules.Add(tab.Text);
+                fields.saveGridContents();
+            }, null);
+            Assert.True(shown);
+            Assert.Equal(new string[] { "Get All", "Add New Synch Rule" }, rules.ToArray());
+            Assert.Equal("Get All", table.synchPolicies[0].name);
+        }
+
+        /// <summary>
+        /// Add Join Table in the field editor asks for the table and its link fields: the join is
+        /// added on them, and a field added to the join goes into the root table's Select.
+        /// </summary>
+        [Fact]
+        public void JoinTableIsAddedOnItsLinkFields()
+        {
+            mapProject project = postgres();
+            mapTable table = project.applications.application[0].metadata.secondarytables[0];
+            List<string> offered = new List<string>();
+            tables(project, (navigator, tree, open) =>
+            {
+                EditDbFieldsControl fields = open("customers");
+                UltraGrid grid = field<UltraGrid>(fields, "grdDBFields");
+                pick(grid, grid.Rows[0].ChildBands[1].Rows.TemplateAddRow.Cells["ColumnName"], "Add Join Table");
+                grid = field<UltraGrid>(fields, "grdDBFields");
+                pick(grid, grid.Rows[0].ChildBands[2].Rows[0].ChildBands[1].Rows.TemplateAddRow.Cells["ColumnName"], "qty");
+            }, pickOrderlines(offered));
+            Assert.Equal(new string[] { "line", "orderid", "qty", "balance", "created", "id", "name", "photo" }, offered.ToArray());
+            Assert.Equal("orderid", table.joinedtables[0].joinfield);
+            Assert.Equal("id", table.joinedtables[0].joinparentfield);
+            Assert.Equal("SELECT customers.id,customers.name,orderlines.qty FROM  customers LEFT JOIN orderlines ON customers.id=orderlines.orderid", table.tablesql.select);
+        }
+
+        /// <summary>
+        /// Add Detail Table on a table in the navigator asks for the detail table and its link key;
+        /// opened, the detail table selects the parent's records by that key.
+        /// </summary>
+        [Fact]
+        public void DetailTableIsAddedOnItsLinkKeyAndSelectedByIt()
+        {
+            mapProject project = postgres();
+            mapTable table = project.applications.application[0].metadata.secondarytables[0];
+            List<string> offered = new List<string>();
+            string select = null, group = null;
+            tables(project, (navigator, tree, open) =>
+            {
+                typeof(ProjectNavigator).GetField("dragNode", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(navigator, node(tree.Nodes, "customers"));
+                typeof(ProjectNavigator).GetMethod("toolStripAddDetail_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(navigator, new object[] { null, EventArgs.Empty });
+                group = node(tree.Nodes, "orderlines").Parent.Text;
+                UltraGrid grid = field<UltraGrid>(open("orderlines"), "grdDBFields");
+                select = grid.Rows[0].ChildBands[0].Rows[0].Cells["sql"].Text;
+            }, pickOrderlines(offered));
+            Assert.Equal(new string[] { "line", "orderid", "qty", "balance", "created", "id", "name", "photo" }, offered.ToArray());
+            Assert.Equal("Detail Tables", group);
+            Assert.Equal("orderid", table.detailtables[0].joinfield);
+            Assert.Equal("id", table.detailtables[0].joinparentfield);
+            Assert.Equal("SELECT orderlines.orderid FROM  orderlines WHERE orderlines.orderid=:id:", select);
         }
     }
 }

@@ -238,6 +238,7 @@ namespace Program.Tests
             Assert.Equal("App1", app.name);
             Assert.Equal("customers", app.metadata.secondarytables[0].name);
             Assert.Equal("id", app.metadata.secondarytables[0].fields[0].name);
+            Assert.Equal("Get All", app.metadata.secondarytables[0].synchPolicies[0].name);
             Assert.Equal("Main", app.forms[0].name);
             Assert.Equal("customers", ((mapGrid)app.forms[0].tabs.tab[0].fields.Items[0]).table);
             // frm_Main saves the new project at once: the .map (encrypted under a free licence) and the .deploy
