@@ -43,9 +43,9 @@ namespace Bravinix.ProjectObjectModel {
     [System.SerializableAttribute()]
     public enum tableTypes {
         Unknown, Lookup, Secondary, Detail, Join, RowObject, @readonly, advanced, change_tracker, custom,
-        data, download_only, extsecurity, lookupTable, none, primaryTable, rowlookupTable, Sql, Stream,
+        download_only, extsecurity, lookupTable, none, primaryTable, rowlookupTable, Sql, Stream,
         subtable, secondary = Secondary, datasource = Secondary, ttsecondaryTable = Secondary,
-        detail = Detail, detailtable = Detail, detailTable = Detail, media = Detail
+        detail = Detail, detailtable = Detail, detailTable = Detail, media = Detail, data = primaryTable
     }
 
     [System.SerializableAttribute()]

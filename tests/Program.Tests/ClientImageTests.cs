@@ -133,5 +133,67 @@ namespace Program.Tests
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, photo.Take(2).ToArray());
             Assert.Same(photo, field().getValue());
         }
+
+        [Theory]
+        [InlineData(mapGridLayout.vert)]
+        [InlineData(mapGridLayout.horiz)]
+        public void GridImageColumnDrawsTheRecordsPictureOnceTheBackgroundQueueHasDecodedIt(mapGridLayout layout)
+        {
+            mapTable table = new mapTable();
+            table.name = "Items";
+            table.fields = new mapTableField[] { new mapTableField(), new mapTableField() };
+            table.fields[0].name = "id";
+            table.fields[0].pk = true;
+            table.fields[1].name = "photo";
+            // What the designer's check makes of a bitmap column.
+            table.fields[1].type = mapFieldDefType.blob;
+            mapGrid grid = new mapGrid();
+            grid.id = "G1";
+            grid.table = "Items";
+            grid.layout = layout;
+            grid.horizspan = "2";
+            grid.columns = new mapColumn[] { new mapColumn() };
+            grid.columns[0].field = "Items.photo";
+            grid.columns[0].width = "60";
+            grid.columns[0].height = "40";
+            mapTab tab = new mapTab();
+            tab.name = "Main";
+            tab.colors = new mapColorsCType();
+            tab.fields = new mapFields();
+            tab.fields.Items = new object[] { grid };
+            mapOption form = new mapOption();
+            form.id = form.name = "Main";
+            form.colors = new mapColorsCType();
+            form.tabs = new mapTabs();
+            form.tabs.tab = new mapTab[] { tab };
+            mapApplication application = new mapApplication();
+            application.name = "Gallery";
+            application.metadata = new mapMetaData();
+            application.metadata.secondarytables = new mapTable[] { table };
+            application.forms = new mapOption[] { form };
+            RealAppData real = new RealAppData(application.name, application);
+            real.buildTablesFromXml(application.metadata);
+            BravinixDataRow item = real.getDataTable("Items").newRowWithPK("1");
+            item.setCellData("Items.photo", picture(400, 300), false);
+            real.getDataTable("Items").addRowWithPk(item, "1");
+            RealAppInstance.clearAppInstances();
+            BravinixPanelScreen gallery = RealAppInstance.createAppInst(new AppData(real)).getGlobalFormByName("Main");
+            gallery.fieldlist_dataBind_OnPanelShow(mapDataBindType.update, false);
+            // The rows below the header: the cell decodes its bytes on the background queue and paints them once there.
+            Control rows = ((Control)gallery.getField("G1")).Controls.Cast<Control>().Single(c => !(c is HeaderRowManager)).Controls[0];
+
+            Func<Color, bool> red = c => c.R > 200 && c.G < 50 && c.B < 50;
+            using (Bitmap drawn = new Bitmap(rows.Width, rows.Height))
+            {
+                for (int i = 0; i < 100 && !red(drawn.GetPixel(5, 5)); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                    rows.DrawToBitmap(drawn, new Rectangle(0, 0, drawn.Width, drawn.Height));
+                }
+                Assert.True(red(drawn.GetPixel(5, 5)));
+                Assert.True(drawn.GetPixel(45, 5).B > 200 && drawn.GetPixel(45, 5).R < 50);
+            }
+            GC.KeepAlive(real);
+        }
     }
 }

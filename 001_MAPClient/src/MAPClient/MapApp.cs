@@ -47,7 +47,9 @@ namespace MAPClient
             }
             bgSynch = new BgSynch();
 
-            this.Load += new EventHandler(MapApp_Load);
+            // Shown, not Load: Mono reports InvokeRequired false on a form during its Load, and the client's
+            // threads hand their work to the UI thread through this form.
+            this.Shown += new EventHandler(MapApp_Shown);
         }
 
         public static MapApp getApp()
@@ -83,7 +85,7 @@ namespace MAPClient
             Environment.Exit(code);
         }
 
-        private void MapApp_Load(object sender, EventArgs e)
+        private void MapApp_Shown(object sender, EventArgs e)
         {
             showStartScreen(false);
         }
