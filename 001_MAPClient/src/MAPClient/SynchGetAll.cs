@@ -44,7 +44,7 @@ namespace MAPClient
             {
                 // Captured before any download, so the recorded sync time cannot be later than
                 // data actually fetched.
-                long now = DateTime.Now.Ticks;
+                long now = Utils.javaTimeNow();
                 ProgressScreen.setString("Rule Get All");
                 List<SynchRule> rules = appInst.getAppData().getRulesSorted("Get All");
                 List<BravinixDataTable> bravinixTables = new List<BravinixDataTable>();

@@ -93,7 +93,7 @@ namespace MAPClient
             Logger.log("synch queue started");
             try
             {
-                long ctmin = System.DateTime.Now.Ticks;
+                long ctmin = Utils.javaTimeNow();
                 List<BravinixDataTable> tablesToUpdate = new List<BravinixDataTable>();
                 List<BravinixDataRow> rowsToUpdate = new List<BravinixDataRow>();
                 List<DataSync> dataSyncs = new List<DataSync>();
@@ -130,6 +130,9 @@ namespace MAPClient
                         {
                             wait.WaitOne();
                             wait.Reset();
+                            // The next batch starts now: its tables are stamped with the time before
+                            // its downloads.
+                            ctmin = Utils.javaTimeNow();
                         }
                         else
                         {

@@ -445,7 +445,7 @@ namespace MAPClient
                 if (hrd.xmlData != null && hrd.xmlData.Count > 0)
                 {
                     SynchResults theseresults = dataTable.loadFromXml(
-                                      MapApp.getApp().getAppInstance().getAppData(),
+                                      appData,
                                         listenersNotified, hrd.xmlData, notifyBuffer, true, synchRule.getDeleteAll(), tablesToUpdate, rowsToUpdate);
 
                     this.synchResult.setRecordsReceived(theseresults.getRecordsReceived());

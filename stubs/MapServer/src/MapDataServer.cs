@@ -5,12 +5,18 @@
 // given, kept in its data folder:
 //   project.xml        the published project (the req=project data, decrypted with decrypt2)
 //   publish.txt        the other fields of that publish (scriptdebug, plugin_<name>, ...)
-//   devices.txt        the PINs allowed in when the project validates devices by PIN, one a line
+//   devices.txt        the PINs allowed in when the project validates devices by PIN, one a line;
+//                      "<PIN> wipe" or "<PIN> lockout" answers that device "*WIPE" (the client
+//                      deletes its data) or "*LOCKOUT" (it locks its password entry)
 //   requests.txt       devices that asked for access through requestuser.jsp, until an admin
 //                      moves them to devices.txt
 //   users.txt          "user password" lines for client logins
 //   tables/<name>.xml  the records received, each with the server time of its last change
 //   logs.txt           the logs clients sent
+//   notified.txt       "<PIN> <table> received|deleted <pk>" lines: the keys devices said they
+//                      received or removed (DataNotifier), on which the real server runs the rule's SQL
+// It also stands in for the card-payment gateway that TalroVik's CHARGECREDITCARD posts to (the
+// script names its URL): a request to <server>/x-chargeweb.dll is always declined.
 // Usage: mono MapServer.exe <port> <datafolder> [<adminuser> <adminpassword>]
 // With an admin user given, a publish must carry it ("unauthorized" otherwise).
 using System;
@@ -130,6 +136,11 @@ namespace MapServer
                 answer(ctx, 200, "text/html", "<html><body>Access for device " + HttpUtility.HtmlEncode(first(prms, "deviceid")) + " has been requested.</body></html>");
                 return;
             }
+            if (path == "x-chargeweb.dll")
+            {
+                answer(ctx, 200, "text/xml", declined(body));
+                return;
+            }
             XMLData upload = null;
             if (first(prms, "CHUNKED") == "TRUE")
             {
@@ -162,7 +173,7 @@ namespace MapServer
             }
             else if (path == "DataSender")
             {
-                dataSender(ctx, prms);
+                dataSender(ctx, prms, project);
             }
             else if (path == "DataReceiver" && upload != null)
             {
@@ -170,6 +181,10 @@ namespace MapServer
             }
             else if (path == "DataNotifier" && upload != null)
             {
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(upload.xml);
+                foreach (XmlElement pk in doc.SelectNodes("/pks/*/pk"))
+                    File.AppendAllText(file("notified.txt"), first(prms, "PIN") + " " + first(prms, "TABLENAME") + " " + pk.ParentNode.Name + " " + pk.GetAttribute("value") + "\n");
                 answerXml(ctx, upload.xml, null);
             }
             else
@@ -270,10 +285,20 @@ namespace MapServer
         private string checkLogin(string path, NameValueCollection prms, XmlDocument project)
         {
             string validate = project.DocumentElement.GetAttribute("validatedevice");
+            string pin = first(prms, "PIN");
+            string[] device = null;
+            foreach (string line in lines("devices.txt"))
+            {
+                if (device == null && line.Split(' ')[0] == pin)
+                    device = line.Split(' ');
+            }
+            if (device != null && device.Length > 1 && (device[1] == "wipe" || device[1] == "lockout"))
+            {
+                return "*" + device[1].ToUpper();
+            }
             if (path != "UpdatePassword" && (validate == "" || validate == "PIN"))
             {
-                string pin = first(prms, "PIN");
-                if (!lines("devices.txt").Contains(pin))
+                if (device == null)
                 {
                     foreach (string line in lines("requests.txt"))
                     {
@@ -297,6 +322,18 @@ namespace MapServer
                 }
             }
             return "*unauthorized unknownuser " + user;
+        }
+
+        /// <summary>
+        /// The gateway's answer to a GatewayRequest: declined, for the amount asked.
+        /// </summary>
+        private static string declined(byte[] body)
+        {
+            XmlDocument request = new XmlDocument();
+            request.LoadXml(Encoding.UTF8.GetString(body));
+            XmlNode amount = request.SelectSingleNode("/GatewayRequest/Amount");
+            return "<?xml version=\"1.0\"?><GatewayResponse><ResponseCode>DECLINED</ResponseCode><ResponseDescription>Declined</ResponseDescription><Amount>" +
+                escape(amount == null ? "" : amount.InnerText) + "</Amount></GatewayResponse>";
         }
 
         /// <summary>
@@ -324,13 +361,15 @@ namespace MapServer
 
         /// <summary>
         /// The table's records changed after TIMESTAMP whose fields agree with those of the FIND
-        /// record that the table also has, and the keys deleted after TIMESTAMP.
+        /// record that the table also has, and the keys deleted after TIMESTAMP. A delete-all rule
+        /// replaces the device's table, so it gets the whole table.
         /// </summary>
-        private void dataSender(HttpListenerContext ctx, NameValueCollection prms)
+        private void dataSender(HttpListenerContext ctx, NameValueCollection prms, XmlDocument project)
         {
             string tablename = first(prms, "TABLENAME");
             long since = 0;
-            long.TryParse(first(prms, "TIMESTAMP"), out since);
+            if (project.SelectSingleNode("//table[@name='" + tablename + "']/synchPolicies/synchPolicy[@name='" + first(prms, "RULE") + "'][@deleteall='true']") == null)
+                long.TryParse(first(prms, "TIMESTAMP"), out since);
             XmlNodeList find = null;
             if (!String.IsNullOrEmpty(first(prms, "FIND")))
             {
