@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using Bravinix.ProjectObjectModel;
@@ -16,48 +14,10 @@ namespace Program.Tests
     /// new-records alert, and the device stand-ins (barcode reader, GPS) reaching the screen's fields.
     /// </summary>
     [Collection("Client")]
-    public class ClientJobsTests : IDisposable
+    public class ClientJobsTests : ClientServerBase
     {
-        private string dir = Path.Combine(Path.GetTempPath(), "clientjobs" + Guid.NewGuid().ToString("N"));
-        private MapServer.MapDataServer server;
-        private string url;
-
-        public ClientJobsTests()
+        public ClientJobsTests() : base("clientjobs")
         {
-            Directory.CreateDirectory(dir);
-            ApplicationGlobals.projectpath = Path.Combine(dir, "project.xml");
-            // The client clears its table folder when it loads a project.
-            ApplicationGlobals.tableDataDir = Path.Combine(dir, "data") + Path.DirectorySeparatorChar;
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            url = "http://127.0.0.1:" + port + "/MapDataServer";
-            server = new MapServer.MapDataServer(port, Path.Combine(dir, "server"), null, null);
-            server.start();
-            if (MapApp.getApp() == null)
-                new MapApp(null, null, new string[0]);
-            MapApp.project = new Project();
-            MapApp.project.getServerInfo().setServer(url);
-            RealAppInstance.clearAppInstances();
-        }
-
-        public void Dispose()
-        {
-            if (MapApp.getApp().getActiveScreenInterface() != null)
-                MapApp.getApp().getActiveScreenInterface().hideme();
-            server.stop();
-            Directory.Delete(dir, true);
-        }
-
-        private static mapTableField column(string name, mapFieldDefType type)
-        {
-            mapTableField f = new mapTableField();
-            f.name = name;
-            f.type = type;
-            f.pk = name == "id";
-            f.synch = true;
-            return f;
         }
 
         private static mapField field(string id, mapFieldType type, string datasource)

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Linq;
 using System.Text;
@@ -20,49 +18,13 @@ namespace Program.Tests
     /// choice and note fields, close / logout / exit, and the phone, contacts and calendar stand-ins.
     /// </summary>
     [Collection("Client")]
-    public class ClientLocalJobsTests : IDisposable
+    public class ClientLocalJobsTests : ClientServerBase
     {
-        private string dir = Path.Combine(Path.GetTempPath(), "clientlocal" + Guid.NewGuid().ToString("N"));
-        private MapServer.MapDataServer server;
-        private string url;
         // AppData holds its application weakly.
         private List<RealAppData> apps = new List<RealAppData>();
 
-        public ClientLocalJobsTests()
+        public ClientLocalJobsTests() : base("clientlocal")
         {
-            Directory.CreateDirectory(dir);
-            ApplicationGlobals.projectpath = Path.Combine(dir, "project.xml");
-            ApplicationGlobals.tableDataDir = Path.Combine(dir, "data") + Path.DirectorySeparatorChar;
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            url = "http://127.0.0.1:" + port + "/MapDataServer";
-            server = new MapServer.MapDataServer(port, Path.Combine(dir, "server"), null, null);
-            server.start();
-            if (MapApp.getApp() == null)
-                new MapApp(null, null, new string[0]);
-            MapApp.project = new Project();
-            MapApp.project.getServerInfo().setServer(url);
-            RealAppInstance.clearAppInstances();
-        }
-
-        public void Dispose()
-        {
-            if (MapApp.getApp().getActiveScreenInterface() != null)
-                MapApp.getApp().getActiveScreenInterface().hideme();
-            server.stop();
-            Directory.Delete(dir, true);
-        }
-
-        private static mapTableField column(string name, mapFieldDefType type)
-        {
-            mapTableField f = new mapTableField();
-            f.name = name;
-            f.type = type;
-            f.pk = name == "id";
-            f.synch = true;
-            return f;
         }
 
         private static mapTable table(string name, params string[] columns)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Bravinix.ProjectObjectModel;
@@ -18,45 +16,23 @@ namespace Program.Tests
     /// not resolve to 127.0.0.1 first (where it does, map it to 127.0.1.1 in /etc/hosts).
     /// </summary>
     [Collection("Client")]
-    public class ClientSyncJobsTests : IDisposable
+    public class ClientSyncJobsTests : ClientServerBase
     {
-        private string dir = Path.Combine(Path.GetTempPath(), "clientsync" + Guid.NewGuid().ToString("N"));
-        private MapServer.MapDataServer server;
-        private string url;
-
-        public ClientSyncJobsTests()
+        public ClientSyncJobsTests() : base("clientsync")
         {
-            Directory.CreateDirectory(dir);
-            ApplicationGlobals.projectpath = Path.Combine(dir, "project.xml");
-            ApplicationGlobals.tableDataDir = Path.Combine(dir, "data") + Path.DirectorySeparatorChar;
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            url = "http://127.0.0.1:" + port + "/MapDataServer";
-            server = new MapServer.MapDataServer(port, Path.Combine(dir, "server"), null, null);
-            server.start();
-            if (MapApp.getApp() == null)
-                new MapApp(null, null, new string[0]);
             // The main form's window is made on this thread, as the program's Application.Run does: the synch
             // queue's thread reports to it.
             Assert.NotEqual(IntPtr.Zero, MapApp.getApp().Handle);
-            MapApp.project = new Project();
-            MapApp.project.getServerInfo().setServer(url);
             MapApp.project.getServerInfo().setPIN("DEV1");
-            RealAppInstance.clearAppInstances();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             // The queue's thread is stopped before the next test starts its own: a stop that comes while it
             // is between two waits is made again.
             Thread queue = (Thread)typeof(SynchQueue).GetField("theThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SynchQueue.getSynchQueue());
             pump(200, () => { SynchQueue.killThread(); return queue != null && queue.IsAlive; });
-            if (MapApp.getApp().getActiveScreenInterface() != null)
-                MapApp.getApp().getActiveScreenInterface().hideme();
-            server.stop();
-            Directory.Delete(dir, true);
+            base.Dispose();
         }
 
         private static mapField field(string id, string datasource)
