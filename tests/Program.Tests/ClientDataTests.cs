@@ -114,10 +114,10 @@ namespace Program.Tests
             table.saveDataToFile(saved);
 
             AppData loaded = app();
-            loaded.getDataTable("Jobs").loadFromDisk(loaded);
 
             BravinixDataTable back = loaded.getDataTable("Jobs");
             Assert.True(loaded.isInitialized());
+            Assert.True(File.Exists(back.TableFilePath));
             Assert.Equal(2, back.getNumRecords());
             Assert.Equal("Pump <5> & \"valve\"", back.getDataRow("J1").getCellData("Jobs.name"));
             Assert.Equal(new byte[] { 1, 2, 3, 250 }, back.getDataRow("J1").getCellDataBytes("Jobs.photo"));

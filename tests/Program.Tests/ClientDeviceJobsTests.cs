@@ -85,7 +85,6 @@ namespace Program.Tests
             table.saveDataToFile(before);
 
             AppData after = app();
-            after.getDataTable("Jobs").loadFromDisk(after);
             RecordsToSend[] upload = after.getDataTable("Jobs").getDescriptor().getSynchRule("Upload").getRecordsForUpdate(after, false, 100);
 
             Assert.Equal(2, after.getDataTable("Jobs").getNumRecords());

@@ -869,7 +869,7 @@ public class BravinixDataTable : LuaBindable
 				mapData.receive(fis, null);
 				fis.Close();
 				
-				loadFromXml(appData, null, mapData, null, false, true, new List<BravinixDataTable>(), new List<BravinixDataRow>());
+				loadFromXml(appData, null, mapData, null, false, false, new List<BravinixDataTable>(), new List<BravinixDataRow>());
 				
 				appData.setInitialized(true);
 			}

@@ -190,6 +190,7 @@ namespace MAPClient
 			{
 				BravinixDataTable table = TableFactory.createDataTable(tableDescriptor, tableName);
 				this.tableHash.Add(tableName, table);
+				table.loadFromDisk(appdata);
 				// Descriptors outlive emptyTables, so after a rebuild the first descriptor stays
 				// here while the table is recreated.
 				if (!this.descriptorsHash.ContainsKey(tableName))
