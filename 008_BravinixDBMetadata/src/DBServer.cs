@@ -29,10 +29,18 @@ namespace Bravinix.DBMetadata
 
 		/// <summary>
 		/// The server for a project's server type and connect string; null for a type no reader
-		/// serves.
+		/// serves. The connect string is as the designer's connection editor keeps it: "ODBC:"
+		/// goes to the ODBC reader, a web-service URL to the web-service reader, "Native:" to the
+		/// type's own reader.
 		/// </summary>
 		public static DBServer createDBServer(mapServerType type, string connectString)
 		{
+			if(connectString.StartsWith("ODBC:", StringComparison.OrdinalIgnoreCase))
+				return new DBServerODBC(connectString.Substring(5));
+			if(connectString.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+				return new DBServerWebService(connectString);
+			if(connectString.StartsWith("Native:", StringComparison.OrdinalIgnoreCase))
+				connectString = connectString.Substring(7);
 			switch(type)
 			{
 				case mapServerType.SqlServer:

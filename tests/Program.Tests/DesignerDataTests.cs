@@ -430,6 +430,31 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A connection made in the designer's connection editor is kept as the editor gives it,
+        /// "Native:" or "ODBC:" before the reader's own string: the project's tables read their
+        /// fields through it.
+        /// </summary>
+        [Theory]
+        [InlineData(mapServerType.Postgres, "Native:server=127.0.0.1;port=5432;user id=maptest;password=maptest; database=maptest;")]
+        [InlineData(mapServerType.MySQL, "Native:server=127.0.0.1;port=3306;user id=maptest;password=maptest;database=maptest;")]
+        [InlineData(mapServerType.MySQL, "ODBC:Driver={MariaDB Unicode};Server=127.0.0.1;Database=maptest;Uid=maptest;Pwd=maptest;")]
+        public void ConnectionAsTheConnectionEditorKeepsItReadsTheFields(mapServerType type, string connect)
+        {
+            mapProject project = DesignerTests.sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            project.dbservertype = type;
+            project.seldbinfo.encryptConnectString(connect);
+            project.seldbinfo.ODBCDatabaseName = "maptest";
+            List<string> fields = null;
+            List<string> shown = tables(project, (navigator, tree, open) =>
+            {
+                fields = new List<string>(project.applications.application[0].metadata.secondarytables[0].getDbFieldNames());
+            }, null);
+            Assert.Empty(shown);
+            fields.Sort();
+            Assert.Equal(new string[] { "balance", "created", "id", "name", "photo" }, fields.ToArray());
+        }
+
+        /// <summary>
         /// The user picks orderlines in the table picker, linked on orderid to the parent's id; the
         /// link fields offered are kept.
         /// </summary>
