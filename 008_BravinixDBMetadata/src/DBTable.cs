@@ -10,10 +10,10 @@ namespace Bravinix.DBMetadata
 	public abstract class DBTable
 	{
 		/// <summary>
-		/// Where a table lives: on the server, or one of the device's own stores. ServerSide has
-		/// the same name as mapTableLocation.ServerSide (converted by name); onServer is the same.
+		/// Where a table lives: on the server, or one of the device's own stores. ServerSide and
+		/// server have the names of mapTableLocation's (converted by name); onServer is the same.
 		/// </summary>
-		public enum DataTableLocation { ServerSide, Calendar, Contacts, Messages, onServer = ServerSide }
+		public enum DataTableLocation { ServerSide, Calendar, Contacts, Messages, onServer = ServerSide, server = ServerSide }
 
 		public string tblName;
 		protected internal Dictionary<string, DBField> fields = new Dictionary<string, DBField>();

@@ -455,6 +455,24 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A table that the wizard or the navigator's Add table made is kept as "server"; the
+        /// project's check loads its fields without a database error.
+        /// </summary>
+        [Fact]
+        public void ServerTableLoadsItsFields()
+        {
+            mapProject project = postgres();
+            project.applications.application[0].metadata.secondarytables[0].tablelocation = mapTableLocation.server;
+            List<string> errors = new List<string>();
+            tables(project, (navigator, tree, open) =>
+            {
+                foreach (ListViewItem item in DesignerTests.find<ListView>(navigator.getExistingMapEditPanel(), "lvErrors").Items)
+                    errors.Add(item.Text);
+            }, null);
+            Assert.Equal(new string[] { "Warn: 152  screen: no grid or fields in Tabs Main", "Warn: 166  escapemenu: not set in Form #1 Main" }, errors.ToArray());
+        }
+
+        /// <summary>
         /// The user picks orderlines in the table picker, linked on orderid to the parent's id; the
         /// link fields offered are kept.
         /// </summary>
