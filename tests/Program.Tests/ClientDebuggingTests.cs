@@ -136,6 +136,7 @@ namespace Program.Tests
             designer.SetApartmentState(ApartmentState.STA);
             designer.Start();
             shown.WaitOne();
+            DebuggerTests.listening();
             ManualResetEvent breakpointSet = new ManualResetEvent(false);
             ((DebuggerListner)typeof(ScriptEditorMdiContainer).GetField("listener", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window)).DebugCommandReturn +=
                 (s, e) => { if (e.CommandString == "SB|Startup|2") breakpointSet.Set(); };

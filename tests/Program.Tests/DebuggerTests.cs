@@ -1,4 +1,5 @@
 using System;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -63,6 +64,16 @@ namespace Program.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             shown.WaitOne();
+            listening();
+        }
+
+        /// <summary>
+        /// Waits until the designer listens on 9088: its listener starts on a thread of its own, and a
+        /// client connects once the designer waits for it.
+        /// </summary>
+        internal static void listening()
+        {
+            waitFor(() => Array.Exists(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners(), e => e.Port == 9088));
         }
 
         /// <summary>
