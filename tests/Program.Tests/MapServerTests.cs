@@ -51,6 +51,8 @@ namespace Program.Tests
             Assert.Equal("7", headers["projver"]);
             Assert.Equal("true", headers["scriptdebug"]);
             Assert.Equal("*unauthorized unknownpin DEVC", text(call("/ProjectXml?PIN=DEVC", null, out _)));
+            // devices.txt ends with a newline: its blank last line is no device.
+            Assert.Equal("*unauthorized unknownpin ", text(call("/ProjectXml?PIN=", null, out _)));
             call("/requestuser.jsp?username=bob&password=&deviceid=DEVC", null, out _);
             Assert.Equal("*unauthorized userpending DEVC", text(call("/ProjectXml?PIN=DEVC", null, out _)));
             Assert.Equal("okhost;a;;b%", text(call("/Admin?req=pluginnames&plugin=x", null, out _)));

@@ -7,7 +7,7 @@
 //   publish.txt        the other fields of that publish (scriptdebug, plugin_<name>, ...)
 //   devices.txt        the PINs allowed in when the project validates devices by PIN, one a line;
 //                      "<PIN> wipe" or "<PIN> lockout" answers that device "*WIPE" (the client
-//                      deletes its data) or "*LOCKOUT" (it locks its password entry)
+//                      deletes its data) or "*LOCKOUT" (it shows that reply)
 //   requests.txt       devices that asked for access through requestuser.jsp, until an admin
 //                      moves them to devices.txt
 //   users.txt          "user password" lines for client logins
@@ -640,7 +640,7 @@ namespace MapServer
 
         private List<string> lines(string name)
         {
-            return new List<string>(read(name).Replace("\r", "").Split('\n'));
+            return new List<string>(read(name).Replace("\r", "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         private string read(string name)
