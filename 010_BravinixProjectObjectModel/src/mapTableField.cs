@@ -40,7 +40,7 @@ namespace Bravinix.ProjectObjectModel
         /// <summary>
         /// The column type the client gives a detail table's column.
         /// </summary>
-        public static mapFieldDefType DETAILTYPE = ((mapFieldDefType)(99));
+        public static mapFieldDefType DETAILTYPE = mapFieldDefType.detailTable;
 
         public mapTableField()
         {

@@ -45,7 +45,8 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// An application with one table, Jobs (id, name, status, photo), and the given synch rules on it.
+        /// An application with one table, Jobs (id, name, status, photo) with the detail table Parts (id, part), and the
+        /// given synch rules on both.
         /// </summary>
         private AppData app(params mapSynchPolicy[] rules)
         {
@@ -54,6 +55,11 @@ namespace Program.Tests
             table.fields = new mapTableField[] { field("id", mapFieldDefType.text, true), field("name", mapFieldDefType.text, false),
                 field("status", mapFieldDefType.text, false), field("photo", mapFieldDefType.blob, false) };
             table.synchPolicies = rules;
+            mapTable parts = new mapTable();
+            parts.name = "Parts";
+            parts.fields = new mapTableField[] { field("id", mapFieldDefType.text, true), field("part", mapFieldDefType.text, false) };
+            parts.synchPolicies = rules;
+            table.detailtables = new mapTable[] { parts };
             mapApplication application = new mapApplication();
             application.name = "App";
             application.metadata = new mapMetaData();
@@ -212,6 +218,27 @@ namespace Program.Tests
             Assert.Equal(new[] { "S2" }, results.getDeletedRecords());
             Assert.Equal("S9", Assert.Single(results.getNewRecords()).getPKValue());
             Assert.Equal("<received><pk value=\"S1\"/><pk value=\"100\"/><pk value=\"S9\"/></received><deleted><pk value=\"S2\"/></deleted>", notify.ToString());
+        }
+
+        [Fact]
+        public void DetailRowsGoWithTheirRecordToTheTableFileAndTheUpload()
+        {
+            AppData saved = app(rule("Upload", null));
+            BravinixDataTable table = saved.getDataTable("Jobs");
+            BravinixDataRow job = table.newRow();
+            table.addRow(job);
+            BravinixDataTable parts = (BravinixDataTable)job.getCellData("Parts");
+            BravinixDataRow part = parts.newRow();
+            part.setCellData("Parts.part", "Gasket 2", false);
+            parts.addRow(part);
+
+            RecordsToSend[] upload = table.getDescriptor().getSynchRule("Upload").getRecordsForUpdate(saved, true, 100);
+            table.saveDataToFile(saved);
+
+            maprecord sent = Assert.Single(parse(sendAndReceive(upload[0].xmlData)).records);
+            Assert.Equal("Gasket 2", Assert.Single(Assert.Single(sent.detailrecords).detailrecord).getFieldValue("Parts.part"));
+            BravinixDataTable back = (BravinixDataTable)app().getDataTable("Jobs").getDataRow("J1").getCellData("Parts");
+            Assert.Equal("Gasket 2", back.getDataRow(part.getPKValue()).getCellData("Parts.part"));
         }
 
         [Fact]

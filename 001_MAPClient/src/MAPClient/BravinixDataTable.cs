@@ -1181,7 +1181,8 @@ public class BravinixDataTable : LuaBindable
 		{
 			mapFieldDefType coltype = getDescriptor().getColumnType(colname);
 			
-			if(coltype !=  mapFieldDefType.none)
+			// A detail column's rows go as detailrecords, not as a field.
+			if(coltype !=  mapFieldDefType.none && coltype != mapFieldDefType.detailTable)
 			{
 				if ((getDescriptor().isSynchable(colname)) || getAllFields) 
 				{ // skip read only fields unless wanted
@@ -1496,6 +1497,11 @@ public class BravinixDataTable : LuaBindable
 						results.getUpdatedRecords().Add(dataTableRow);
 				}
 			}
+
+			// Detail rows are loaded into the row's own detail tables.
+			if(recordsMap.detailrecords!=null)
+				foreach(mapdetailrecords details in recordsMap.detailrecords)
+					((BravinixDataTable)dataTableRow.getCellData(details.field)).loadRecords(appdata, listenersNotified, details.detailrecord, xmlData, null, notify, new SynchResults(), tablesToUpdate, rowsToUpdate);
 
 			if(newrecord)
 				newrows.Add(dataTableRow);
