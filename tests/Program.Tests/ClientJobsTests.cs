@@ -241,6 +241,27 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DownloadReportedTwiceAlertsAndTheClientGoesOn()
+        {
+            AppData jobs = start(publish("tables/Jobs.xml", "<table name=\"Jobs\"><records><record pk=\"5\" time=\"1\"><fields>" +
+                "<field name=\"Jobs.name\" value=\"Tank\"/></fields></record></records></table>"));
+            BravinixDataTable table = jobs.getDataTable("Jobs");
+            DataSync sync = new DataSync(jobs, null, false);
+            Assert.True(sync.processMainTable(jobs, table, table.getDescriptor().getSynchRule("Get"), new List<BravinixDataTable>(), new List<BravinixDataRow>()));
+
+            // The synch queue reports a download when its rule ends and again when the queue runs empty.
+            sync.synchCompleted();
+            sync.synchCompleted();
+            for (int i = 0; i < 50; i++)
+            {
+                Thread.Sleep(100);
+                System.Windows.Forms.Application.DoEvents();
+            }
+
+            Assert.Equal("Tank", table.getDataRow("5").getCellData("Jobs.name"));
+        }
+
+        [Fact]
         public void ScanFromTheBarcodeReaderFiltersTheGrid()
         {
             AppData jobs = start(publish());

@@ -47,7 +47,9 @@ namespace MAPClient
             }
             else {
                 // LED index 1 is switched on here, and a one-shot 2000 ms timer switches it off
-                // again.
+                // again. A timer still pending is stopped first, so only the newest tick clears
+                // the statics.
+                if (vibTimr != null) vibTimr.Enabled = false;
                 vib = new Led();
                 vib.SetLedStatus(1, Led.LedState.On);
                 vibTimr = new System.Windows.Forms.Timer();
