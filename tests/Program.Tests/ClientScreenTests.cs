@@ -88,7 +88,8 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Form Main: Name (when it reads "go", its field action writes "done" into Note), Note, and
+        /// Form Main: Name (when it reads "go", its field action writes "done" into Note; while empty, it is
+        /// marked "Name is required"), Note, and
         /// the grid G1 of Items, whose sub-form Edit shows a row's name.
         /// </summary>
         private static mapOption form()
@@ -103,7 +104,14 @@ namespace Program.Tests
             trigger.@operator = mapOperators.eq;
             trigger.value = "go";
             trigger.action = new mapAction[] { write };
-            name.fieldactions = new mapFieldAction[] { trigger };
+            mapAction mark = new mapAction();
+            mark.action = mapActionTypes.NoAction;
+            mark.validationstr = "Name is required";
+            mapFieldAction required = new mapFieldAction();
+            required.field = "Name";
+            required.@operator = mapOperators.empty;
+            required.action = new mapAction[] { mark };
+            name.fieldactions = new mapFieldAction[] { trigger, required };
 
             mapGrid grid = new mapGrid();
             grid.id = "G1";
@@ -173,6 +181,19 @@ namespace Program.Tests
             Assert.True(screen.saveRecord());
             Assert.Equal("go", settings.getCellData("Settings.name"));
             Assert.Equal("done", settings.getCellData("Settings.note"));
+        }
+
+        [Fact]
+        public void RequiredMarkGoesOnceTheFieldIsFilledAndTheRecordSaves()
+        {
+            screen.getField("Name").setValue("");
+            Assert.Equal("Name is required", screen.getField("Name").getValidationString());
+
+            screen.getField("Name").setValue("Pump");
+
+            Assert.True(String.IsNullOrEmpty(screen.getField("Name").getValidationString()));
+            Assert.True(screen.saveRecord());
+            Assert.Equal("Pump", settings.getCellData("Settings.name"));
         }
 
         [Fact]

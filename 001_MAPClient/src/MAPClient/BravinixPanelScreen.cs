@@ -1345,6 +1345,8 @@ namespace MAPClient {
                         if (actions != null) {
                             forminterface.setField(bravinixField);
                             forminterface.setGrid(null);
+                            // As on a data bind, the mark is cleared and set again by the rules that still hold.
+                            bravinixField.setValidationString(null);
                             BravinixTrigger.executeFieldActions(actions, bravinixField, forminterface, fromScript);
                         }
                     }
