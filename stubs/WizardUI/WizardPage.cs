@@ -110,7 +110,11 @@ namespace Wizard.UI
         public InternalWizardPage()
         {
             banner = new WizardBanner();
-            banner.Dock = DockStyle.Top;
+            // not docked: it lies along the top over the page's padding (as high as the banner, which a page's
+            // scaling may change), so the controls a page docks stay below it whatever their order
+            banner.SizeChanged += delegate { Padding = new Padding(0, banner.Height, 0, 0); };
+            banner.Width = Width;
+            banner.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             Controls.Add(banner);
         }
 

@@ -35,7 +35,6 @@ namespace Wizard.UI
         public WizardSheet()
         {
             pagePanel = new Panel();
-            pagePanel.Dock = DockStyle.Fill;
 
             FlowLayoutPanel buttons = new FlowLayoutPanel();
             buttons.Dock = DockStyle.Fill;
@@ -71,13 +70,15 @@ namespace Wizard.UI
         }
 
         /// <summary>
-        /// Pages are shown in the order they are added. The sheet grows to hold the largest page.
+        /// Pages are shown in the order they are added. The sheet grows to hold the largest page; the pages
+        /// keep that size when a window manager enlarges the dialog (as matchbox fills the screen with it).
         /// </summary>
         public void AddPage(WizardPage page, string name)
         {
             pages.Add(page);
             pageNames.Add(name);
             ClientSize = new Size(Math.Max(ClientSize.Width, page.Width), Math.Max(ClientSize.Height, page.Height + buttonPanel.Height));
+            pagePanel.Size = new Size(ClientSize.Width, ClientSize.Height - buttonPanel.Height);
             page.Visible = false;
             page.Dock = DockStyle.Fill;
             pagePanel.Controls.Add(page);
