@@ -280,7 +280,8 @@ namespace Infragistics.Win.UltraWinTabControl
                 if (value.Width > 0)
                 {
                     SizeMode = TabSizeMode.Fixed;
-                    ItemSize = new Size(value.Width, value.Height > 0 ? value.Height : ItemSize.Height);
+                    // a height of 0 keeps the tabs as high as their text (ItemSize is empty until the tabs are laid out)
+                    ItemSize = new Size(value.Width, value.Height > 0 ? value.Height : Font.Height + 2 * Padding.Y);
                 }
             }
         }
