@@ -1083,7 +1083,7 @@ namespace Bravinix.AppBuilder.Library
         {
             try
             {
-                Process.Start(m_project.selectedDeploy.dataserverurl + "/Admin?req=recentlogs");
+                Misc.RunShellExecuteOpen(m_project.selectedDeploy.dataserverurl + "/Admin?req=recentlogs");
             }
             catch (Exception)
             {
@@ -1095,7 +1095,7 @@ namespace Bravinix.AppBuilder.Library
         {
             try
             {
-                Process.Start(m_project.selectedDeploy.dataserverurl + "/login.jsp");
+                Misc.RunShellExecuteOpen(m_project.selectedDeploy.dataserverurl + "/login.jsp");
             }
             catch (Exception)
             {

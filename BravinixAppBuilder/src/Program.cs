@@ -16,6 +16,8 @@ namespace Bravinix.AppBuilder
         {
             // no bug report e-mails, errors are shown in the error dialog and logged
             ErrorHandler.setParams("", true);
+            // so are those a window's handler lets through (Mono would end the windows on them)
+            Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) { ErrorHandler.handleError(e.Exception); };
 
             frm_Main main = new frm_Main(args);
             try

@@ -103,7 +103,13 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             base.OnLinkClicked(e);
             if (e.Link.LinkData is string && e.Link.LinkData.ToString() != "")
-                Process.Start(e.Link.LinkData.ToString());
+            {
+                // Mono looks up the desktop's opener for an address but never runs it: on Linux xdg-open is run here
+                if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+                    Process.Start("xdg-open", "\"" + e.Link.LinkData + "\"");
+                else
+                    Process.Start(e.Link.LinkData.ToString());
+            }
         }
 
         private AppearanceHolder holder()

@@ -305,33 +305,54 @@ namespace Program.Tests
 
         /// <summary>
         /// Help menu: About names the product and its version; the server's logs and admin pages
-        /// open from the deploy's server URL, and without one the user is told to set it.
+        /// open from the deploy's server URL (handed to the desktop's opener, here one that notes
+        /// what it is handed), and without one the user is told to set it.
         /// </summary>
         [Fact]
         public void AboutAndServerLinks()
         {
-            mapProject project = DesignerTests.sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
+            string folder = Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N"));
+            mapProject project = DesignerTests.sample(folder);
             project.selectedDeploy.dataserverurl = null;
+            string opened = Path.Combine(folder, "opened.txt"), path = Environment.GetEnvironmentVariable("PATH");
+            File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" >> \"" + opened + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
             List<string> about = new List<string>();
-            List<string> shown = DesignerTests.run(() =>
+            List<string> shown;
+            try
             {
-                frm_Main main = DesignerTests.designer();
-                main.Project = project;
-                foreach (string item in new string[] { "toolStripAboutMenu", "publishServerLogsToolStripMenuItem", "publishServerAdminToolStripMenuItem" })
-                    ((ToolStripMenuItem)typeof(frm_Main).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
-                main.Dispose();
-            }, (f) =>
-            {
-                if (f is frmAbout)
+                shown = DesignerTests.run(() =>
                 {
-                    foreach (Control c in f.Controls)
-                        if (c is Label)
-                            about.Add(c.Text);
-                    DesignerTests.click(f, "OK");
-                }
-            });
+                    frm_Main main = DesignerTests.designer();
+                    main.Project = project;
+                    foreach (string item in new string[] { "toolStripAboutMenu", "publishServerLogsToolStripMenuItem", "publishServerAdminToolStripMenuItem" })
+                        ((ToolStripMenuItem)typeof(frm_Main).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                    project.selectedDeploy.dataserverurl = "http://127.0.0.1:8080/MapDataServer";
+                    foreach (string item in new string[] { "publishServerLogsToolStripMenuItem", "publishServerAdminToolStripMenuItem" })
+                        ((ToolStripMenuItem)typeof(frm_Main).GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                    main.Dispose();
+                }, (f) =>
+                {
+                    if (f is frmAbout)
+                    {
+                        foreach (Control c in f.Controls)
+                            if (c is Label)
+                                about.Add(c.Text);
+                        DesignerTests.click(f, "OK");
+                    }
+                });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
             Assert.Equal(new string[] { WhiteLabel.productName, "Version " + frmAbout.AppVersion.FileVersion + "    " + WhiteLabel.companyName }, about.ToArray());
             Assert.Equal(new string[] { "Server Url not set in deploy settings", "Server url not set in deploy settings" }, shown.ToArray());
+            // the opener runs on its own
+            for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllLines(opened).Length == 2); i++)
+                Thread.Sleep(100);
+            Assert.Equal(new string[] { "http://127.0.0.1:8080/MapDataServer/Admin?req=recentlogs", "http://127.0.0.1:8080/MapDataServer/login.jsp" }, File.ReadAllLines(opened));
         }
 
         /// <summary>

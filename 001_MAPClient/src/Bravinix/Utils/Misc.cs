@@ -39,11 +39,16 @@ namespace Bravinix.Utils
         }
 
         /// <summary>
-        /// Opens a document or URL with the program the desktop registers for it.
+        /// Opens a document, folder or URL with the program the desktop registers for it. Mono looks up
+        /// the desktop's opener for these but never runs it, so on Linux they are handed to xdg-open;
+        /// a path that names nothing fails as on Windows.
         /// </summary>
         public static void RunShellExecuteOpen(string path)
         {
-            System.Diagnostics.Process.Start(path);
+            if (Environment.OSVersion.Platform == PlatformID.Unix && (path.Contains("://") || System.IO.File.Exists(path) || System.IO.Directory.Exists(path)))
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
+            else
+                System.Diagnostics.Process.Start(path);
         }
 
         /// <summary>
@@ -51,7 +56,7 @@ namespace Bravinix.Utils
         /// </summary>
         public static void RunShellExecuteOpenDir(string path)
         {
-            System.Diagnostics.Process.Start(System.IO.Directory.Exists(path) ? path : System.IO.Path.GetDirectoryName(path));
+            RunShellExecuteOpen(System.IO.Directory.Exists(path) ? path : System.IO.Path.GetDirectoryName(path));
         }
       
     }
