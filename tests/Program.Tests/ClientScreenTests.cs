@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
 using Xunit;
@@ -201,6 +204,21 @@ namespace Program.Tests
             BravinixTrigger.executeAction(clear, new ActionData(grid(), null, screen.getAppInstance(), screen, screen), false);
             Assert.Null(grid().getFilterBy());
             Assert.Equal("abc", shown());
+        }
+
+        [Fact]
+        public void TabHeaderPaintsTheShadowUnderAnUnselectedTab()
+        {
+            TextTab tab = new TextTab("Second", 80, 20, new Font(FontFamily.GenericSansSerif, 8), true, null, null, screen, true);
+            mapColorsCType colors = new mapColorsCType();
+            colors.bordercolor = mapColors.LightGreen;
+            tab.setColors(colors);
+            using (Bitmap bmp = new Bitmap(tab.Width, tab.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                typeof(TextTab).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { new PaintEventArgs(g, tab.ClientRectangle) });
+                Assert.Equal(Color.LightGreen.ToArgb(), bmp.GetPixel(tab.Width / 2, tab.Height - 1).ToArgb());
+            }
         }
 
         [Fact]

@@ -1010,8 +1010,9 @@ namespace MAPClient
             if (!visible) return;
             Graphics g = e.Graphics;
 
-            // GDI drawing uses a raw DC, so it has to be released before the Graphics object draws
-            // again, which happens below at ReleaseHdc.
+            // GDI drawing uses a raw DC, and the Graphics object can neither measure nor draw while
+            // it is out: the text is measured here, and the shadow and text drawn after ReleaseHdc.
+            SizeF size = e.Graphics.MeasureString(Text, Font);
             IntPtr hEnableBackColorBoarderhDC = g.GetHdc();
             Color backColor = Color.White;
 
@@ -1053,7 +1054,6 @@ namespace MAPClient
             Win32.RoundRect(hEnableBackColorBoarderhDC, 0, 0,
                         winw + 0, winh + 0, roundAmt, roundAmt);
 
-            SizeF size = e.Graphics.MeasureString(Text, Font);
             int xloc = 0;
             if (size.Width < Width)
             {
@@ -1077,12 +1077,6 @@ namespace MAPClient
                         xloc+textsize+4, (Height - MapGlobal.textPadding + 1), 8, 8);
                 }
             }
-            else
-            {
-                Brush shadowBrush = new SolidBrush(mapColorConvert.mapColorToColor(colors.bordercolor));
-                g.FillRectangle(shadowBrush, 0, Height - 2,
-                    Width + 1, 3);
-            }
             // The original pen and brush are selected back before deleting the created objects,
             // because GDI objects must not be deleted while they are selected into a DC.
             hpen = Win32.SelectObject(hEnableBackColorBoarderhDC, holdPen);
@@ -1091,6 +1085,12 @@ namespace MAPClient
             Win32.DeleteObject(hBrushSolid);
 
             g.ReleaseHdc(hEnableBackColorBoarderhDC);
+            if (!selected)
+            {
+                Brush shadowBrush = new SolidBrush(mapColorConvert.mapColorToColor(colors.bordercolor));
+                g.FillRectangle(shadowBrush, 0, Height - 2,
+                    Width + 1, 3);
+            }
 
             Brush brush = null;
             if (Enabled)
