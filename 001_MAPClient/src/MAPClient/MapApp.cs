@@ -87,7 +87,9 @@ namespace MAPClient
 
         private void MapApp_Shown(object sender, EventArgs e)
         {
-            showStartScreen(false);
+            // Posted: Mono activates this form after its Shown handlers, which would put it over the screens
+            // opened here.
+            BeginInvoke(new MethodInvoker(delegate { showStartScreen(false); }));
         }
 
         /// <summary>
