@@ -971,12 +971,16 @@ namespace MAPClient {
                 MapApp.getApp().doAltMenu(null, sysmenu);
             }
             if (this.Visible) {
-                menu.Show(this, new Point(0, Screen.PrimaryScreen.WorkingArea.Bottom));
+                menu.Show(this, PointToClient(new Point(0, Screen.PrimaryScreen.WorkingArea.Bottom)));
             }
             else {
                 BravinixPanelScreen uBackForm = (BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface();
-                menu.Show(uBackForm, new Point(0, Screen.PrimaryScreen.WorkingArea.Bottom));
+                menu.Show(uBackForm, uBackForm.PointToClient(new Point(0, Screen.PrimaryScreen.WorkingArea.Bottom)));
             }
+            // Mono leaves the pointer grabbed after a menu opened from the menu bar: the screen under it would take
+            // the next tap (and come back in front of a screen the menu opened). Taking and releasing it ends that.
+            Capture = true;
+            Capture = false;
 
             this.mainMenuItem.MenuItems.Clear();
 
