@@ -91,8 +91,8 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Form Main: Name (when it reads "go", its field action writes "done" into Note), Note, and
-        /// the grid G1 of Items, whose sub-form Edit shows a row's name.
+        /// Form Main: Name (when it reads "go", its field action writes "done" into Note), Note, the
+        /// grid G1 of Items, whose sub-form Edit shows a row's name, and the label Below.
         /// </summary>
         private static mapOption form()
         {
@@ -114,7 +114,10 @@ namespace Program.Tests
             grid.columns = new mapColumn[] { column("name"), column("due") };
             grid.forms = new mapOption[] { option("Edit", field("EditName", "Items", "name")) };
 
-            return option("Main", name, field("Note", "Settings", "note"), grid);
+            mapField below = new mapField();
+            below.id = below.title = "Below";
+            below.type = mapFieldType.label;
+            return option("Main", name, field("Note", "Settings", "note"), grid, below);
         }
 
         private static mapOption option(string id, params object[] fields)
@@ -204,6 +207,14 @@ namespace Program.Tests
             BravinixTrigger.executeAction(clear, new ActionData(grid(), null, screen.getAppInstance(), screen, screen), false);
             Assert.Null(grid().getFilterBy());
             Assert.Equal("abc", shown());
+        }
+
+        [Fact]
+        public void FieldUnderTheGridMovesDownWhenTheGridGrows()
+        {
+            addRow(grid().getDataTable(), "4", "d", null);
+            grid().setSort("Items.name");
+            Assert.True(((Control)screen.getField("Below")).Top >= grid().Bottom);
         }
 
         [Fact]

@@ -236,6 +236,11 @@ namespace MAPClient
             Controls.Add(container);
             Width = container.Width;
             Height = container.Bottom;
+            // The fields under the grid move with its height, so the tab can still scroll to them.
+            if (Parent != null && Parent.Parent is DataFieldManager)
+            {
+                ((DataFieldManager)Parent.Parent).layout();
+            }
             if (focusRowShown)
             {
                 mainManager.setFocusRow(lastFocusRowPk);
