@@ -1,10 +1,11 @@
 // Stand-in for the vendor barcode reader (assembly MotorolaBarcodeReader, class
 // MAPClient.MotorolaBarcodeReader) that BarcodeReaderFactory loads on a "MOTOROLA MC75".
 // This device's scanner reads from a text file: each line written to barcode-scans.txt
-// beside the program is one scan, handed to the handler while the reader is armed.
+// beside the program is one scan, handed to the handler while the reader is armed, on the
+// thread that armed it (the UI thread), as the device's reader raises its reads.
 using System;
 using System.IO;
-using System.Threading;
+using System.Windows.Forms;
 using MAPClient.BarcodeInterface;
 
 namespace MAPClient
@@ -32,7 +33,10 @@ namespace MAPClient
         {
             lock (this) {
                 if (timer == null) {
-                    timer = new Timer(poll, null, 0, 200);
+                    timer = new Timer();
+                    timer.Interval = 200;
+                    timer.Tick += poll;
+                    timer.Start();
                 }
             }
         }
@@ -53,7 +57,7 @@ namespace MAPClient
         }
 
         // Takes the first waiting line off the file and hands it on as one good scan.
-        private void poll(object state)
+        private void poll(object sender, EventArgs e)
         {
             string scan;
             lock (this) {

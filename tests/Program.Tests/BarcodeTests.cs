@@ -20,7 +20,9 @@ namespace Program.Tests
             ManualResetEvent got = new ManualResetEvent(false);
             File.WriteAllText(MotorolaBarcodeReader.ScanFile, "4006381333931\n");
             reader.initialize(data => { scanned = data.Value; got.Set(); });
-            Assert.True(got.WaitOne(5000));
+            // The scan reaches the handler on this thread, as its messages are handled.
+            for (int i = 0; i < 50 && !got.WaitOne(100); i++)
+                System.Windows.Forms.Application.DoEvents();
             reader.terminate();
             Assert.Equal("4006381333931", scanned);
         }

@@ -254,8 +254,14 @@ namespace Program.Tests
             File.WriteAllText(MAPClient.MotorolaBarcodeReader.ScanFile, "222\n");
             BravinixPanelScreen screen = (BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface();
             BravinixGrid grid = (BravinixGrid)screen.getField("G1");
+            // The reader hands its scans to the UI thread, as the device's does: none while that thread sleeps.
+            Thread.Sleep(1000);
+            Assert.Null(grid.getFilterBy());
             for (int i = 0; i < 50 && grid.getFilterBy() == null; i++)
+            {
                 Thread.Sleep(100);
+                System.Windows.Forms.Application.DoEvents();
+            }
 
             Assert.Equal("Jobs.code", grid.getFilterBy());
         }
