@@ -123,6 +123,8 @@ namespace Program.Tests
             XmlUtils.writeXML<mapProject>(project, ms);
             File.WriteAllBytes(Path.Combine(dir, "server", "project.xml"), ms.ToArray());
             File.WriteAllText(Path.Combine(dir, "server", "publish.txt"), "scriptdebug=true");
+            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
+            MapApp.project.setPIN(DeviceInfo.getPIN());
             File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), MapApp.project.getPIN() + "\n");
             // The designer's debugger window, listening, with a breakpoint on line 2.
             ManualResetEvent shown = new ManualResetEvent(false);

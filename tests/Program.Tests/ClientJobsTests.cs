@@ -106,6 +106,8 @@ namespace Program.Tests
             MemoryStream ms = new MemoryStream();
             XmlUtils.writeXML<mapProject>(p, ms);
             File.WriteAllBytes(Path.Combine(dir, "server", "project.xml"), ms.ToArray());
+            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
+            MapApp.project.setPIN(DeviceInfo.getPIN());
             File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), MapApp.project.getPIN() + "\n");
             for (int i = 0; i < files.Length; i += 2)
                 File.WriteAllText(Path.Combine(dir, "server", files[i]), files[i + 1]);
@@ -275,8 +277,14 @@ namespace Program.Tests
             File.WriteAllText(MAPClient.MotorolaBarcodeReader.ScanFile, "222\n");
             BravinixPanelScreen screen = (BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface();
             BravinixGrid grid = (BravinixGrid)screen.getField("G1");
+            // The reader hands its scans to the UI thread, as the device's does: none while that thread sleeps.
+            Thread.Sleep(1000);
+            Assert.Null(grid.getFilterBy());
             for (int i = 0; i < 50 && grid.getFilterBy() == null; i++)
+            {
                 Thread.Sleep(100);
+                System.Windows.Forms.Application.DoEvents();
+            }
 
             Assert.Equal("Jobs.code", grid.getFilterBy());
         }

@@ -1,4 +1,7 @@
 using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
 using Xunit;
@@ -89,8 +92,8 @@ namespace Program.Tests
 
         /// <summary>
         /// Form Main: Name (when it reads "go", its field action writes "done" into Note; while empty, it is
-        /// marked "Name is required"), Note, and
-        /// the grid G1 of Items, whose sub-form Edit shows a row's name.
+        /// marked "Name is required"), Note, the grid G1 of Items, whose sub-form Edit shows a row's name, and the
+        /// label Below.
         /// </summary>
         private static mapOption form()
         {
@@ -119,7 +122,10 @@ namespace Program.Tests
             grid.columns = new mapColumn[] { column("name"), column("due") };
             grid.forms = new mapOption[] { option("Edit", field("EditName", "Items", "name")) };
 
-            return option("Main", name, field("Note", "Settings", "note"), grid);
+            mapField below = new mapField();
+            below.id = below.title = "Below";
+            below.type = mapFieldType.label;
+            return option("Main", name, field("Note", "Settings", "note"), grid, below);
         }
 
         private static mapOption option(string id, params object[] fields)
@@ -222,6 +228,29 @@ namespace Program.Tests
             BravinixTrigger.executeAction(clear, new ActionData(grid(), null, screen.getAppInstance(), screen, screen), false);
             Assert.Null(grid().getFilterBy());
             Assert.Equal("abc", shown());
+        }
+
+        [Fact]
+        public void FieldUnderTheGridMovesDownWhenTheGridGrows()
+        {
+            addRow(grid().getDataTable(), "4", "d", null);
+            grid().setSort("Items.name");
+            Assert.True(((Control)screen.getField("Below")).Top >= grid().Bottom);
+        }
+
+        [Fact]
+        public void TabHeaderPaintsTheShadowUnderAnUnselectedTab()
+        {
+            TextTab tab = new TextTab("Second", 80, 20, new Font(FontFamily.GenericSansSerif, 8), true, null, null, screen, true);
+            mapColorsCType colors = new mapColorsCType();
+            colors.bordercolor = mapColors.LightGreen;
+            tab.setColors(colors);
+            using (Bitmap bmp = new Bitmap(tab.Width, tab.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                typeof(TextTab).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { new PaintEventArgs(g, tab.ClientRectangle) });
+                Assert.Equal(Color.LightGreen.ToArgb(), bmp.GetPixel(tab.Width / 2, tab.Height - 1).ToArgb());
+            }
         }
 
         [Fact]

@@ -82,6 +82,9 @@ namespace Program.Tests
         public void ReloadDownloadsTheProjectAndTheNextStartLoadsIt()
         {
             File.WriteAllText(Path.Combine(dir, "server", "project.xml"), projectXml());
+            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
+            MapApp.project.setPIN(DeviceInfo.getPIN());
+            File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), DeviceInfo.getPIN() + "\n");
             MapApp.getApp().reloadProject();
 
             Assert.Equal(new string[] { "Jobs" }, MapApp.project.getAppNames());
