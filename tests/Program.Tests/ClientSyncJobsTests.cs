@@ -239,6 +239,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void GetAfterAFindGetsTheRecordsTheFindLeftOut()
+        {
+            AppData jobs = start("");
+            screen().getField("Find").setValue("Valve");
+            queue(mapActionTypes.Find, "Get", jobs, 1);
+
+            Assert.True(get(jobs, "Get"));
+
+            Assert.NotNull(jobs.getDataTable("Jobs").getDataRow("7"));
+        }
+
+        [Fact]
         public void CardChargeIsDeclinedByTheBillingService()
         {
             start("");

@@ -300,13 +300,16 @@ namespace MAPClient
                 if (!read(synchRule, dataTable))
                     return false;
 
-                // The caller's list collects each table once, however many rules touch it.
-                if (!tablesToUpdate.Contains(tbl))
+                // The caller's list collects each table once, however many rules touch it. A find
+                // gets only the records that match it, so the table keeps the time of its last
+                // full download.
+                if (findData == null && !tablesToUpdate.Contains(tbl))
                 {
                     tablesToUpdate.Add(tbl);
                 }
 
-                dataTable.setLastSynch(currentSynchTime); // set the time on the datatable, in case we crash before writing descriptor
+                if (findData == null)
+                    dataTable.setLastSynch(currentSynchTime); // set the time on the datatable, in case we crash before writing descriptor
                 dataTable.saveDataToFile(appdata);
                 
                 ProgressScreen.appendProgressChar("l");
