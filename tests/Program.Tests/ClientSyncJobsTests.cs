@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
@@ -54,9 +55,9 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Application Jobs: table Jobs (id, name) with the rules "Get All" (delete all) and Get (the keys received
-        /// are notified); row object Pay with the card fields; form Main with the find field Find (Jobs.name) and the
-        /// fields CHARGECREDITCARD reads and writes. The server holds Pump (key 7) and Valve (key 8).
+        /// Application Jobs: table Jobs (id, name: text, synchronised) with the rules "Get All" (delete all) and Get
+        /// (the keys received are notified); row object Pay with the card fields; form Main with the find field Find
+        /// (Jobs.name) and the fields CHARGECREDITCARD reads and writes. The server holds Pump (key 7) and Valve (key 8).
         /// </summary>
         private AppData start(string devices)
         {
@@ -66,6 +67,8 @@ namespace Program.Tests
             jobs.fields[0].name = "id";
             jobs.fields[0].pk = true;
             jobs.fields[1].name = "name";
+            jobs.fields[1].type = mapFieldDefType.text;
+            jobs.fields[1].synch = true;
             jobs.synchPolicies = new mapSynchPolicy[] { new mapSynchPolicy(), new mapSynchPolicy() };
             jobs.synchPolicies[0].name = "Get All";
             jobs.synchPolicies[0].deleteall = true;
@@ -248,6 +251,25 @@ namespace Program.Tests
             Assert.True(get(jobs, "Get"));
 
             Assert.NotNull(jobs.getDataTable("Jobs").getDataRow("7"));
+        }
+
+        [Fact]
+        public void RecordReceivedAgainIsNotSentBackOverTheServersNewerChange()
+        {
+            AppData jobs = start("");
+            SynchQueue.killThread();
+            pump(20, () => true);
+            string table = Path.Combine(dir, "server", "tables", "Jobs.xml");
+            Assert.True(get(jobs, "Get"));
+            foreach (string name in new[] { "Valve 2", "Valve 3" })
+            {
+                File.WriteAllText(table, Regex.Replace(File.ReadAllText(table),
+                    "<record pk=\"8\" time=\"\\d+\"><fields><field name=\"Jobs.name\" value=\"[^\"]*\"/>",
+                    "<record pk=\"8\" time=\"" + Utils.javaTimeNow() + "\"><fields><field name=\"Jobs.name\" value=\"" + name + "\"/>"));
+                Assert.True(get(jobs, "Get"));
+            }
+
+            Assert.Equal("Valve 3", jobs.getDataTable("Jobs").getDataRow("8").getCellData("Jobs.name"));
         }
 
         [Fact]

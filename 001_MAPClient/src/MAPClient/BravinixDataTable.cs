@@ -1430,8 +1430,10 @@ public class BravinixDataTable : LuaBindable
 			{
 			   wasdeleted = dataTableRow.isDeleted();
 			   // An incoming update revives a locally deleted row; it is moved back to the saved
-			   // list further down.
-			   dataTableRow.setDeleted(false);
+			   // list further down. A row that was not deleted keeps its time, so it is not sent
+			   // back as changed on the device.
+			   if(wasdeleted)
+				   dataTableRow.setDeleted(false);
 			}
 
 			List<string> changedFieldArray=new List<string>();
