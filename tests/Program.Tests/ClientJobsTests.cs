@@ -106,8 +106,6 @@ namespace Program.Tests
             MemoryStream ms = new MemoryStream();
             XmlUtils.writeXML<mapProject>(p, ms);
             File.WriteAllBytes(Path.Combine(dir, "server", "project.xml"), ms.ToArray());
-            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
-            MapApp.project.setPIN(DeviceInfo.getPIN());
             File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), MapApp.project.getPIN() + "\n");
             for (int i = 0; i < files.Length; i += 2)
                 File.WriteAllText(Path.Combine(dir, "server", files[i]), files[i + 1]);

@@ -51,8 +51,6 @@ namespace Program.Tests
             XmlUtils.writeXML<mapProject>(p, ms);
             Directory.CreateDirectory(Path.Combine(dir, "server", "tables"));
             File.WriteAllBytes(Path.Combine(dir, "server", "project.xml"), ms.ToArray());
-            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
-            MapApp.project.setPIN(DeviceInfo.getPIN());
             File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), MapApp.project.getPIN() + "\n");
             return p;
         }

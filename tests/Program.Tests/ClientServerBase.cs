@@ -35,6 +35,8 @@ namespace Program.Tests
                 new MapApp(null, null, new string[0]);
             MapApp.project = new Project();
             MapApp.project.getServerInfo().setServer(url);
+            // The device id is its PIN once stored (Change, Ok); a test lists it in devices.txt.
+            MapApp.project.setPIN(DeviceInfo.getPIN());
             RealAppInstance.clearAppInstances();
         }
 
