@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml.Serialization;
-using Bravinix.DataRecordModel;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
 using Xunit;
@@ -15,83 +12,24 @@ using Xunit;
 namespace Program.Tests
 {
     /// <summary>
-    /// The client's local storage, logging and About screen, run through the client's own code against the server
+    /// The client's logging and About screen, run through the client's own code against the server
     /// stand-in.
     /// </summary>
     [Collection("Client")]
     public class ClientDeviceJobsTests : IDisposable
     {
         private string dir = Path.Combine(Path.GetTempPath(), "clientjobs" + Guid.NewGuid().ToString("N"));
-        // AppData holds its application weakly.
-        private List<RealAppData> apps = new List<RealAppData>();
 
         public ClientDeviceJobsTests()
         {
             if (MapApp.getApp() == null)
                 new MapApp(null, null, new string[0]);
             Directory.CreateDirectory(dir);
-            ApplicationGlobals.tableDataDir = dir + Path.DirectorySeparatorChar;
         }
 
         public void Dispose()
         {
             Directory.Delete(dir, true);
-        }
-
-        /// <summary>
-        /// An application with one table, Jobs (id, name), synchronised by the rule Upload.
-        /// </summary>
-        private AppData app()
-        {
-            mapTableField id = new mapTableField();
-            id.name = "id";
-            id.pk = true;
-            id.pkprefix = "J";
-            id.synch = true;
-            mapTableField name = new mapTableField();
-            name.name = "name";
-            name.synch = true;
-            mapSynchPolicy upload = new mapSynchPolicy();
-            upload.name = "Upload";
-            mapTable table = new mapTable();
-            table.name = "Jobs";
-            table.fields = new mapTableField[] { id, name };
-            table.synchPolicies = new mapSynchPolicy[] { upload };
-            mapApplication application = new mapApplication();
-            application.name = "App";
-            application.metadata = new mapMetaData();
-            application.metadata.secondarytables = new mapTable[] { table };
-            RealAppData real = new RealAppData("App", application);
-            real.buildTablesFromXml(application.metadata);
-            apps.Add(real);
-            return new AppData(real);
-        }
-
-        [Fact]
-        public void RecordsMadeOfflineAreStillUploadedAfterARestart()
-        {
-            AppData before = app();
-            BravinixDataTable table = before.getDataTable("Jobs");
-            foreach (string pk in new[] { "S1", "S2" })
-            {
-                BravinixDataRow row = table.newRowWithPK(pk);
-                row.setNewRecord(false);
-                table.addRow(row);
-            }
-            BravinixDataRow added = table.newRow();
-            added.setCellData("Jobs.name", "Valve", false);
-            table.addRow(added);
-            table.getDataRow("S2").setDeleted(true);
-            table.saveDataToFile(before);
-
-            AppData after = app();
-            RecordsToSend[] upload = after.getDataTable("Jobs").getDescriptor().getSynchRule("Upload").getRecordsForUpdate(after, false, 100);
-
-            Assert.Equal(2, after.getDataTable("Jobs").getNumRecords());
-            maptable sent = (maptable)new XmlSerializer(typeof(maptable)).Deserialize(Assert.Single(upload).xmlData.getXmlStream());
-            Assert.True(sent.records.Single(r => r.pk == "J1").newrecord);
-            Assert.True(sent.records.Single(r => r.pk == "S2").deleted);
-            Assert.False(sent.records.Single(r => r.pk == "S1").newrecord);
         }
 
         [Fact]

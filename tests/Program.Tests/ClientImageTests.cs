@@ -52,6 +52,8 @@ namespace Program.Tests
             form.tabs = new mapTabs();
             form.tabs.tab = new mapTab[] { tab };
             application.forms = new mapOption[] { form };
+            // A save writes the table files: a folder of the test's own, so no test reads another's.
+            ApplicationGlobals.tableDataDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             RealAppData real = new RealAppData(application.name, application);
             real.buildTablesFromXml(application.metadata);
 

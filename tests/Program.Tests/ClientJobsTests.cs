@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Xml.Serialization;
+using Bravinix.DataRecordModel;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
 using Xunit;
@@ -196,6 +199,44 @@ namespace Program.Tests
             run(mapActionTypes.Discard, null, grid, edit);
             Assert.Equal("a", grid.getDataRow().getCellData("Jobs.name"));
             Assert.Same(main, MapApp.getApp().getActiveScreenInterface());
+        }
+
+        [Fact]
+        public void RecordSavedOnAFormOutlivesARestartAndIsUploadedAtTheNextSync()
+        {
+            mapProject p = publish();
+            BravinixDataTable table = start(p).getDataTable("Jobs");
+            foreach (string pk in new[] { "S1", "S2" })
+            {
+                BravinixDataRow row = table.newRowWithPK(pk);
+                row.setNewRecord(false);
+                table.addRow(row);
+            }
+            table.getDataRow("S2").setDeleted(true);
+            BravinixPanelScreen main = (BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface();
+            BravinixGrid grid = (BravinixGrid)main.getField("G1");
+            mapAction add = new mapAction();
+            add.action = mapActionTypes.ShowScreen;
+            add.actionstring = "Form: Edit";
+            add.databindtype = mapDataBindType.@new;
+            BravinixTrigger.executeAction(add, new ActionData(grid, null, main.getAppInstance(), main, main), false);
+            BravinixPanelScreen edit = (BravinixPanelScreen)main.getAppInstance().getFormByName("Edit");
+            edit.getFieldList().getField("EditName").setValue("Valve");
+            run(mapActionTypes.Save, null, grid, edit);
+
+            // The client started again on its project; the save reaches the table file in the background.
+            AppData after = null;
+            for (int i = 0; i < 50 && (after == null || after.getDataTable("Jobs").getNumRecords() < 2); i++)
+            {
+                Thread.Sleep(100);
+                MapApp.project.buildProject(p, false);
+                after = MapApp.project.getAppData("Jobs");
+            }
+            RecordsToSend[] upload = after.getDataTable("Jobs").getDescriptor().getSynchRule("Get").getRecordsForUpdate(after, true, 100);
+            maptable sent = (maptable)new XmlSerializer(typeof(maptable)).Deserialize(Assert.Single(upload).xmlData.getXmlStream());
+            Assert.Equal(edit.getDataRow().getPKValue(), sent.records.Single(r => r.newrecord).pk);
+            Assert.True(sent.records.Single(r => r.pk == "S2").deleted);
+            Assert.DoesNotContain(sent.records, r => r.pk == "S1");
         }
 
         [Fact]

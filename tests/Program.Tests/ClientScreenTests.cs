@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
@@ -29,6 +30,8 @@ namespace Program.Tests
             application.metadata.secondarytables = new mapTable[] { table("Items", "name", "due") };
             application.metadata.rowobjects = new mapTable[] { table("Settings", "name", "note") };
             application.forms = new mapOption[] { form() };
+            // A save writes the table files: a folder of the test's own, so no test reads another's.
+            ApplicationGlobals.tableDataDir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             RealAppData real = new RealAppData(application.name, application);
             real.buildTablesFromXml(application.metadata);
 

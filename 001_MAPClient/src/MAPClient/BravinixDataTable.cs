@@ -1423,6 +1423,10 @@ public class BravinixDataTable : LuaBindable
 			   // A row received from the server is not new, so it is not sent back as a newrecord
 			   // on the next sync; a row read back from the table file keeps its flags.
 			   dataTableRow.setNewRecordLocal(recordsMap.newrecord); // with pk when true the record is sent to server for new ids only
+			   // The table file keeps no row times: a new row read back from it is stamped, so the next
+			   // sync still sends it.
+			   if(recordsMap.newrecord)
+				   dataTableRow.setTimeStampLocal(Utils.javaTimeNow());
 			   if(recordsMap.deleted)
 				   deletedrows.Add(dataTableRow);
 			}

@@ -1255,6 +1255,7 @@ namespace MAPClient {
             }
             // Each field is written independently; an exception on one field is logged and the
             // rest are still saved.
+            List<BravinixDataTable> changedTables = new List<BravinixDataTable>();
             for (int i = 0; i < size; i++) {
                 try {
                     ScreenFieldInterface field = fieldAt(i);
@@ -1267,6 +1268,14 @@ namespace MAPClient {
                                 BravinixDataRow row = getDataRowForTable(tableName, fieldName, mapDataBindType.none, false, ref listenRow);
                                 if (row != null) {
                                     row.setCellData(fieldName, field.getValue(), true);
+                                    // A detail row is kept in its master table's file.
+                                    BravinixDataTable table = row.getParentTable();
+                                    while (table.getParentRow() != null) {
+                                        table = table.getParentRow().getParentTable();
+                                    }
+                                    if (!changedTables.Contains(table)) {
+                                        changedTables.Add(table);
+                                    }
                                 }
                             }
                         }
@@ -1295,6 +1304,11 @@ namespace MAPClient {
             // reports new depends on the row implementation.
             if (this.parentGridRow != null && this.parentGridRow.isNewRecord()) {
                 this.parentGridRow.getParentTable().addRow(this.parentGridRow);
+            }
+            // The tables are written to their files in the background once the new row is in, so the
+            // saved record outlives a restart before the next sync.
+            foreach (BravinixDataTable table in changedTables) {
+                SaveFileQueue.addTableToQueue(table, appinst.getAppData());
             }
             return true;
         }

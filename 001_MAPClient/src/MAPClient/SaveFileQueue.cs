@@ -19,17 +19,17 @@ namespace MAPClient
         private static ManualResetEvent evt;
         private static Queue<Pathdata> datapathQueue = new Queue<Pathdata>();
 
-        private static Queue<BravinixDataTable> tableQueue = new Queue<BravinixDataTable>();
+        private static Queue<KeyValuePair<BravinixDataTable, AppData>> tableQueue = new Queue<KeyValuePair<BravinixDataTable, AppData>>();
 
         /// <summary>
-        /// Queues the table for a background saveDataToFile call. The handler thread starts on
-        /// first use.
+        /// Queues the table for a background saveDataToFile call for its application. The handler
+        /// thread starts on first use.
         /// </summary>
-        public static void addTableToQueue(BravinixDataTable table) {
+        public static void addTableToQueue(BravinixDataTable table, AppData appdata) {
             startHandler();
             lock (locker)
             {
-                tableQueue.Enqueue(table);
+                tableQueue.Enqueue(new KeyValuePair<BravinixDataTable, AppData>(table, appdata));
             }
             evt.Set();
         }
@@ -151,14 +151,14 @@ namespace MAPClient
                 }
                 for (int i = 0; i < count;i++)
                 {
-                    BravinixDataTable table;
+                    KeyValuePair<BravinixDataTable, AppData> table;
                     lock (locker)
                     {
                         table = tableQueue.Dequeue();
                     }
 
                     // Table saves run after all pending file writes of the same pass.
-                    table.saveDataToFile(null);
+                    table.Key.saveDataToFile(table.Value);
                 }
             }
         }
