@@ -546,7 +546,7 @@ namespace Bravinix.AppBuilder.Library
                         return "Remove Record";
                             
                     default:
-                        return atype.ToString();
+                        return mapHelpers.FirstName(atype);
                 }
             }
 

@@ -236,7 +236,7 @@ namespace Bravinix.AppBuilder.Library
 		[TypeConverter(typeof (MapFieldActionListConverter))]
 		public string FieldMenuAction {
 			get {
-				return _mapAction.action.ToString();
+				return ProjectObjectModel.mapHelpers.FirstName(_mapAction.action);
 			}
 			set {
 				if (ProjectObjectModel.mapObject.IsEmpty(value)) {

@@ -317,18 +317,18 @@ namespace Bravinix.AppBuilder.Library
 		/// RefreshProperties.All makes the panel re-read every property after a change. That
 		/// re-runs isPropertyHidden, so changing the style swaps the visible set at once.
 		/// </summary>
-		[Category("Appearance") ,ReadOnly(false) ,DisplayName("Display Style") ,Description("Vert: a vertical list of rows, full screen width (or greater), the row with focus can expand; horiz: a table of cells scrollable vertically and/or horizontally, each containing field data") ,RefreshProperties(RefreshProperties.All)]
-        public mapGridLayout DisplayStyle
+		[Category("Appearance") ,ReadOnly(false) ,DisplayName("Display Style") ,Description("Vert: a vertical list of rows, full screen width (or greater), the row with focus can expand; horiz: a table of cells scrollable vertically and/or horizontally, each containing field data") ,RefreshProperties(RefreshProperties.All) ,TypeConverter(typeof(SortedEnumConverter<mapGridLayout>))]
+        public string DisplayStyle
         {
             get
             {
-                return this._mapGrid.layout;
+                return mapHelpers.FirstName(this._mapGrid.layout);
             }
             set
             {
                 // The chosen layout goes through checkGridProperty before it is stored. What is
                 // stored may be what that helper returns rather than the raw value.
-                this._mapGrid.layout = MapPropertyHelpers.checkGridProperty("", value);
+                this._mapGrid.layout = MapPropertyHelpers.checkGridProperty("", (mapGridLayout)Enum.Parse(typeof(mapGridLayout), value));
             }
         }
 		/// <summary>

@@ -759,7 +759,7 @@ namespace Bravinix.ProjectObjectModel {
         }
 
         public override string ToString() {
-            String pset = this.action.ToString();
+            String pset = mapHelpers.FirstName(this.action);
             if (this.mParent == null) return pset;
             if (this.mParent is mapHasActions) {
                 return pset + "Action#" + this.getArrayPosition(((mapHasActions)this.mParent).Actions) + (IsEmpty(this.field) ? "" : this.field);

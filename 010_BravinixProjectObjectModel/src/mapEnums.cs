@@ -53,7 +53,9 @@ namespace Bravinix.ProjectObjectModel {
         db, sql, derived, metacrosswalk, metadevice, metameta, query, template, unknown
     }
 
-    // Scripts name actions by number (the client's action(int)): keep the order.
+    // Scripts name actions by number (the client's action(int)): keep the order. The action editor
+    // and the designer's menus name some of the client's actions under their own names, so those
+    // names share the client's value (the file keeps the client's name, the first of its value).
     [System.SerializableAttribute()]
     public enum mapActionTypes {
         NoAction, ShowScreen, Close, Save, Discard, Next, Previous, Synch, Script, AppExit, HideRecord,
@@ -63,10 +65,12 @@ namespace Bravinix.ProjectObjectModel {
         ShowProgress, CloseProgress, Media_Record, Media_Play, Media_Append, AudioAppend, AudioNew,
         AudioPlay, GetImageFromDevice, GetImageFromLocalFile, ShowImage, ShowLocation, Signature_Capture,
         Signature_Clear, StartGPSLocation, VideoControl_Pause, VideoControl_Start, VideoControl_Stop,
-        assign, broadCastDetailsLong, broadCastDetailsShort, cancel, changeMap, close, disabletab,
-        enabletab, getnext, gotonext, gotoprevious, mergeTable, newRow, none, openform, playaudio,
-        playvideo, removeRow, resetform, runScript, save, saveonly, search, showToast, showtab, sync_schema,
-        synch, synchronize, synctable
+        assign, broadCastDetailsLong, broadCastDetailsShort, changeMap, getnext, mergeTable, newRow,
+        playaudio, playvideo, resetform, saveonly, showToast, sync_schema, none = NoAction,
+        openform = ShowScreen, close = Close, save = Save, cancel = Discard, gotonext = Next,
+        gotoprevious = Previous, synch = Synch, synchronize = Synch, synctable = Synch, runScript = Script,
+        removeRow = HideRecord, search = Find, enabletab = EnableTab, disabletab = DisableTab,
+        showtab = SelectTab
     }
 
     [System.SerializableAttribute()]
@@ -79,10 +83,12 @@ namespace Bravinix.ProjectObjectModel {
         left, center, right, Left, Center, Right
     }
 
+    // The tab and panel controls, the grid and chart controls and the field property page name a
+    // layout under their own names, so those share its value; the file keeps the first (vert, horiz).
     [System.SerializableAttribute()]
     public enum mapGridLayout {
-        vert, horiz, Chart, Custom, GRID_1_COL, Horizontal, Vertical, chart, grid, grid12, grid20,
-        horizontal, multiple, one, vertical
+        vert, horiz, Chart, Custom, GRID_1_COL, grid12, grid20, Vertical = vert, vertical = vert,
+        multiple = vert, Horizontal = horiz, horizontal = horiz, one = horiz, grid = horiz, chart = Chart
     }
 
     [System.SerializableAttribute()]

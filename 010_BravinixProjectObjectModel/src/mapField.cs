@@ -1620,6 +1620,7 @@ namespace Bravinix.ProjectObjectModel {
             if (field != null)
                 ty = field.type;
             foreach (mapActionTypes a in Enum.GetValues(typeof(mapActionTypes))) {
+                if (actiontypes.Contains(a)) continue; // an action's other names give its value again
                 string s = a.ToString().ToLower();
                 if (s == "readbarcode") {
                     if (ty == mapFieldType.textbox || ty == mapFieldType.label || ty == mapFieldType.integer || ty == mapFieldType.list) {

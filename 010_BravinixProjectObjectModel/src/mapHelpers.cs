@@ -40,6 +40,17 @@ namespace Bravinix.ProjectObjectModel {
             return mapOperators.none;
         }
 
+        /// <summary>
+        /// The first declared of the names of an enum value, the one the file keeps: where names share
+        /// a value, ToString and the order of GetNames may give any of them.
+        /// </summary>
+        public static string FirstName(Enum value) {
+            foreach (System.Reflection.FieldInfo f in value.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if (f.GetValue(null).Equals(value))
+                    return f.Name;
+            return value.ToString();
+        }
+
         public static string ArrayLengthString<T>(T[] a) {
             return "(" + (a == null ? 0 : a.Length) + ")";
         }

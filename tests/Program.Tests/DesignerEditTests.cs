@@ -520,8 +520,9 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// A menu item's actions edited in the action list dialog: the user picks an action, and
-        /// on OK the list lands in the menu item.
+        /// A menu item's actions edited in the action list dialog: each action is offered once, a
+        /// Synch action asks for its rule and a ShowScreen action for its form, and on OK the list
+        /// lands in the menu item under the names the client reads, passing the project check.
         /// </summary>
         [Fact]
         public void ActionEditorSetsTheMenuItemsActions()
@@ -529,22 +530,36 @@ namespace Program.Tests
             mapProject project = sample();
             form(project).contextmenus = new mapMenuItem[] { new mapMenuItem() { label = "Send", menutype = mapMenuItemTypes.Action } };
             project.setParentReferences();
-            bool picked = false;
+            int step = 0;
+            List<string> offered = null;
+            int asked = 0;
             List<string> shown = navigate(project, (navigator, tree, act) =>
             {
                 pick(tree, "Send");
                 edit(DesignerTests.find<PropertyGrid>(navigator.getExistingMapEditPanel(), "pg_Properties"), "Menu Actions");
             }, (f) =>
             {
-                if (!(f is ActionArrayEditDialog) || picked)
+                if (!(f is ActionArrayEditDialog) || step == 2 || f.Controls.Find("cmbFormActionTypes", true).Length <= step)
                     return;
-                picked = true;
-                ComboBox types = DesignerTests.find<ComboBox>(f, "cmbFormActionTypes");
-                types.SelectedIndex = types.FindStringExact("Close");
-                DesignerTests.click(f, "OK");
+                ((Infragistics.Win.UltraWinTabControl.UltraTabControl)f.Controls.Find("ultraTabControl1", true)[step]).Tabs[0].Selected = true;
+                ComboBox types = (ComboBox)f.Controls.Find("cmbFormActionTypes", true)[step];
+                ComboBox choice = (ComboBox)f.Controls.Find(step == 0 ? "cmbSynch" : "cmbQualifier", true)[step];
+                if (step == 0)
+                    offered = types.Items.Cast<object>().Select(o => o.ToString().ToLower()).ToList();
+                types.SelectedIndex = types.FindStringExact(step == 0 ? "Synch" : "ShowScreen");
+                asked += choice.Visible ? 1 : 0;
+                choice.SelectedIndex = choice.FindStringExact(step == 0 ? "Get All" : "Toplevel: Main");
+                DesignerTests.click(f, step++ == 0 ? "Add Action" : "OK");
             });
+            List<CheckError> errors = new List<CheckError>();
+            project.Check(errors, true);
             Assert.Empty(shown);
-            Assert.Equal(mapActionTypes.close, form(project).contextmenus[0].menuactions[0].action);
+            Assert.Equal(offered.Distinct().Count(), offered.Count);
+            Assert.Equal(2, asked);
+            string file = ObjectXMLSerializer<mapProject>.SaveToString(project);
+            Assert.Contains("<action action=\"Synch\" actionstring=\"Get All\"", file);
+            Assert.Contains("<action action=\"ShowScreen\" actionstring=\"Toplevel: Main\"", file);
+            Assert.DoesNotContain(errors, e => e.type == CheckError.Types.Error);
         }
 
         /// <summary>

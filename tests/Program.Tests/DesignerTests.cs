@@ -402,7 +402,8 @@ namespace Program.Tests
 
         /// <summary>
         /// Each field kind of the toolbox dropped on the design surface lands in the form, titled
-        /// as its toolbox item.
+        /// as its toolbox item, and stands under the one before; the tab's layout (its property
+        /// page shown for each) is saved as it was.
         /// </summary>
         [Fact]
         public void FieldsDroppedOnTheDesignSurfaceLandInTheForm()
@@ -410,6 +411,7 @@ namespace Program.Tests
             mapProject project = sample(Path.Combine(Path.GetTempPath(), "designertest" + Guid.NewGuid().ToString("N")));
             mapOption form = project.applications.application[0].forms[0];
             List<string> kinds = new List<string>();
+            List<System.Drawing.Point> at = new List<System.Drawing.Point>();
             List<string> shown = run(() =>
             {
                 using (Form main = new Form() { Size = new System.Drawing.Size(1000, 800) })
@@ -431,6 +433,8 @@ namespace Program.Tests
                         kinds.Add(item.Text);
                         surface.mapFields_DragDrop(surface, new DragEventArgs(new DataObject(item), 0, 10, 10, DragDropEffects.All, DragDropEffects.All));
                     }
+                    foreach (Control c in surface.Controls)
+                        at.Add(c.Location);
                 }
             }, null);
             List<string> titles = new List<string>();
@@ -439,6 +443,11 @@ namespace Program.Tests
             Assert.Empty(shown);
             Assert.Equal(kinds.Count, titles.Count);
             Assert.Equal(kinds, titles);
+            Assert.Equal(kinds.Count, at.Count);
+            for (int i = 1; i < at.Count; i++)
+                Assert.True(at[i].X == 0 && at[i].Y > at[i - 1].Y, titles[i] + " at " + at[i] + ", " + titles[i - 1] + " at " + at[i - 1]);
+            // the file's vert is the default, so no layout is written
+            Assert.DoesNotContain("layout=", ObjectXMLSerializer<mapProject>.SaveToString(project));
         }
 
         /// <summary>
