@@ -45,7 +45,19 @@ namespace Program.Tests
             if (MapApp.getApp().getActiveScreenInterface() != null)
                 MapApp.getApp().getActiveScreenInterface().hideme();
             server.stop();
-            Directory.Delete(dir, true);
+            // A save writes its table files in the background: the folder goes once they are written.
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    Directory.Delete(dir, true);
+                    break;
+                }
+                catch (IOException) when (i < 20)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
         }
 
         protected static mapTableField column(string name, mapFieldDefType type)

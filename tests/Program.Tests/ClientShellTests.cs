@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
@@ -14,33 +12,10 @@ namespace Program.Tests
     /// published project, keeps it in project.xml, and the next start loads it from there; Start opens an application
     /// on its initial screen.
     /// </summary>
-    public class ClientShellTests : IDisposable
+    public class ClientShellTests : ClientServerBase
     {
-        private string dir = Path.Combine(Path.GetTempPath(), "clientshell" + Guid.NewGuid().ToString("N"));
-        private MapServer.MapDataServer server;
-        private string url;
-
-        public ClientShellTests()
+        public ClientShellTests() : base("clientshell")
         {
-            Directory.CreateDirectory(dir);
-            ApplicationGlobals.projectpath = Path.Combine(dir, "project.xml");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            url = "http://127.0.0.1:" + port + "/MapDataServer";
-            server = new MapServer.MapDataServer(port, Path.Combine(dir, "server"), null, null);
-            server.start();
-            if (MapApp.getApp() == null)
-                new MapApp(null, null, new string[0]);
-            MapApp.project = new Project();
-            MapApp.project.getServerInfo().setServer(url);
-        }
-
-        public void Dispose()
-        {
-            server.stop();
-            Directory.Delete(dir, true);
         }
 
         private static mapOption form(string id)
@@ -82,8 +57,7 @@ namespace Program.Tests
         public void ReloadDownloadsTheProjectAndTheNextStartLoadsIt()
         {
             File.WriteAllText(Path.Combine(dir, "server", "project.xml"), projectXml());
-            // The device id is its PIN once stored (Change, Ok); the server knows it from devices.txt.
-            MapApp.project.setPIN(DeviceInfo.getPIN());
+            // The server knows the device's PIN from devices.txt.
             File.WriteAllText(Path.Combine(dir, "server", "devices.txt"), DeviceInfo.getPIN() + "\n");
             MapApp.getApp().reloadProject();
 
