@@ -224,7 +224,7 @@ namespace Bravinix.AppBuilder.Library
             addItem(fields, "notefield", "Note");
             addItem(fields, "Html", "Html");
             addItem(fields, "list", "List");
-            addItem(fields, "check", "Check Box");
+            addItem(fields, "checkbox", "Check Box");
             addItem(fields, "button", "Button");
             addItem(fields, "image", "Image");
             addItem(fields, "signature", "Signature");

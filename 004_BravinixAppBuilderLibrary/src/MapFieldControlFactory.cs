@@ -73,6 +73,7 @@ namespace Bravinix.AppBuilder.Library
                     mapC.Text = "Panel";
                     break;
                 case mapFieldType.check:
+                case mapFieldType.checkbox:
                     mapC = new MapFieldCheckBoxControl(mapField);
                     mapC.Text = "CheckBox";
                     break;  

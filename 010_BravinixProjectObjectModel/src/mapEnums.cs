@@ -39,13 +39,16 @@ namespace Bravinix.ProjectObjectModel {
     }
 
     // The model sets a table's kind under its own name (Secondary, Detail); the navigator, the field
-    // editor and the table picker read the same kind under theirs, so those names share its value.
+    // editor, the table picker and the synch rules editor read the same kind under theirs, so those
+    // names share its value (a table of the server's data tracks its changes by status field, as
+    // the synch rule wizard's rules do).
     [System.SerializableAttribute()]
     public enum tableTypes {
-        Unknown, Lookup, Secondary, Detail, Join, RowObject, @readonly, advanced, change_tracker, custom,
+        Unknown, Lookup, Secondary, Detail, Join, RowObject, @readonly, advanced, custom,
         download_only, extsecurity, lookupTable, none, primaryTable, rowlookupTable, Sql, Stream,
         subtable, secondary = Secondary, datasource = Secondary, ttsecondaryTable = Secondary,
-        detail = Detail, detailtable = Detail, detailTable = Detail, media = Detail, data = primaryTable
+        change_tracker = Secondary, detail = Detail, detailtable = Detail, detailTable = Detail,
+        media = Detail, data = primaryTable
     }
 
     [System.SerializableAttribute()]
@@ -62,15 +65,17 @@ namespace Bravinix.ProjectObjectModel {
         ShowSetupMenu, OpenInBrowser, ReadBarcode, GPS_GetLocation, GPS_ShowLocation, Image_Camera,
         Image_FromFile, Image_View, GridColumn_Sort, GridColumn_Filter, GridColumn_ClearFilter, Ring,
         Vibrate, Find, Logout, AppBackground, SwitchApplication, EnableTab, DisableTab, SelectTab,
-        ShowProgress, CloseProgress, Media_Record, Media_Play, Media_Append, AudioAppend, AudioNew,
-        AudioPlay, GetImageFromDevice, GetImageFromLocalFile, ShowImage, ShowLocation, Signature_Capture,
-        Signature_Clear, StartGPSLocation, VideoControl_Pause, VideoControl_Start, VideoControl_Stop,
+        ShowProgress, CloseProgress, Media_Record, Media_Play, Media_Append, Signature_Capture,
+        Signature_Clear, VideoControl_Pause, VideoControl_Start, VideoControl_Stop,
         assign, broadCastDetailsLong, broadCastDetailsShort, changeMap, getnext, mergeTable, newRow,
         playaudio, playvideo, resetform, saveonly, showToast, sync_schema, none = NoAction,
         openform = ShowScreen, close = Close, save = Save, cancel = Discard, gotonext = Next,
         gotoprevious = Previous, synch = Synch, synchronize = Synch, synctable = Synch, runScript = Script,
         removeRow = HideRecord, search = Find, enabletab = EnableTab, disabletab = DisableTab,
-        showtab = SelectTab
+        showtab = SelectTab, ShowImage = Image_View, GetImageFromDevice = Image_Camera,
+        GetImageFromLocalFile = Image_FromFile, ShowLocation = GPS_ShowLocation,
+        StartGPSLocation = GPS_GetLocation, AudioPlay = Media_Play, AudioNew = Media_Record,
+        AudioAppend = Media_Append
     }
 
     [System.SerializableAttribute()]

@@ -442,10 +442,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>
         /// The template add row takes a change: it becomes a row being added and a new template row replaces it.
+        /// The styles its cells were given are the template's: the new row's cells show their columns' styles.
         /// </summary>
         internal void startAdd(UltraGridRow row)
         {
             row.isTemplate = false;
+            foreach (UltraGridCell cell in row.Cells)
+                cell.Style = ColumnStyle.Default;
             addRows.Add(row);
             templateRow = null;
             grid.rebuild();

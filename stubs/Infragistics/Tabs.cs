@@ -344,7 +344,14 @@ namespace Infragistics.Win.UltraWinTabControl
             {
                 for (int i = TabPages.Count - 1; i >= 0; i--)
                     if (!pages.Contains(TabPages[i]))
+                    {
+                        // Mono makes the tab control the active control in place of one on a page
+                        // it is removing while the page is half gone, and fails there: it is made so first.
+                        ContainerControl container = GetContainerControl() as ContainerControl;
+                        if (container != null && TabPages[i].Contains(container.ActiveControl))
+                            container.ActiveControl = this;
                         TabPages.RemoveAt(i);
+                    }
                 for (int i = 0; i < pages.Count; i++)
                 {
                     if (i < TabPages.Count && TabPages[i] == pages[i])
@@ -379,10 +386,16 @@ namespace Infragistics.Win.UltraWinTabControl
             TabPage page = base.SelectedTab;
             if (page == null)
                 return;
+            // Anchored shared controls keep their distances to the edges of the page they are added
+            // to: a page not laid out yet gets its area, and the one they leave (the shared
+            // controls page, or the page of a tab since removed) its size, before they move.
+            page.Bounds = DisplayRectangle;
             foreach (Control c in sharedControls)
             {
                 if (c.Parent != page)
                 {
+                    if (c.Parent != null)
+                        c.Parent.Size = page.Size;
                     page.Controls.Add(c);
                     c.BringToFront();
                 }

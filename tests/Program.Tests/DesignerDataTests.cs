@@ -349,10 +349,12 @@ namespace Program.Tests
             }
             Assert.Equal(new string[] { WhiteLabel.productName, "Version " + frmAbout.AppVersion.FileVersion + "    " + WhiteLabel.companyName }, about.ToArray());
             Assert.Equal(new string[] { "Server Url not set in deploy settings", "Server url not set in deploy settings" }, shown.ToArray());
-            // the opener runs on its own
+            // the openers run on their own, in either order
             for (int i = 0; i < 50 && !(File.Exists(opened) && File.ReadAllLines(opened).Length == 2); i++)
                 Thread.Sleep(100);
-            Assert.Equal(new string[] { "http://127.0.0.1:8080/MapDataServer/Admin?req=recentlogs", "http://127.0.0.1:8080/MapDataServer/login.jsp" }, File.ReadAllLines(opened));
+            string[] links = File.ReadAllLines(opened);
+            Array.Sort(links, StringComparer.Ordinal);
+            Assert.Equal(new string[] { "http://127.0.0.1:8080/MapDataServer/Admin?req=recentlogs", "http://127.0.0.1:8080/MapDataServer/login.jsp" }, links);
         }
 
         /// <summary>

@@ -403,7 +403,7 @@ namespace Program.Tests
         /// <summary>
         /// Each field kind of the toolbox dropped on the design surface lands in the form, titled
         /// as its toolbox item, and stands under the one before; the tab's layout (its property
-        /// page shown for each) is saved as it was.
+        /// page shown for each) is saved as it was, and the file opens in the client.
         /// </summary>
         [Fact]
         public void FieldsDroppedOnTheDesignSurfaceLandInTheForm()
@@ -447,7 +447,13 @@ namespace Program.Tests
             for (int i = 1; i < at.Count; i++)
                 Assert.True(at[i].X == 0 && at[i].Y > at[i - 1].Y, titles[i] + " at " + at[i] + ", " + titles[i - 1] + " at " + at[i - 1]);
             // the file's vert is the default, so no layout is written
-            Assert.DoesNotContain("layout=", ObjectXMLSerializer<mapProject>.SaveToString(project));
+            string file = ObjectXMLSerializer<mapProject>.SaveToString(project);
+            Assert.DoesNotContain("layout=", file);
+            // the device fields' menus keep the client's actions, and the client builds the check box
+            foreach (string action in new string[] { "Image_View", "Image_Camera", "Image_FromFile", "GPS_ShowLocation", "GPS_GetLocation", "Media_Play", "Media_Record", "Media_Append" })
+                Assert.Contains("action=\"" + action + "\"", file);
+            mapField check = (mapField)ObjectXMLSerializer<mapProject>.LoadFromString(file, typeof(mapProject)).applications.application[0].forms[0].tabs.tab[0].fields.Items[kinds.IndexOf("Check Box")];
+            Assert.IsType<MAPClient.BravinixCheckBoxField>(MAPClient.BravinixFieldFactory.buildField(check, null, 240));
         }
 
         /// <summary>

@@ -39,7 +39,9 @@ namespace Program.Tests
                     main.Controls.Add(rules);
                     main.Show();
                     rules.Changed += () => { };
-                    rules.init(table, tableTypes.advanced, true, null);
+                    // as the navigator hands a table of the server's data
+                    rules.init(table, tableTypes.Secondary, true, null);
+                    Assert.True(DesignerTests.find<Control>(rules, "btnSynchwiz").Visible);
                     typeof(SynchRulesControl).GetMethod("btnSynchwiz_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rules, new object[] { null, EventArgs.Empty });
                     shown[1] = DesignerTests.find<Control>(rules, "txtSelectSql").Text;
                 }

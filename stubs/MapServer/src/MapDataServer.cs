@@ -640,7 +640,8 @@ namespace MapServer
 
         private List<string> lines(string name)
         {
-            return new List<string>(read(name).Replace("\r", "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            // a line blank to the eye (empty or white space) holds nothing
+            return new List<string>(read(name).Replace("\r", "").Split('\n')).FindAll(delegate(string line) { return line.Trim() != ""; });
         }
 
         private string read(string name)
