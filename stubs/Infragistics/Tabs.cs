@@ -386,16 +386,31 @@ namespace Infragistics.Win.UltraWinTabControl
             TabPage page = base.SelectedTab;
             if (page == null)
                 return;
-            // Anchored shared controls keep their distances to the edges of the page they are added
-            // to: a page not laid out yet gets its area, and the one they leave (the shared
-            // controls page, or the page of a tab since removed) its size, before they move.
+            // A page not laid out yet gets its area. An anchored shared control, hidden or not, keeps
+            // its distances to the right and bottom edges of the page it leaves (the shared controls
+            // page, or the page of a tab since removed).
             page.Bounds = DisplayRectangle;
             foreach (Control c in sharedControls)
             {
                 if (c.Parent != page)
                 {
-                    if (c.Parent != null)
-                        c.Parent.Size = page.Size;
+                    Rectangle bounds = c.Bounds;
+                    Size grow = c.Parent == null ? Size.Empty : page.ClientSize - c.Parent.ClientSize;
+                    if ((c.Anchor & AnchorStyles.Right) != 0)
+                    {
+                        if ((c.Anchor & AnchorStyles.Left) != 0)
+                            bounds.Width += grow.Width;
+                        else
+                            bounds.X += grow.Width;
+                    }
+                    if ((c.Anchor & AnchorStyles.Bottom) != 0)
+                    {
+                        if ((c.Anchor & AnchorStyles.Top) != 0)
+                            bounds.Height += grow.Height;
+                        else
+                            bounds.Y += grow.Height;
+                    }
+                    c.Bounds = bounds;
                     page.Controls.Add(c);
                     c.BringToFront();
                 }
