@@ -339,6 +339,7 @@ namespace Infragistics.Win.UltraWinTabControl
             foreach (UltraTab tab in tabs)
                 if (tab.Visible)
                     pages.Add(tab.TabPage);
+            TabPage selected = base.SelectedTab;
             syncing = true;
             try
             {
@@ -359,6 +360,14 @@ namespace Infragistics.Win.UltraWinTabControl
                     if (TabPages.Contains(pages[i]))
                         TabPages.Remove(pages[i]);
                     TabPages.Insert(i, pages[i]);
+                }
+                // Mono keeps the index of a removed selected page but leaves the page now there hidden:
+                // it is selected anew.
+                if (selected != null && !TabPages.Contains(selected) && SelectedIndex >= 0)
+                {
+                    int index = SelectedIndex;
+                    SelectedIndex = -1;
+                    SelectedIndex = index;
                 }
             }
             finally
@@ -446,6 +455,17 @@ namespace Infragistics.Win.UltraWinTabControl
             base.OnSelectedIndexChanged(e);
             if (!syncing)
                 selectionChanged();
+        }
+
+        /// <summary>
+        /// Mono lays a page left scrolled out, when it shows again, as if still scrolled, which widens
+        /// its anchored controls by the scroll: a page is scrolled back to its start as it is left.
+        /// </summary>
+        protected override void OnDeselecting(TabControlCancelEventArgs e)
+        {
+            base.OnDeselecting(e);
+            if (e.TabPage != null)
+                e.TabPage.AutoScrollPosition = Point.Empty;
         }
 
         /// <summary>

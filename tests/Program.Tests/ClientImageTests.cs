@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 using MAPClient;
@@ -41,6 +44,7 @@ namespace Program.Tests
             photo.type = mapFieldType.image;
             photo.datatable = "Settings";
             photo.datasource = "Settings.photo";
+            photo.contextmenus = new mapMenuItem[] { new mapMenuItem() { label = "Show Image" }, new mapMenuItem() { label = "Camera" }, new mapMenuItem() { label = "From File" } };
             mapTab tab = new mapTab();
             tab.name = "Main";
             tab.colors = new mapColorsCType();
@@ -92,6 +96,67 @@ namespace Program.Tests
         private Bitmap shown()
         {
             return (Bitmap)field().Controls.OfType<PictureBox>().Single().Image;
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")]
+        private static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+
+        /// <summary>
+        /// The stylus, through the X server's test extension: the pointer goes to a point of the screen,
+        /// where its left button is pressed (true) or let go (false) in turn.
+        /// </summary>
+        internal static void stylus(Point at, params bool[] presses)
+        {
+            IntPtr display = XOpenDisplay(null);
+            XTestFakeMotionEvent(display, -1, at.X, at.Y, 0);
+            foreach (bool press in presses)
+                XTestFakeButtonEvent(display, 1, press, 0);
+            XFlush(display);
+            XCloseDisplay(display);
+        }
+
+        /// <summary>
+        /// The stylus a second later, from another thread, while a menu holds the test's one; the
+        /// event is set as it starts.
+        /// </summary>
+        internal static ManualResetEvent stylusLater(Point at, params bool[] presses)
+        {
+            ManualResetEvent started = new ManualResetEvent(false);
+            new Thread(() => { Thread.Sleep(1000); started.Set(); stylus(at, presses); }).Start();
+            return started;
+        }
+
+        /// <summary>
+        /// A tap-and-hold on the picture (the left button held still) opens the field's context menu
+        /// with its items once, hold after hold; a tap beside the menu closes it.
+        /// </summary>
+        [Fact]
+        public void EachHoldOnThePictureShowsTheFieldsMenuOnce()
+        {
+            screen.Show();
+            PictureBox box = field().Controls.OfType<PictureBox>().Single();
+            ContextMenu menu = (ContextMenu)typeof(BravinixBitmapField).GetField("contextmenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(field());
+            List<int> items = new List<int>();
+            menu.Popup += delegate { items.Add(menu.MenuItems.Count); };
+            for (int hold = 0; hold < 2; hold++)
+            {
+                Application.DoEvents();
+                stylus(box.PointToScreen(new Point(40, box.Height / 2)), true);
+                ManualResetEvent tapped = stylusLater(box.PointToScreen(new Point(2, 2)), false, true, false);
+                while (!tapped.WaitOne(10))
+                    Application.DoEvents();
+                Thread.Sleep(200);
+                Application.DoEvents();
+            }
+            Assert.Equal(new int[] { 3, 3 }, items);
         }
 
         [Fact]

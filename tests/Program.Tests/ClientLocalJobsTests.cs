@@ -435,6 +435,34 @@ namespace Program.Tests
             Assert.True(voice.Length > 1000);
         }
 
+        /// <summary>
+        /// A tap on an audio field opens its click menu (the designer gives it Play / Record / Append),
+        /// which holds the tap until a tap beside it closes it.
+        /// </summary>
+        [Fact]
+        public void TapOnAnAudioFieldOpensItsMenu()
+        {
+            mapTable settings = table("Settings", "voice");
+            settings.fields[1].type = mapFieldDefType.blob;
+            mapField voice = settingsField("Voice", mapFieldType.audio, "voice");
+            voice.menuitems = new mapMenuItem[] { new mapMenuItem() { label = "Play" }, new mapMenuItem() { label = "Record" }, new mapMenuItem() { label = "Append" } };
+            mapApplication application = new mapApplication();
+            application.name = "Voice";
+            application.metadata = new mapMetaData();
+            application.metadata.rowobjects = new mapTable[] { settings };
+            application.forms = new mapOption[] { form("Main", voice) };
+            start(application);
+            BravinixPanelScreen screen = (BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface();
+            screen.fieldlist_dataBind_OnPanelShow(mapDataBindType.update, false);
+            screen.Show();
+            Application.DoEvents();
+
+            System.Threading.ManualResetEvent tapped = ClientImageTests.stylusLater(screen.PointToScreen(new System.Drawing.Point(screen.ClientSize.Width - 2, screen.ClientSize.Height - 2)), true, false);
+            // the text control's taps go to handleClick
+            typeof(MediaPlayerField).GetMethod("handleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen.getField("Voice"), new object[] { null, null });
+            Assert.True(tapped.WaitOne(0));
+        }
+
         [Fact]
         public void ExitFromTheStartScreenEndsTheClient()
         {

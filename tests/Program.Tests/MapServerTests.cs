@@ -31,7 +31,7 @@ namespace Program.Tests
             url = "http://127.0.0.1:" + port + "/MapDataServer";
             server = new MapServer.MapDataServer(port, folder, "admin", "adminpw");
             server.start();
-            File.WriteAllText(Path.Combine(folder, "devices.txt"), "DEVA\n \t\nDEVB\n");
+            File.WriteAllText(Path.Combine(folder, "devices.txt"), "DEVA\n \t\n DEVB\n");
             File.WriteAllText(Path.Combine(folder, "users.txt"), "anna secret\n");
         }
 
@@ -51,8 +51,10 @@ namespace Program.Tests
             Assert.Equal("7", headers["projver"]);
             Assert.Equal("true", headers["scriptdebug"]);
             Assert.Equal("*unauthorized unknownpin DEVC", text(call("/ProjectXml?PIN=DEVC", null, out _)));
-            // devices.txt's line of white space and the blank one after its last newline are no device.
+            // devices.txt's line of white space and the blank one after its last newline are no device;
+            // a line's PIN is its first word.
             Assert.Equal("*unauthorized unknownpin ", text(call("/ProjectXml?PIN=", null, out _)));
+            Assert.Equal(ProjectXml, text(call("/ProjectXml?PIN=DEVB", null, out _)));
             call("/requestuser.jsp?username=bob&password=&deviceid=DEVC", null, out _);
             Assert.Equal("*unauthorized userpending DEVC", text(call("/ProjectXml?PIN=DEVC", null, out _)));
             Assert.Equal("okhost;a;;b%", text(call("/Admin?req=pluginnames&plugin=x", null, out _)));

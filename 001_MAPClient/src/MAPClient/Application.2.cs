@@ -558,6 +558,8 @@ namespace MAPClient
 		    // The menu opens only when the call returns 1000.
 		    if (rec == 1000)
 		    {
+				// The kept menu is filled anew on every hold, so it is cleared first.
+				contextmenu.MenuItems.Clear();
 				getBravinixFieldContextMenu(contextmenu);
 				contextmenu.Show(this, new Point(x, y));
 		    }

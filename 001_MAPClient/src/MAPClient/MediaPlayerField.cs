@@ -46,7 +46,7 @@ namespace MAPClient
 
 			editField = new FixedWidthField(this, data,  0, rpad, Font, false);
 
-			// Taps on the text control are routed to handleClick, which opens the player.
+			// Taps on the text control are routed to handleClick, which opens the click menu or the player.
 			eventHook = new EventHook(editField.Control);
 
 			eventHook.MouseDown += new MouseEventHandler(handleClick);
@@ -259,8 +259,8 @@ namespace MAPClient
 		{
 			Logger.log("MP_navclick");
 			ContextMenu menu = new ContextMenu();
-			// The player opens directly only when getClickMenu returns false.
-			if (!getClickMenu(menu, 0, 0))
+			// The player opens directly only when there is no click menu to show.
+			if (!(getClickMenu(menu, 0, 0) && BravinixMenuItem.doTheMenu(this, 0, 0, menu)))
 			{
 				// readOnly is captured before the dialog, so the result is stored only if the
 				// field was editable when it opened.

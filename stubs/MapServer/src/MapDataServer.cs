@@ -287,10 +287,11 @@ namespace MapServer
             string validate = project.DocumentElement.GetAttribute("validatedevice");
             string pin = first(prms, "PIN");
             string[] device = null;
+            // a line's PIN is its first word
             foreach (string line in lines("devices.txt"))
             {
-                if (device == null && line.Split(' ')[0] == pin)
-                    device = line.Split(' ');
+                if (device == null && words(line)[0] == pin)
+                    device = words(line);
             }
             if (device != null && device.Length > 1 && (device[1] == "wipe" || device[1] == "lockout"))
             {
@@ -302,7 +303,7 @@ namespace MapServer
                 {
                     foreach (string line in lines("requests.txt"))
                     {
-                        if (line.Split(' ')[0] == pin)
+                        if (words(line)[0] == pin)
                             return "*unauthorized userpending " + pin;
                     }
                     return "*unauthorized unknownpin " + pin;
@@ -642,6 +643,11 @@ namespace MapServer
         {
             // a line blank to the eye (empty or white space) holds nothing
             return new List<string>(read(name).Replace("\r", "").Split('\n')).FindAll(delegate(string line) { return line.Trim() != ""; });
+        }
+
+        private static string[] words(string line)
+        {
+            return line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         }
 
         private string read(string name)
