@@ -38,6 +38,18 @@ namespace Infragistics.Win.UltraWinTabControl
     public class UltraTabPageControl : TabPage
     {
         internal UltraTab Tab { get; set; }
+
+        /// <summary>
+        /// Mono scales a user control on a scaled page in place only, so that its anchors keep the page's
+        /// growth as distances to its edges: its size is scaled with the page.
+        /// </summary>
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            foreach (Control c in Controls)
+                if (c is UserControl && c.Dock == DockStyle.None)
+                    c.Size = new Size((int)Math.Round(c.Width * factor.Width), (int)Math.Round(c.Height * factor.Height));
+        }
     }
 
     /// <summary>
