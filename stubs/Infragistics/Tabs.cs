@@ -470,8 +470,8 @@ namespace Infragistics.Win.UltraWinTabControl
         }
 
         /// <summary>
-        /// Mono lays a page left scrolled out, when it shows again, as if still scrolled, which widens
-        /// its anchored controls by the scroll: a page is scrolled back to its start as it is left.
+        /// When a page left scrolled shows again, Mono lays it out as if still scrolled, which widens its
+        /// anchored controls by the scroll: a page is scrolled back to its start as it is left.
         /// </summary>
         protected override void OnDeselecting(TabControlCancelEventArgs e)
         {
