@@ -1123,7 +1123,10 @@ namespace Bravinix.ProjectObjectModel {
           }
         
           public void resize(double resizeWidthFactor, double resizeHeightFactor){
-          this.m_xpos_int = (int) System.Math.Round(this.xpos_int * resizeWidthFactor);
+          int xpos = this.xpos_int;
+          if ( this.xPosUnits != '%' ) {
+          this.m_xpos_int = (int) System.Math.Round(xpos * resizeWidthFactor);
+          }
           this.m_ypos_int = (int) System.Math.Round(this.ypos_int * resizeHeightFactor);
           this.m_height_int = (int) System.Math.Round(this.height_int * resizeHeightFactor);
           // resize columns
