@@ -139,7 +139,7 @@ namespace Bravinix.TalroVik
             if (parser == null)
             {
 		        MemoryStream stream = new MemoryStream(SupportClass.ToByteArray(script.script));
-		        parser = new Parser(new StreamReader(stream, Encoding.Default), Logger.debugMode, wsdata);
+		        parser = new Parser(new StreamReader(stream, Encoding.UTF8), Logger.debugMode, wsdata);
 		        parser.yyparse();
 
 		        if (parser.errorMsg!=null)
@@ -162,6 +162,7 @@ namespace Bravinix.TalroVik
 	        catch (System.Exception ex)
 	        {
 		        Logger.error("error in parse script "+ name + " " + ex.Message);
+		        parser = null;
 		        return false;
 	        }
 	        ws.initialize(parser);
