@@ -324,7 +324,7 @@ namespace LuaInterfaceLite.Debugger
                     // another thread blocks until both finish.
                     lock (this.m_PendingDebugCommands)
                     {
-                        if (this.m_PendingDebugCommands.Peek().OnlyWhileRunning || this.m_PendingDebugCommands.Peek().OnlyWhileRunning == onlyWhileRunning)
+                        if (onlyWhileRunning || this.m_PendingDebugCommands.Peek().OnlyWhileRunning || this.m_PendingDebugCommands.Peek().OnlyWhileRunning == onlyWhileRunning)
                         {
 
                             pendingCommand = null;
