@@ -64,9 +64,24 @@ namespace LuaInterfaceLite.Debugger
             m_Client.ClientDisconncted += new EventHandler(m_Client_ClientDisconncted);
 
             lblStatus.Text = "";
-            // Int16.Parse throws on non-numeric text or ports above 32767, and that exception is
-            // not caught here.
-            m_Client.Connect(txtIP.Text, Int16.Parse(txtPort.Text));
+            // Non-numeric text is reported and no connection is attempted; a number outside the
+            // port range fails in the connection attempt, which reports it.
+            int port;
+            try
+            {
+                port = Int32.Parse(txtPort.Text);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Invalid port number.");
+                return;
+            }
+            catch (OverflowException)
+            {
+                MessageBox.Show("Invalid port number.");
+                return;
+            }
+            m_Client.Connect(txtIP.Text, port);
 
         }
 
