@@ -17,6 +17,8 @@ namespace LuaInterfaceLite.Debugger {
 
         protected int m_NestDepth;
 
+        private int m_ClrDepth;
+
         /// <summary>
         /// Tables with these keys are never descended into, which also keeps "_G" from listing
         /// itself again.
@@ -38,7 +40,8 @@ namespace LuaInterfaceLite.Debugger {
 
         /// <summary>
         /// Values of these exact types print as leaf lines; any other non-null value is expanded by
-        /// reflection. Boxed enums, chars and bytes count as not basic.
+        /// reflection up to NEST_DEPTH levels, unless it has the type of the object holding it (an
+        /// enum's values, DateTime.Date). Boxed enums, chars and bytes count as not basic.
         /// </summary>
         protected bool IsBasicType(object obj) {
             Type type = obj.GetType();
@@ -107,8 +110,9 @@ namespace LuaInterfaceLite.Debugger {
                 // For globals the "_G" prefix is removed from the whole output so names appear
                 // unqualified; this runs again after every key.
                 if (!isRecursing && tableName == "_G") {
-                    ret.Replace(tableName + "*.*", "");
-                    ret.Replace(tableName, "");
+                    ret.Replace("\nTrue|" + tableName + "*.*", "\nTrue|");
+                    ret.Replace("\nFalse|" + tableName + "*.*", "\nFalse|");
+                    ret.Replace(tableName + "\n", "\n", 0, Math.Min(ret.Length, tableName.Length + 1));
                 }
             }
         }
@@ -130,8 +134,9 @@ namespace LuaInterfaceLite.Debugger {
                 FieldInfo[] fields = oObj.GetType().GetFields();
                 foreach (PropertyInfo property in properties) {
                     // Properties and fields share one dictionary, so a duplicate name throws; a
-                    // property getter that throws also propagates. Write-only properties are skipped.
-                    if (property.CanRead)
+                    // property getter that throws also propagates. Write-only properties and
+                    // indexers are skipped.
+                    if (property.CanRead && property.GetIndexParameters().Length == 0)
                         members.Add(property.Name, property.GetValue(oObj, null));
                 }
                 foreach (FieldInfo field in fields) {
@@ -140,11 +145,16 @@ namespace LuaInterfaceLite.Debugger {
             }
 
             foreach (KeyValuePair<string, object> member in members) {
-                if (member.Value == null || this.IsBasicType(member.Value)) {
+                if (member.Value == null || this.IsBasicType(member.Value) || member.Value.GetType() == oObj.GetType() || this.m_ClrDepth >= NEST_DEPTH) {
                     string valueString = this.GetValueString(path, member.Key, member.Value, false);
                     ret.Append(this.FormatForSending(false, valueString, "", ""));
                 } else {
-                    this.InspectClrObject(path, member.Key, member.Value, ret);
+                    this.m_ClrDepth++;
+                    try {
+                        this.InspectClrObject(path, member.Key, member.Value, ret);
+                    } finally {
+                        this.m_ClrDepth--;
+                    }
                 }
             }
         }
@@ -195,8 +205,8 @@ namespace LuaInterfaceLite.Debugger {
                         result += this.FormatForSending(false, string.Format("{0}|{1}|{2}", var.Name, var.Value, var.Value.GetType().FullName), "", "");
                     }
                 } else {
-                    // No trailing newline here; the one added after the if supplies it.
-                    result += string.Format("{0}|null|null", var.Name);
+                    // Same layout as the non-null leaf line above.
+                    result += this.FormatForSending(false, string.Format("{0}|null|null", var.Name), "", "");
                 }
                 result += "\n";
             }
