@@ -50,8 +50,9 @@ namespace LuaTest1
                     lua.ExecuteScript(script, "testscript");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Script error");
             }
         }
 
