@@ -278,6 +278,7 @@ namespace MAPClient
                 if (imgData != null)
                 {
                     setValue(imgData);
+                    changelistener(this, null);
                 }
                     
             }
@@ -316,6 +317,8 @@ namespace MAPClient
                             Bitmap bmp = new Bitmap(dialog.FileName);
                             editField.Image = bmp;
                             convertBitmapToBytes(bmp);
+                            setValue(imageByteArray);
+                            bmp.Dispose();
                             changelistener(this, null);
                         }
 
