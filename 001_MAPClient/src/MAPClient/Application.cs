@@ -408,6 +408,15 @@ namespace MAPClient
         }
 
 
+        private static string xmlEscape(string s)
+        {
+            if (s == null)
+            {
+                return null;
+            }
+            return s.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;").Replace("'", "&apos;");
+        }
+
         private String DoTransaction(ChargeInfo info)
         {
             // Elements are written in this order: configString as given, then the card fields,
@@ -416,16 +425,16 @@ namespace MAPClient
             string msg = "<?xml version=\"1.0\"?>";
             msg += "<GatewayRequest>";
             msg += configString;
-            msg += string.Format("<Amount>{0}</Amount>", info.Amount);
-            msg += string.Format("<AcctNum>{0}</AcctNum>", info.AcctNum);
-            msg += string.Format("<ExpDate>{0}</ExpDate>", info.ExpDate);
-            msg += string.Format("<CardCode>{0}</CardCode>", info.CardCode);
-            msg += string.Format("<Address>{0}</Address>", info.Address);
-            msg += string.Format("<ZipCode>{0}</ZipCode>", info.ZipCode);
+            msg += string.Format("<Amount>{0}</Amount>", xmlEscape(info.Amount));
+            msg += string.Format("<AcctNum>{0}</AcctNum>", xmlEscape(info.AcctNum));
+            msg += string.Format("<ExpDate>{0}</ExpDate>", xmlEscape(info.ExpDate));
+            msg += string.Format("<CardCode>{0}</CardCode>", xmlEscape(info.CardCode));
+            msg += string.Format("<Address>{0}</Address>", xmlEscape(info.Address));
+            msg += string.Format("<ZipCode>{0}</ZipCode>", xmlEscape(info.ZipCode));
 
             if (info.TaxAmount != null)
             {
-                msg += string.Format("<TaxAmount>{0}</TaxAmount>", info.TaxAmount);
+                msg += string.Format("<TaxAmount>{0}</TaxAmount>", xmlEscape(info.TaxAmount));
             }
 
             msg += "</GatewayRequest>";
