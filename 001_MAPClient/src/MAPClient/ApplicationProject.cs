@@ -249,31 +249,29 @@ namespace MAPClient
                         case UID:
                             return;
                         case FIRSTNAME:
-                            // val.ToString() throws on a null value; the outer catch then logs the
-                            // failure and the contact is left unchanged.
-                            localContact.FirstName = val.ToString();
+                            localContact.FirstName = Convert.ToString(val);
                             //since potentially any of these could be a name that we're concatenating to fullname,
                             //always notify
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         case LASTNAME:
-                            localContact.LastName = val.ToString();
+                            localContact.LastName = Convert.ToString(val);
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         case EMAIL:
-                            localContact.Email1Address = val.ToString();
+                            localContact.Email1Address = Convert.ToString(val);
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         case HOME:
-                            localContact.HomeTelephoneNumber = val.ToString();
+                            localContact.HomeTelephoneNumber = Convert.ToString(val);
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         case MOBILE:
-                            localContact.MobileTelephoneNumber = val.ToString();
+                            localContact.MobileTelephoneNumber = Convert.ToString(val);
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         case WORK:
-                            localContact.BusinessTelephoneNumber = val.ToString();
+                            localContact.BusinessTelephoneNumber = Convert.ToString(val);
                             contactFieldChanged(localContact, fieldname, notify, listenersNotified);
                             break;
                         // FullName is derived from LastName and FirstName, so nothing is stored;
@@ -1090,6 +1088,7 @@ namespace MAPClient
                 Brush shadowBrush = new SolidBrush(mapColorConvert.mapColorToColor(colors.bordercolor));
                 g.FillRectangle(shadowBrush, 0, Height - 2,
                     Width + 1, 3);
+                shadowBrush.Dispose();
             }
 
             Brush brush = null;
@@ -1108,6 +1107,7 @@ namespace MAPClient
                 Height - MapGlobal.textPadding+1);
             e.Graphics.DrawString(Text, Font,
                 brush, rect);
+            brush.Dispose();
 
         }
 
