@@ -85,6 +85,7 @@ namespace MAPClient
                 }
                 else // and here we have a single app or a single form, also could have any [ app=appname or form=formname ]
                 {
+                    aname = chosenValue;
                     idx = aname.IndexOf("=");
                     if (idx != -1)//must be app or form
                     {
@@ -95,6 +96,7 @@ namespace MAPClient
                         if (aname.StartsWith("form="))
                         {
                             fname = aname.Substring(idx+1);
+                            aname = null;
                         }
                     }
                 }
@@ -158,6 +160,7 @@ namespace MAPClient
             
             if (e.Url.Host == "talrovik")
             {
+                e.Cancel = true;
                 aname = getUrlName(e.Url);
                 mapScript bs = new mapScript();
                 bs.script = StringUtility.unReplaceForHTTPPost(aname);
