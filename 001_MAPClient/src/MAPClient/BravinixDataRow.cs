@@ -347,8 +347,8 @@ namespace MAPClient
 
         public long getCellDataLong(String name)
         {
-            // A null cell throws here. Blank text yields 0, as does text that does not parse.
-            String o = getCellData(name).ToString();
+            // A null cell yields 0. Blank text yields 0, as does text that does not parse.
+            String o = Convert.ToString(getCellData(name));
             long longData = 0;
             if (o.Trim() != "")
             {
@@ -476,8 +476,8 @@ namespace MAPClient
 				// for example "&name=value&qty=2".
 				if (dataDescriptor.getColumnType(columnName) != mapFieldDefType.bitmap)			
 				{
-					// Throws NullReferenceException for a null cell.
-					String value = cellData[cnt].ToString();
+					// A null cell is posted as an empty value.
+					String value = Convert.ToString(cellData[cnt]);
 					sbRel.Append("&")
 						.Append(StringUtility.replaceForHTTPPost(columnName))
 						.Append("=")
@@ -781,13 +781,13 @@ namespace MAPClient
 			            // The UID comes from the appointment ItemId and cannot be set.
 			            return;
 			        case SUMMARY:
-			            appt.Subject = val.ToString();
+			            appt.Subject = Convert.ToString(val);
 			            break;
 			        case NOTES:
-			            appt.Body = val.ToString();
+			            appt.Body = Convert.ToString(val);
 			            break;
 			        case LOCATION:
-			            appt.Location = val.ToString();
+			            appt.Location = Convert.ToString(val);
 			            break;
 			        case STARTTIME:
 			        case STARTDATE:
