@@ -60,7 +60,7 @@ namespace MAPClient
 					BravinixDataTable dataTable = appInstance.getDataTable(lookuptable);
 					// For a search field over an oversized base table, largeTable is set here, and
 					// resetField later loads no rows from it.
-					if (dataTable.isOverSizedTable())
+					if (dataTable != null && dataTable.isOverSizedTable())
 					{
 						largeTable = true;
 					}
