@@ -45,6 +45,7 @@ namespace MAPClient {
         private mapAction[] onloadActions;
         private long lastRowChangedTime = 0;
         private static int m_PanelsShown = 0;
+        private bool m_CountedShown = false;
         private Dictionary<String, BravinixDataRow> tableRowHash;
         private static int BLUEBARHEIGHT = FontUtilities.resizeHeight_X(26);
         private int tabpanel_top = 0;// Defines the start location of the tab panels (top of panel)
@@ -150,7 +151,10 @@ namespace MAPClient {
         }
 
         protected override void OnLoad(EventArgs e) {
-            m_PanelsShown++;
+            if (!m_CountedShown) {
+                m_CountedShown = true;
+                m_PanelsShown++;
+            }
             base.OnLoad(e);
         }
 
@@ -691,7 +695,10 @@ namespace MAPClient {
             this.Hide();
             MapApp.getApp().setActiveScreenInterface(previousScreen);
             removeListeners();
-            m_PanelsShown--;
+            if (m_CountedShown) {
+                m_CountedShown = false;
+                m_PanelsShown--;
+            }
         }
 
         protected override void OnDeactivate(EventArgs e) {
@@ -813,6 +820,10 @@ namespace MAPClient {
             if (!interrupted) {
                 if (!InvokeRequired) {
                     base.Show();
+                    if (!m_CountedShown) {
+                        m_CountedShown = true;
+                        m_PanelsShown++;
+                    }
                     if (updatePreviousScreen) {
                         this.previousScreen = prev;
                     }
@@ -1094,9 +1105,9 @@ namespace MAPClient {
 
                     string text = mapItem.label;
                     string dynamicLabel = mapItem.dglabelfield;
-                    if (dynamicLabel != null) {
+                    if (dynamicLabel != null && parentGrid != null) {
 
-                        // Dynamic labels and visibility read from parentGrid, which may be null on
+                        // Dynamic labels and visibility read from parentGrid and are skipped on
                         // a screen without one.
                         string resultString = parentGrid.getDynamicString(dynamicLabel);
                         if (resultString != null) {
@@ -1105,7 +1116,7 @@ namespace MAPClient {
                     }
 
                     string dynamicVisible = mapItem.dgvisiblefield;
-                    if (dynamicVisible != null) {
+                    if (dynamicVisible != null && parentGrid != null) {
                         bool subResult = parentGrid.getDynamicBool(dynamicVisible, false);
                         if (!subResult)
                             continue;
