@@ -687,8 +687,8 @@ namespace MAPClient
 		}
 
 		/// <summary>
-		/// A missing screen or a failed save stops the chain. An exception while saving is only
-		/// logged and still counts as success. fieldChangeNotify(1) tells the grid that the record
+		/// A missing screen or a failed save stops the chain. An exception while saving is
+		/// logged and also stops the chain. fieldChangeNotify(1) tells the grid that the record
 		/// changed.
 		/// </summary>
 		private static bool doSaveAction(mapAction action, ActionData actiondata)
@@ -712,6 +712,7 @@ namespace MAPClient
 			catch (Exception ex)
 			{
 				Logger.error("Error in screenmenu save2 " + ex.Message);
+				return false;
 			}
 			return true;
 		}
@@ -1004,7 +1005,11 @@ namespace MAPClient
 			} else {
 				// The current row's primary key, when present, is passed to the menu.
 				string synchPKValue2Pass = null;
-				if (actiondata.getGrid ().getDataRow ().getPKValue () != null) {
+				if (actiondata.getGrid () == null) {
+					Logger.error ("no grid");
+					return;
+				}
+				if (actiondata.getGrid ().getDataRow () != null && actiondata.getGrid ().getDataRow ().getPKValue () != null) {
 					// run synchro, pass syncro as parameter
 					synchPKValue2Pass=actiondata.getGrid().getDataRow().getPKValue();
 				}
