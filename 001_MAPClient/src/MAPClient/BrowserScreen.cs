@@ -225,11 +225,7 @@ namespace MAPClient
             else if (e.Url.Host == "select")
             {
                 e.Cancel = true;
-                string valueChosen = getUrlName(e.Url);
-                if (valueChosen.EndsWith("/"))
-                {
-                    this.chosenValue = valueChosen.Substring(0, valueChosen.Length - 1);
-                }
+                this.chosenValue = getUrlName(e.Url);
                 manualClose = false;
                 this.DialogResult = DialogResult.OK;
             }
@@ -248,6 +244,7 @@ namespace MAPClient
                 talroViks.script = StringUtility.unReplaceForHTTPPost(objectID);
 
                 TalroVik bs = new TalroVik(talroViks, "startscreen");
+                e.Cancel = true;
                 bool s_return = false;
                 bool returnval = bs.runScriptStartScreen(s_return);
                 if (returnval)
