@@ -340,6 +340,7 @@ namespace MAPClient
 		}
 
 		private static BaseMainForm theInstance;
+		private static System.Collections.Generic.List<System.Threading.Timer> pendingTimers = new System.Collections.Generic.List<System.Threading.Timer>();
 		/// <summary>
 		/// Carries a dialog result back from the UI thread, plus an event the calling thread blocks
 		/// on until that result is set.
@@ -427,13 +428,20 @@ namespace MAPClient
 		}
 		/// <summary>
 		/// One-shot timer that calls InvokeLater after the delay, on a timer thread. The timer is
-		/// not kept anywhere.
+		/// kept in pendingTimers until it fires.
 		/// </summary>
 		public void InvokeLater(Action runner, int milliseconds)
 		{
 			try {
-				System.Threading.TimerCallback tcb = new System.Threading.TimerCallback(InvokeAction);
-				System.Threading.Timer timer = new System.Threading.Timer(tcb, runner, milliseconds, System.Threading.Timeout.Infinite);
+				System.Threading.Timer timer = null;
+				System.Threading.TimerCallback tcb = new System.Threading.TimerCallback(delegate(object state) {
+					lock (pendingTimers) { pendingTimers.Remove(timer); }
+					timer.Dispose();
+					InvokeAction(state);
+				});
+				timer = new System.Threading.Timer(tcb, runner, System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
+				lock (pendingTimers) { pendingTimers.Add(timer); }
+				timer.Change(milliseconds, System.Threading.Timeout.Infinite);
 			} catch (Exception) {
 			}
 		}
@@ -451,10 +459,10 @@ namespace MAPClient
 				try {
 					this.Invoke(d, new object[] { msg, buttons, wait });
 				} catch (ObjectDisposedException) {
-
+					wait._event.Set();
 				}
-				// If Invoke failed because the form was disposed, the event is never set and this
-				// call blocks forever.
+				// If Invoke failed because the form was disposed, the event is set here and the
+				// result stays DialogResult.None.
 				wait._event.WaitOne();
 				return wait.res;
 			} else {
