@@ -67,7 +67,11 @@ namespace MAPClient
                 while (failedLogs.Count != 0)
                 {
                     if (!failedLogs[0].send(server))
+                    {
+                        foreach (Log l in failedLogs)
+                            add(l);
                         break; //at server issue or network issue, do not continue
+                    }
                     else
                     {
                         //else sent ok, next
