@@ -15,7 +15,7 @@ namespace MAPClient
     public class ConfigReaderWriter
     {
         /// <summary>
-        /// Null only until the first read. After that it holds whatever was loaded, and later edits
+        /// Null until a read succeeds. After that it holds whatever was loaded, and later edits
         /// to the file by anything else are not seen.
         /// </summary>
         private static Dictionary<string, string> configDictionary = null; //holds dictionary of web app stuff
@@ -210,12 +210,12 @@ namespace MAPClient
             }
             catch (System.Exception)
             {
-                // The empty dictionary returned here is cached, so the next save writes a file
-                // holding only the keys set since then.
+                // Null is returned here so nothing is cached, and the next call reads the file
+                // again.
                 MessageBox.Show("Unable to load changes");
                 oReader = null;
             }
-            return new Dictionary<string, string>(); //empty dictionary
+            return null;
         }
 
         /// <summary>
