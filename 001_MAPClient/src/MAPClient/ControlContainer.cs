@@ -352,22 +352,26 @@ namespace MAPClient
 			if (!runningOnFocusHandlerAction)
 			{
 				runningOnFocusHandlerAction = true;
-
-				mapFieldAction[] actions = getMapField().focusactions;
-				if (actions != null)
+				try
 				{
-					ScreenFieldList screenFields = getFieldList();
-					ActionData action = new ActionData(screenFields.getParentGrid(), screenFields.getDataRow(),
-						screenFields.getAppInstance(), screenFields, getScreenInterface());
-					action.setField(this);
+					mapFieldAction[] actions = getMapField().focusactions;
+					if (actions != null)
+					{
+						ScreenFieldList screenFields = getFieldList();
+						ActionData action = new ActionData(screenFields.getParentGrid(), screenFields.getDataRow(),
+							screenFields.getAppInstance(), screenFields, getScreenInterface());
+						action.setField(this);
 
-					BravinixTrigger.executeFieldActions(actions, screenFields.getParentGrid(), action, false);
+						BravinixTrigger.executeFieldActions(actions, screenFields.getParentGrid(), action, false);
+					}
+				}
+				finally
+				{
+					// The guard is cleared after the actions finish, so the next real focus runs them
+					// again.
+					runningOnFocusHandlerAction = false;
 				}
 			}
-
-			// The guard is cleared after the actions finish, so the next real focus runs them
-			// again.
-			runningOnFocusHandlerAction = false;
 		}
 		
 		protected override void OnGotFocus(EventArgs e)
