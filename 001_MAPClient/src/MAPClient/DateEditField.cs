@@ -208,9 +208,8 @@ namespace MAPClient
             }
             else if(defaultValue != null)
             {
-                // Here the stored number is passed to the DateTime constructor as .NET ticks,
-                // unlike setValue, which reads it as Java ticks.
-                editField.PresentDateTime = new System.DateTime((long)defaultValue);
+                // Here the stored number is read as Java ticks, as in setValue.
+                editField.PresentDateTime = Utils.javaDataTicksToDateTime((long)defaultValue).ToLocalTime();
             }
             setColors(getMapField().getColors(),getMapField().getDefaultColors());
             // Resetting also reapplies the colours and registers the row listener again with no
@@ -338,6 +337,7 @@ namespace MAPClient
             if (updateThread == null)
             {
                 updateThread = new Thread(new ThreadStart(updateTimes));
+                updateThread.IsBackground = true;
                 updateThread.Start();
             }
         }
