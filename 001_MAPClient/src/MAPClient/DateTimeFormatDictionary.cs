@@ -4,8 +4,8 @@ namespace MAPClient
     {
       /// <summary>
       /// Maps a DateTimeFormat to a .NET format string, building the table on first use. A value
-      /// that is not listed returns null. The "hh" pattern is a 12-hour clock, so formats without
-      /// "tt" drop AM and PM.
+      /// that is not listed returns null. The "hh" pattern is a 12-hour clock, so "tt" goes with
+      /// it to keep AM and PM apart.
       /// </summary>
       public static string getFormat(DateTimeFormat format)
         {
@@ -16,8 +16,8 @@ namespace MAPClient
                 formatsDictionary.Add(DateTimeFormat.Medium, "d MMM yyyy");
                 formatsDictionary.Add(DateTimeFormat.Short, "d/ M/ yyyy");
                 formatsDictionary.Add(DateTimeFormat.Full, "dddd, d MMM yyyy");
-                formatsDictionary.Add(DateTimeFormat.DateTime, "d MMM yyyy hh:mm");
-                formatsDictionary.Add(DateTimeFormat.Time, "hh:mm");
+                formatsDictionary.Add(DateTimeFormat.DateTime, "d MMM yyyy hh:mm tt");
+                formatsDictionary.Add(DateTimeFormat.Time, "hh:mm tt");
                 formatsDictionary.Add(DateTimeFormat.Custom, "dddd,  MMMM dd, yyyy hh:mm:ss tt");
             }
             string dateFormat;
