@@ -31,7 +31,7 @@ namespace MAPClient
 			System.Text.StringBuilder pvParam, int fWinIni);
 
         [DllImport("coredll.dll")]
-        private static extern long GetIdleTime();
+        private static extern uint GetIdleTime();
 
         /// <summary>
         /// GetDeviceIDBytes(String AppString)
