@@ -12,8 +12,7 @@ namespace MAPClient
         private String labelparentvaluefield;
 
         /// <summary>
-        /// labelRow survives between calls. When a lookup is skipped or finds no parent value, the
-        /// previous row is returned.
+        /// labelRow survives between calls. When a lookup is skipped, the previous row is returned.
         /// </summary>
         private BravinixDataRow labelRow;
 
@@ -40,6 +39,7 @@ namespace MAPClient
                     // The parent value from dataRow is matched as a string against
                     // labelselectrowfield.
                     Object pkValue = dataRow.getCellData(labelparentvaluefield);
+                    labelRow = null;
                     if (pkValue != null)
                     {
                         labelRow = appinst.getAppData().findTableRow(labeltable, labelselectrowfield, pkValue.ToString());
