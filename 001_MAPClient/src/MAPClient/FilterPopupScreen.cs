@@ -142,7 +142,7 @@ namespace MAPClient{
             int index = 1;
             foreach (Object value in values) {
                 selectableFilter.Items.Add(value);
-                if (value.ToString() == curFilter) {
+                if (filterBy != null && filterBy.ToUpper().Equals(filterField.ToUpper()) && value.ToString() == curFilter) {
                     selectableFilter.SelectedIndex = index;
                 }
                 index++;
