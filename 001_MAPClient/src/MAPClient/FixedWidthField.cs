@@ -83,14 +83,14 @@ namespace MAPClient
             {
                 if (editableTextBox != null)
                 {
-                    editableTextBox.ContextMenu.Popup += value;
+                    editableTextBox.LocationChanged += value;
                 }
             }
             remove
             {
                 if (editableTextBox != null)
                 {
-                    editableTextBox.ContextMenu.Popup -= value;
+                    editableTextBox.LocationChanged -= value;
                 }
             }
         }
@@ -271,6 +271,10 @@ namespace MAPClient
 
         public String getFullText()
         {
+            // The box shows strFullText cut to MaxLength until the user or Text changes it.
+            if (editableTextBox != null && strFullText.Length > editableTextBox.MaxLength
+                && Text == strFullText.Substring(0, editableTextBox.MaxLength))
+                return strFullText;
             return Text;
         }
 
