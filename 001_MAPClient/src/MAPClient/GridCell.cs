@@ -169,6 +169,11 @@ namespace MAPClient
 			// array is treated as no image.
 			if (coldef.getTableColumnType() == mapFieldDefType.blob)
 			{
+				if (bmp != null)
+				{
+					bmp.Dispose();
+					bmp = null;
+				}
 				try
 				{
 					if (row.getCellData(colName) != null)
@@ -514,11 +519,15 @@ namespace MAPClient
 					graphics.DrawImage(bmp, x + 1, y + 1);
 
 				}
-				else if (backgroundAction != null) //once
+				else
 				{
-					// Marks that the cell is being shown, so the loader repaints it once the image
-					// is ready.
-					backgroundAction.Priority = 1;
+					Action action = backgroundAction;
+					if (action != null) //once
+					{
+						// Marks that the cell is being shown, so the loader repaints it once the image
+						// is ready.
+						action.Priority = 1;
+					}
 				}
 			}
 			else
