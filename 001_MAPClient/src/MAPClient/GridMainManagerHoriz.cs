@@ -211,14 +211,10 @@ namespace MAPClient
             }
 
         }
-        /// <summary>
-        /// Calls the base mouse-down handler rather than mouse-move, and lastMouseMovePos is never
-        /// updated here, so OnClick compares against the press point.
-        /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            base.OnMouseDown(e);
-
+            base.OnMouseMove(e);
+            this.lastMouseMovePos = new Point(e.X, e.Y);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -240,7 +236,7 @@ namespace MAPClient
                 if (Math.Abs(dx) > 20 || Math.Abs(dy) > 20)
                 {
                     int row = this.getRowFromXY(e.X, e.Y);
-                    this.doScroll(-dx, row - this.curfocusRow);
+                    this.doScroll(-dx / this.rowWidth, row / this.numRecordsPerRow - this.curfocusRow / this.numRecordsPerRow);
                 }               
             }
         }
@@ -431,7 +427,7 @@ namespace MAPClient
 
         /// <summary>
         /// dx moves by records and dy by whole visual rows. For example, focus 7, dy 1 at 5 per row
-        /// gives 12. An out-of-range target is clamped to the last record, and false is returned if
+        /// gives 12. A target past the end is clamped to the last record, and false is returned if
         /// focus is already there.
         /// </summary>
         public bool doScroll(int dx, int dy) {
@@ -439,7 +435,7 @@ namespace MAPClient
             int newRow = curfocusRow + dx + dy * this.numRecordsPerRow;
 
 
-            if (newRow > this.rows.Count - 1 || newRow < 0)
+            if (newRow > this.rows.Count - 1)
             {
                 if (curfocusRow == this.rows.Count - 1) //last row
                 {
