@@ -75,6 +75,7 @@ namespace MAPClient
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            lastMouseMovePos = new Point(e.X, e.Y);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
@@ -249,6 +250,7 @@ namespace MAPClient
         public void reset()
         {
             rows=new List<MultilineCellsRowManager>();
+            rowHash = new Dictionary<string, MultilineCellsRowManager>();
             curfocusRow=-1;
         }
         #endregion
