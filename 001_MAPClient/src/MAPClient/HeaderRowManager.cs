@@ -192,12 +192,12 @@ namespace MAPClient
 		public bool firstFocus()
 		{
 			
-			// Throws on an empty panel. The fallback searches backward from the first control, so
-			// it wraps around to the end.
+			// Throws on an empty panel. The fallback searches forward from the first control to
+			// find the next one that can take focus.
 			bool b = Controls[0].Focus();
 			if (!b) {
 				
-				b = SelectNextControl(Controls[0],false,false,true,false);
+				b = SelectNextControl(Controls[0],true,false,true,false);
 				return b;
 			}
 			else
