@@ -155,7 +155,7 @@ namespace MAPClient
 			txtUsername.Text = origUserName; 
 			// A null titlestr falls back to "<project name> Login"; a non-null one is used as
 			// given.
-			if (titlestr == null && MapApp.project.getMapProject() != null)
+			if (titlestr == null && MapApp.project != null && MapApp.project.getMapProject() != null)
 				this.Text = MapApp.project.getMapProject().name + " Login";
 			else
 				this.Text = titlestr;
@@ -216,6 +216,7 @@ namespace MAPClient
 				thread.start();
 				return;
 			}
+			accepted = true;
 			Close();
 		}
 
