@@ -140,6 +140,7 @@ namespace MAPClient
 
 	    // Restores the full list and reselects the pick so the form shows every choice next time.
 	    this.textBox1.Text = "";
+	    typing = true;
 	    listView1.Items.Clear();
 	    for (int i = 0; i < Choices.Length; i++) {
 		listView1.Items.Add(new ListViewItem(Choices[i]));
@@ -147,6 +148,7 @@ namespace MAPClient
 	    if (selectedIndex >= 0 && selectedIndex < listView1.Items.Count) {
 		listView1.Items[selectedIndex].Selected = true;
 	    }
+	    typing = false;
 	    callBack();
 	    
 	    return;
