@@ -290,6 +290,7 @@ namespace MAPClient
 					if ((_preStatus == RecorderStatus.Playing && _status == RecorderStatus.Pause) ||_status == RecorderStatus.Playing)
 					{
 						
+						_curPosition = pos;
 						this._player.Stop();
 						_nextStatus = RecorderStatus.Recording;
 						
@@ -460,8 +461,7 @@ namespace MAPClient
 					this._player.Pause();
 					_preStatus = _status;
 					_status = RecorderStatus.Pause;
-					// Kept so that a later RecordAt from paused playback can resume recording at
-					// this point in _player_WaveClose.
+					// Kept as the position where playback was paused.
 					_curPosition = GetCurStreamPosition();
 					this.DonePausing.Invoke();
 				}
@@ -489,8 +489,7 @@ namespace MAPClient
 				_preStatus = _status;
 				_status = RecorderStatus.Recording;
 				_nextStatus = RecorderStatus.Init;
-				// _curPosition is the position saved at the last Pause, so recording resumes from
-				// there and not from the pos passed to RecordAt.
+				// _curPosition is the pos passed to RecordAt, so recording resumes from there.
 				_recorderStream = GetRecorderStream(_curPosition);
 				_recorder.RecordFor (_recorderStream, 5555, format, _curPosition);
 				
