@@ -118,6 +118,7 @@ namespace MAPClient
 								new Rectangle(0, 0, Width, Height),
 								rect ,
 								GraphicsUnit.Pixel);//w,h
+							h.Dispose();
 							e.Graphics.DrawImage(doubleBuffer,0,0);
 						}
 					}
