@@ -196,7 +196,8 @@ namespace MAPClient
         /// <param name="msg">The message to display.</param>
 		public static void closeWithMessage(String msg)
 		{
-			instance._closeWithMessage(msg);
+			if (instance != null)
+				instance._closeWithMessage(msg);
 		}
         /// <summary>
         /// Makes the delegate that will show the given message.
