@@ -265,10 +265,10 @@ namespace MAPClient
 					BravinixDataTableDescriptor detailTableDescriptor = new BravinixDataTableDescriptor(detailtable, 1, detailTableName, this.name);
 					buildBravinixDataTableDescriptor(detailTableDescriptor, detailtable, detailTableName, detailTableName, 1);
 					tabledescriptor.addDetailDescriptor(detailTableName, detailTableDescriptor);
-					// The link names come from the parent table's entry but are prefixed with the
+					// The link names come from the detail table's entry and are prefixed with the
 					// detail table name. For example, joinfield "orderId" gives "lines.orderId".
-					System.String parentLinkTableName = table.joinparentfield;
-					System.String childLinkTableName = table.joinfield;
+					System.String parentLinkTableName = detailtable.joinparentfield;
+					System.String childLinkTableName = detailtable.joinfield;
 					detailTableDescriptor.setLinkFields(detailTableName + "." + parentLinkTableName, detailTableName + "." + childLinkTableName);
 					
 				}
