@@ -152,7 +152,7 @@ namespace MAPClient
                 return;
             }
             AppInstance inst = RealAppInstance.getAppInstanceByName(appData.getName());
-            if (inst.Target == null)
+            if (inst == null || inst.Target == null)
             {
                 return;
             }

@@ -221,8 +221,10 @@ namespace MAPClient
                     Logger.error("Error Creating App Inst", e);
                 }
             }
-            // If creation failed above, the instance is still null at this point and gets wrapped
-            // in an AppInstance anyway.
+            // If creation failed above, the instance is still null at this point and null is
+            // returned.
+            if (instance == null)
+                return null;
             return new AppInstance(instance);
         }
 
