@@ -89,13 +89,15 @@ namespace MAPClient
                     }
                     catch (UserMessageException f)
                     {
-                        ProgressScreen.setAllComplete("");
+                        ProgressScreen.setErrorString(f.Message);
+                        ProgressScreen.setAllComplete(f.Message);
                         return;
                     }
                     continue;
                 }
                 catch (UserMessageException uex)
                 {
+                    ProgressScreen.setErrorString(uex.Message);
                     ProgressScreen.setAllComplete(uex.Message);
                     return;
                 }
