@@ -81,6 +81,7 @@ namespace MAPClient
             }
             customFullScreen = new CustomChoiceField(title, inarray);
             fieldWidth = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
+            fieldHeight = 15;
 
         }
 
