@@ -592,8 +592,8 @@ namespace MAPClient
         {
             try
             {
-                // Any part without '=' throws at pair[1]. The catch then logs and returns null for
-                // the whole query, as it does for a null or empty query. Text after a second '='
+                // Empty parts are skipped and a part without '=' gets an empty value. A null query
+                // throws, and the catch then logs and returns null. Text after a second '='
                 // is dropped, a repeated name keeps its last value, and values are not
                 // percent-decoded.
                 String[] params1 = query.Split(new char[] { '&' });
@@ -601,9 +601,10 @@ namespace MAPClient
                 for (int i = 0; i < params1.Length; i++)
                 {
                     String param = params1[i];
+                    if (param.Length == 0) continue;
                     String[] pair = param.Split(new char[] { '=' });
                     String paramName = pair[0];
-                    String paramValue = pair[1];
+                    String paramValue = pair.Length > 1 ? pair[1] : "";
                     tmp[paramName] = paramValue;
                 }
                 return tmp;
