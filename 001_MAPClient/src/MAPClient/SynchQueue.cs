@@ -169,7 +169,7 @@ namespace MAPClient
 
                                     if (!success)
                                     {
-                                        if ((syncRule.isFatalError() || tries++ > MAXTRIES))
+                                        if ((syncRule.isFatalError() || tries++ < MAXTRIES))
                                         {
 
                                             if (syncRule.isFatalError())
@@ -183,6 +183,7 @@ namespace MAPClient
                                         }
 
                                     }
+                                    tries = 0;
                                     lock (Semaphore)
                                     {
                                         synchQueueList.Remove(syncRule);
@@ -274,7 +275,8 @@ namespace MAPClient
 
         private void addSynch(String rulename, AppData appdata, String findData, Boolean noAlerts, int delayseconds)
         {
-            DataSyncRule rule = new DataSyncRule(rulename, appdata, Utils.javaTimeNow() + (delayseconds*1000));
+            DataSyncRule rule = new DataSyncRule(rulename, appdata, findData, noAlerts);
+            rule.synchtime = Utils.javaTimeNow() + (delayseconds*1000);
 
             addSynchrule(rule);
         }
