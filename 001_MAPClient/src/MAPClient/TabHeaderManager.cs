@@ -5,8 +5,8 @@ using MAPClient;
 
 namespace MAPClient{
 	/// <summary>
-	/// A strip of tabs that can be wider than the screen. Each tab's Tag must hold the
-	/// DataFieldManager it shows.
+	/// A strip of tabs that can be wider than the screen. A tapped tab takes the focus, and
+	/// BravinixPanelScreen.tabheader_GotFocus then shows its page.
 	/// </summary>
 	class TabHeaderManager : UserControl{
 		private Color borderColor;
@@ -45,20 +45,11 @@ namespace MAPClient{
 		}
 
 		/// <summary>
-		/// Hides the previous page before showing the one for the tapped tab, so only one page is
-		/// visible at a time.
+		/// Focuses the tapped tab; its GotFocus handler hides the previous page and shows this one.
 		/// </summary>
 		private void header_Click(object sender, EventArgs e){
 			
 			TextTab textwin = (TextTab)sender;
-			DataFieldManager datamanager;
-			if (activeTab != null){
-				datamanager = (DataFieldManager)activeTab.Tag;
-				datamanager.Visible = false;
-				
-			}
-			DataFieldManager dfm = (DataFieldManager)textwin.Tag;
-			dfm.Visible = true;
 			textwin.Focus();
 			activeTab = textwin;
 		}
@@ -76,6 +67,7 @@ namespace MAPClient{
 		/// </summary>
 		public void add(TextTab tab){
 			tabWidths += tab.Width;
+			tab.Click += new EventHandler(header_Click);
 			Controls.Add(tab);
 			if (tabWidths > Width){
 				Width = tabWidths;
