@@ -287,6 +287,7 @@ namespace MAPClient
                     {
                         txt = noGpsMenu;
                     }
+                    editField.Text = txt;
                 }else
                 {
                     if (gpsHasLocation())
@@ -295,11 +296,13 @@ namespace MAPClient
                     }else if (mapfield.value != null && mapfield.value.ToUpper() == "HERE")
                     {
                         gpsAcquireLocation();
+                        txt = editField.Text;
                     }
                     else
                     {
                         txt = "";
                     }
+                    editField.Text = txt;
                 }            
             } else {
                 // Only non-GPS fields get their text and colours written back here.
