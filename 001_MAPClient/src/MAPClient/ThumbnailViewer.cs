@@ -211,6 +211,8 @@ namespace MAPClient
 			case -1:
 				if(zoomFactor > 1 )
 					zoomFactor -= 1;
+				else
+					zoomFactor = 1;
 				break;
 			}
 			if(zoomFactor==1)
