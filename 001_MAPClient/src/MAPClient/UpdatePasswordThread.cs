@@ -31,8 +31,8 @@ namespace MAPClient
 	    {
 		    Logger.monitor("UpdatePasswordThread");
 
-            // Returning from the first catch skips the finally below, so setThreadFinished is not
-            // called on this path.
+            // Returning from the first catch skips the finally below, so setThreadFinished is
+            // called directly on that path.
             String server;
 		    try
 		    {
@@ -41,6 +41,7 @@ namespace MAPClient
 		    catch (Exception e)
 		    {
 			    ProgressScreen.setAllComplete(e.Message);
+			    screen.setThreadFinished();
 			    return;
 		    }
 		    try
@@ -102,6 +103,7 @@ namespace MAPClient
 		    MapApp.project.setPassword(MapApp.project.encryptPw(password));
             MapApp.project.loginTries = 0;
 
+            screen.accepted = true;
             screen.Close();
 	    }
     }
