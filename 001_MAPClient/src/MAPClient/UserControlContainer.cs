@@ -226,8 +226,7 @@ namespace MAPClient
 
         public void makeMenu(Menu menu, int instance)
         {
-            ContextMenu contextmenu = new ContextMenu();
-            getParent().getFieldMenu(contextmenu, clickMenu, this, false);
+            getParent().getFieldMenu(menu, clickMenu, this, false);
         }
 
         public void contextmenu_Popup(Object sender, EventArgs e)
