@@ -12,7 +12,7 @@ namespace MAPClient
 		public static string getXMLToSend<T>(T data)
 		{
             XmlSerializer Sidj;
-            Sidj = XmlSerializer.FromTypes(new Type[] { typeof(T) })[0];
+            Sidj = new XmlSerializer(typeof(T));
             StringWriter myWriter = new StringWriter();
             Sidj.Serialize(myWriter, data);
             return myWriter.GetStringBuilder().ToString();
@@ -21,7 +21,7 @@ namespace MAPClient
         public static void writeXML<T>(T data, Stream outStream)
 		{
             XmlSerializer Sidj;
-            Sidj = XmlSerializer.FromTypes(new Type[] { typeof(T) })[0];
+            Sidj = new XmlSerializer(typeof(T));
             Sidj.Serialize(outStream, data);
 		}
         
@@ -29,7 +29,7 @@ namespace MAPClient
 		{
 			try
 			{
-				XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+				XmlSerializer serializer = new XmlSerializer(typeof(T));
 				T result = (T) serializer.Deserialize(strm);
 				return result;
 			}
@@ -42,7 +42,7 @@ namespace MAPClient
 		public static T loadFromXML<T>(string data)
 		{
 			TextReader reader = new StringReader(data);
-			XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+			XmlSerializer serializer = new XmlSerializer(typeof(T));
 			T result = (T) serializer.Deserialize(reader);
 			return result;
 
@@ -55,7 +55,7 @@ namespace MAPClient
 				try
 				{
 					stream = new FileStream( xmlDataFileName, FileMode.Open );
-					XmlSerializer serializer = XmlSerializer.FromTypes(new System.Type[] { typeof(T)})[0];
+					XmlSerializer serializer = new XmlSerializer(typeof(T));
 					T result = (T) serializer.Deserialize(stream);
 					return result;
 				}
