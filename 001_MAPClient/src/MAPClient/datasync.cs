@@ -257,7 +257,7 @@ namespace MAPClient
         /// <summary>
         /// Returns false when the caller should retry or stop: a write still needing retry, a
         /// failed read, or a sync error. rcs is kept across calls, so when a retry is needed the
-        /// next call skips collecting records again and goes straight to the read.
+        /// next call sends the same batches again instead of collecting new records.
         /// </summary>
         public virtual bool processMainTable(AppData appdata, BravinixDataTable tbl, SynchRule synchRule,List<BravinixDataTable> tablesToUpdateIn,List<BravinixDataRow> rowsToUpdateIn)
         {
@@ -276,25 +276,21 @@ namespace MAPClient
                 // Taken before the read so that changes made on the server during the download
                 // fall after the stored timestamp and are fetched next time.
                 currentSynchTime = Utils.javaTimeNow();
-                if (rcs == null)
+                if (!dataTable.getDescriptor().getReadOnly())
                 {
-                    if (!dataTable.getDescriptor().getReadOnly())
-                    {
-
+                    if (rcs == null)
                         rcs = synchRule.getRecordsForUpdate(appdata, true, MAXRECORDSPERPOST);
-                        if (rcs != null && rcs.Length > 0)
-                        {
-                            // Records are uploaded before the download so that server-side results
-                            // for them arrive in the same sync.
-                            write(rcs, synchRule);
-                            if (RecordsToSend.getNeedsRetry(rcs))
-                                return false;
-                            // Cleared only after a successful write, so a new batch is collected
-                            // on the next call.
-                            rcs = null; //clear for next read
-
-                        }
+                    if (rcs != null && rcs.Length > 0)
+                    {
+                        // Records are uploaded before the download so that server-side results
+                        // for them arrive in the same sync.
+                        write(rcs, synchRule);
+                        if (RecordsToSend.getNeedsRetry(rcs))
+                            return false;
                     }
+                    // Cleared only after a successful write, so a new batch is collected
+                    // on the next call.
+                    rcs = null; //clear for next read
                 }
 
                 if (!read(synchRule, dataTable))
