@@ -43,11 +43,11 @@ namespace LuaInterfaceLite {
         public static string AnsiFromUnicode(string uniString) {
             string result = string.Empty;
 
-            byte[] arrText = Encoding.Unicode.GetBytes(uniString);
+            byte[] arrText = Encoding.ASCII.GetBytes(uniString);
 
-            // Decodes the UTF-16 bytes as ASCII and drops the last byte, so "ab" (4 bytes: 61 00
-            // 62 00) becomes "a\0b".
-            result = Encoding.ASCII.GetString(arrText, 0, arrText.Length - 1);
+            // Encodes the text as ASCII bytes and decodes them back, so characters above 127
+            // come out as '?'.
+            result = Encoding.ASCII.GetString(arrText, 0, arrText.Length);
 
             return result;
         }
