@@ -25,6 +25,7 @@ namespace Bravinix.AppBuilder.Library
         private mapApplication mapApp;
         private bool forSecondaryGrid;
         private mapTable parentTable;
+        private mapOption mainForm;
 
         /// <summary>
         /// projectOpen decides whether copying an existing application may be offered.
@@ -73,7 +74,8 @@ namespace Bravinix.AppBuilder.Library
 
         /// <summary>
         /// Builds a "Main" form holding one tab with a single grid, appends it to the application's
-        /// forms, then fills the grid according to the chosen option.
+        /// forms (or puts it in place of the one added on an earlier Next), then fills the grid
+        /// according to the chosen option.
         /// </summary>
         private void AppOption_WizardNext(object sender, Wizard.UI.WizardPageEventArgs e)
         {
@@ -93,7 +95,16 @@ namespace Bravinix.AppBuilder.Library
                 opt.id = "Main";
                 opt.escapemenus = mapMenuItem.initEscapeMenuForMain(opt);
                 opt.contextmenus = mapMenuItem.initContextMenuForMain(opt);
-                mapApp.forms = mapArrays.InsertAtEnd<mapOption>(mapApp.forms, opt);
+                int mainIndex = (mapApp.forms != null && mainForm != null) ? Array.IndexOf(mapApp.forms, mainForm) : -1;
+                if (mainIndex >= 0)
+                {
+                    mapApp.forms[mainIndex] = opt;
+                }
+                else
+                {
+                    mapApp.forms = mapArrays.InsertAtEnd<mapOption>(mapApp.forms, opt);
+                }
+                mainForm = opt;
                 // With no parent table passed to init, the table comes from the combo box, which
                 // is filled only for a secondary grid; SelectedItem must then be set.
                 if(parentTable == null)
