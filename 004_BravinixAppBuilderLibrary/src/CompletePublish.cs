@@ -615,12 +615,14 @@ namespace Bravinix.AppBuilder.Library {
         }
 
         /// <summary>
-        /// The certificate and provisioning paths are not checked for null, so a null value throws
-        /// here. Only the password has a null check.
+        /// A null or empty certificate path, provisioning path or password counts as not
+        /// configured and shows the setup button.
         /// </summary>
         private void iOSButtonSetting()
         {
-            if (AppSettings.appSettings.IOSCertificateFilePath.Equals("") ||
+            if (AppSettings.appSettings.IOSCertificateFilePath == null ||
+                AppSettings.appSettings.IOSCertificateFilePath.Equals("") ||
+                AppSettings.appSettings.IOSProvisioningFilePath == null ||
                 AppSettings.appSettings.IOSProvisioningFilePath.Equals("") ||
                 AppSettings.appSettings.IOSSigningPassword == null ||
                 AppSettings.appSettings.IOSSigningPassword.Equals(""))
