@@ -255,7 +255,7 @@ namespace Bravinix.AppBuilder.Library
                     worker = new System.ComponentModel.BackgroundWorker();
                     worker.WorkerSupportsCancellation = true;
                     worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
-                    worker.RunWorkerAsync();
+                    worker.RunWorkerAsync(getTestValues());
 
                     // After the cancel request, worker stays non-null until the page clears it.
                     // worker_DoWork therefore still records its result.
@@ -430,10 +430,7 @@ namespace Bravinix.AppBuilder.Library
             else
             {
                 btnTestConnection.Enabled = true;
-                if (allowNext)
-                {
-                    SetWizardButtons(Wizard.UI.WizardButtons.Next);
-                }
+                nextCheck();
             }
             toggleJdbcUrlReadOnly(true);
             updateFields();
@@ -466,7 +463,7 @@ namespace Bravinix.AppBuilder.Library
         /// <summary>
         /// Progress needs a connector class. JDBC and Firebird need a class or a URL. Other
         /// non-ODBC types need a username and machine name. These last two are read from the
-        /// deploy, not from the text boxes, so they reflect the last saved values.
+        /// text boxes, so they reflect the values currently entered.
         /// </summary>
         private bool CheckOk()
         {
@@ -507,8 +504,8 @@ namespace Bravinix.AppBuilder.Library
             else if ((m_project.seldbinfo.decryptedConnectString().StartsWith("ODBC") == false) && (m_project.dbservertype != mapServerType.NA_ODBC_Thru_Optional_NetworkDrive))
             {
 
-                if ((mapObject.IsEmpty(modeDeploy.dbusername)) ||
-                    (mapObject.IsEmpty(modeDeploy.dbmachinename)))
+                if ((mapObject.IsEmpty(txtUser.Text.Trim())) ||
+                    (mapObject.IsEmpty(txtDbMacName.Text.Trim())))
                 {
                     return false;
                 }
@@ -574,7 +571,7 @@ namespace Bravinix.AppBuilder.Library
                     worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
                     testfrm = new TestingConnection();
                     testfrm.setLabel("Contacting " + modeDeploy.dataserverurl + " to request database connectivity test");
-                    worker.RunWorkerAsync();
+                    worker.RunWorkerAsync(getTestValues());
                     // ShowDialog blocks here until the completed handler closes the dialog.
                     testfrm.ShowDialog();
 
@@ -632,24 +629,30 @@ namespace Bravinix.AppBuilder.Library
             }
         }
 
+        private string[] getTestValues()
+        {
+            return new string[] { txtUser.Text, txtPassword.Text, txtDbJdbcUrl.Text, txtJavaClass.Text, txtClassName.Text };
+        }
+
         /// <summary>
-        /// Runs on a worker thread but reads the text boxes directly. The password is sent in plain
-        /// text with the other fields.
+        /// Runs on a worker thread and reads the text box values captured before it started. The
+        /// password is sent in plain text with the other fields.
         /// </summary>
         private void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             try
             {
+                string[] values = (string[])e.Argument;
                 Bravinix.Utils.PostSubmitter ps = new Bravinix.Utils.PostSubmitter();
                 ps.Url = modeDeploy.dataserverurl + "/Admin";
                 ps.PostItems.Add("req", "testdb");
-                ps.PostItems.Add("user", txtUser.Text);
-                ps.PostItems.Add("pass", txtPassword.Text);
-                ps.PostItems.Add("dburl", txtDbJdbcUrl.Text);
+                ps.PostItems.Add("user", values[0]);
+                ps.PostItems.Add("pass", values[1]);
+                ps.PostItems.Add("dburl", values[2]);
                 ps.PostItems.Add("dbtype", this.m_project.dbservertype.ToString());
 
-                ps.PostItems.Add("javaclass", this.txtJavaClass.Text);
-                ps.PostItems.Add("className", this.txtClassName.Text);
+                ps.PostItems.Add("javaclass", values[3]);
+                ps.PostItems.Add("className", values[4]);
                 ps.Type = Bravinix.Utils.PostSubmitter.PostTypeEnum.accessService;
                 string msg = ps.Post();
                 // If the page dropped the worker while the post was running, the reply is
