@@ -118,7 +118,7 @@ namespace Bravinix.AppBuilder.Library
             // Match the last used target by its displayed text. If none matches, fall back to the
             // first entry.
             this.cmbDeployType.SelectedIndex = this.cmbDeployType.FindStringExact(m_project.lastpublishtype);
-            if (cmbDeployType.SelectedIndex == -1)
+            if (cmbDeployType.SelectedIndex == -1 && cmbDeployType.Items.Count > 0)
                 cmbDeployType.SelectedIndex = 0;
         }
 
@@ -196,7 +196,7 @@ namespace Bravinix.AppBuilder.Library
             else
                 txtMapDataServerUrl.Text = serverroot + ":8082/" + txtAppName.Text;
 
-            if (!txtMapDataServerUrl.Text.StartsWith("http://"))
+            if (!txtMapDataServerUrl.Text.StartsWith("http://") && !txtMapDataServerUrl.Text.StartsWith("https://"))
                 txtMapDataServerUrl.Text = "http://" + txtMapDataServerUrl.Text;
 
 
@@ -336,7 +336,7 @@ namespace Bravinix.AppBuilder.Library
             {
                 url = modeDeploy.dataserverurl;
 
-                if (!url.StartsWith("http://"))
+                if (!url.StartsWith("http://") && !url.StartsWith("https://"))
                     url = "http://" + modeDeploy.dataserverurl;
 
                 if (modeDeploy.dataserverappname != "")
