@@ -130,7 +130,10 @@ namespace Bravinix.AppBuilder.Library
             if (m_ListenThread != null)
             {
                 if (m_ListenThread.IsAlive)
+                {
                     m_ListenThread.Abort();
+                    m_ListenThread = null;
+                }
                 else
                     m_ListenThread = null;
             }
@@ -167,10 +170,19 @@ namespace Bravinix.AppBuilder.Library
 
                     byte[] message = new byte[8192];
                     string commandString = "";
+                    System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
 
                     while (true)
                     {
-                        int bytesRead = clientStream.Read(message, 0, 8192);
+                        int bytesRead;
+                        try
+                        {
+                            bytesRead = clientStream.Read(message, 0, 8192);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                            break;
+                        }
 
                         if (bytesRead == 0)
                         {
@@ -178,17 +190,16 @@ namespace Bravinix.AppBuilder.Library
                             break;
                         }
 
-                        System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
-                        char[] chars = new char[bytesRead + 1];
+                        char[] chars = new char[decoder.GetCharCount(message, 0, bytesRead) + 1];
 
-                        decoder.GetChars(message, 0, bytesRead, chars, 0);
-                        string tmpCommandString = new string(chars);
+                        int charCount = decoder.GetChars(message, 0, bytesRead, chars, 0);
+                        string tmpCommandString = new string(chars, 0, charCount);
 
                         commandString += tmpCommandString;
 
-                        if (bytesRead != 8192)
+                        if (charCount > 0)
                         {
-                            if (tmpCommandString[bytesRead - 1] == '>')
+                            if (tmpCommandString[charCount - 1] == '>')
                             {
                                 HandleCommandFromDevice(commandString);
                                 commandString = "";
@@ -234,7 +245,8 @@ namespace Bravinix.AppBuilder.Library
             m_TcpClient = null;
             _ClientConnected1 = false;
             m_ScriptRunning = false;
-            m_ListenThread = null;
+            if (m_ListenThread == Thread.CurrentThread)
+                m_ListenThread = null;
         }
 
         public void PushCommand(string command)
