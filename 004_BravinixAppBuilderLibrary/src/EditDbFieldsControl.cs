@@ -1259,17 +1259,13 @@ namespace Bravinix.AppBuilder.Library
                                         UltraGridRow newRow = e.Cell.Row.Band.AddNew();
                                         newRow.Cells[sColumnType].Value = mapProject.convertDef(dbfield.Type);
                                         newRow.Cells[sColumnName].Value = dbfield.Name;
-                                        // After the first added row, pkfound is true whether or
-                                        // not a key was found, so at most one field gets PK from
-                                        // the wizard loop. The PK flag is set on the edited row,
-                                        // not on newRow.
-                                        if (!pkfound)
+                                        // pkfound becomes true once a key field is marked, so at
+                                        // most one field gets PK from the wizard loop; a key chosen
+                                        // first is marked on the edited row after the loop.
+                                        if (!pkfound && dbfield.IsPrimary && !newFields[0].IsPrimary)
                                         {
-                                            if (dbfield.IsPrimary)
-                                            {
-                                                e.Cell.Row.Cells[sPrimaryKey].Value = true;
-                                                e.Cell.Row.Cells[sSync].Value = true;
-                                            }
+                                            newRow.Cells[sPrimaryKey].Value = true;
+                                            newRow.Cells[sSync].Value = true;
                                             pkfound = true;
                                         }
                                         newRow.Cells[sTableName].Value = tblname;
@@ -1295,7 +1291,7 @@ namespace Bravinix.AppBuilder.Library
                                 }
                             }
                             e.Cell.Row.Cells[sColumnType].Value = mapProject.convertDef(newFields[0].Type);
-                            e.Cell.Row.Cells[sPrimaryKey].Value = newFields[0].IsPrimary;
+                            e.Cell.Row.Cells[sPrimaryKey].Value = false;
                             if (!pkfound && newFields[0].IsPrimary)
                             {
                                 e.Cell.Row.Cells[sPrimaryKey].Value = true;
@@ -1341,6 +1337,10 @@ namespace Bravinix.AppBuilder.Library
                         else if (ds.Tables[dtname + "%%Detail"] != null)
                         {
                             dtname += "%%Detail";
+                        }
+                        else if (ds.Tables[dtname + "%%" + tableType.ToString()] != null)
+                        {
+                            dtname += "%%" + tableType.ToString();
                         }
                         else
                         {
@@ -1690,8 +1690,6 @@ namespace Bravinix.AppBuilder.Library
                             }
                             else
                             {
-                                insertfieldlist += comma2 + fieldnamstr;
-                                comma2 = ",";
                                 updatefieldlist += comma3 + update;
                             }
                             comma3 = ",";
@@ -2010,6 +2008,7 @@ namespace Bravinix.AppBuilder.Library
         /// </summary>
         private void saveGridContents(mapTable maptable, DataTable dt)
         {
+            IEnumerable oldjoins = maptable.joinedtables;
             maptable.joinedtables = null;
             DataRelation[] jointables = findChildRelations(dt);
             foreach (DataRelation rel in jointables)
@@ -2019,7 +2018,22 @@ namespace Bravinix.AppBuilder.Library
                     DataTable tbl = rel.ChildTable;
                     if (tbl.Rows[0].RowState != DataRowState.Deleted)
                     {
-                        mapTable table = new mapTable();
+                        mapTable table = null;
+                        if (oldjoins != null)
+                        {
+                            foreach (mapTable oldjoin in oldjoins)
+                            {
+                                if (oldjoin.name == rel.ChildTable.TableName)
+                                {
+                                    table = oldjoin;
+                                    break;
+                                }
+                            }
+                        }
+                        if (table == null)
+                        {
+                            table = new mapTable();
+                        }
                         table.setParentReferences(maptable, maptable.project);
                         // The join's name is its header DataTable's name, which createHeaderTable
                         // set to the table name.
