@@ -22,8 +22,8 @@ namespace Bravinix.AppBuilder.Library
             Rectangle wa = Screen.GetWorkingArea(parent);
             // Pulls the dialog back so its right and bottom edges stay within the working area of
             // the parent's screen.
-            if (x + esd.Width > wa.Width) x = wa.Width - esd.Width;
-            if (y + esd.Height > wa.Height) y = wa.Height - esd.Height;
+            if (x + esd.Width > wa.Right) x = wa.Right - esd.Width;
+            if (y + esd.Height > wa.Bottom) y = wa.Bottom - esd.Height;
 
             esd.Location = new Point(x, y);
 
