@@ -37,9 +37,9 @@ namespace Bravinix.AppBuilder.Library
 					return outputString;
 			}
 
-			// Null is returned both when no editor service is available and when the dialog is
-			// cancelled.
-			return null;
+			// The original value is returned both when no editor service is available and when the
+			// dialog is cancelled.
+			return value;
 		}
 
 		/// <summary>
