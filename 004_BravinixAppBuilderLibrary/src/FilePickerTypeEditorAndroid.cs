@@ -36,9 +36,9 @@ namespace Bravinix.AppBuilder.Library
                     return set_value;
                 }
             }
-            // Returns null when there is no editor service or the user cancels, so the grid gets
-            // null rather than the old value.
-            return null;
+            // Returns the old value when there is no editor service or the user cancels, so the
+            // grid keeps it.
+            return value;
         }
 
         public static string chooseFile(ref string filename)
