@@ -36,9 +36,9 @@ namespace Bravinix.AppBuilder.Library
             {
                 string filename = (string)value;
 
-                // Returns null when the dialog is cancelled, which clears the property value
-                // rather than keeping the old one.
-                return chooseFile(ref filename);
+                // filename keeps the old value when the dialog is cancelled.
+                chooseFile(ref filename);
+                return filename;
 
             }
             return null;
