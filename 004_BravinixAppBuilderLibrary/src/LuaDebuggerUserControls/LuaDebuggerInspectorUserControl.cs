@@ -83,7 +83,7 @@ namespace Bravinix.AppBuilder.Library.LuaDebuggerUserControls
                 // Column 0 holds the name and column 1 the value, matching the column order set in
                 // the designer.
                 string name = (string)dgvLocals.Rows[e.RowIndex].Cells[0].Value;
-                string newValue = (string)dgvLocals.Rows[e.RowIndex].Cells[1].Value;
+                string newValue = dgvLocals.Rows[e.RowIndex].Cells[1].Value as string;
                 if (localVariableValueChange != null)
                 {
                     VariableChangeArgs arg = new VariableChangeArgs();
@@ -104,7 +104,7 @@ namespace Bravinix.AppBuilder.Library.LuaDebuggerUserControls
             // The checks run in a fixed order: nil, then number, then bool, with anything else
             // treated as a string. For example, "10" gives "n", "True" gives "b" and "abc" gives
             // "s".
-            if (string.Compare(newValue.Trim(), "nil", true) == 0)
+            if (newValue == null || string.Compare(newValue.Trim(), "nil", true) == 0)
             {
                 return "nil";
             }
@@ -218,7 +218,7 @@ namespace Bravinix.AppBuilder.Library.LuaDebuggerUserControls
                                     node.Tag = tag;
                                     // The child is keyed by its full tag, which keeps entries such
                                     // as "a*.*x" and "b*.*x" apart.
-                                    cache.Add(tag, node);
+                                    cache[tag] = node;
                                 }
                             }
                             else
@@ -229,7 +229,7 @@ namespace Bravinix.AppBuilder.Library.LuaDebuggerUserControls
                                 node.Tag = headerAndValue;
                                 // Top-level rows are keyed by their name field, the same key that
                                 // table entries look up as their parent.
-                                cache.Add(headerAndValue.Split('|')[1], node);
+                                cache[headerAndValue.Split('|')[1]] = node;
                             }
                         }
                     }
