@@ -490,7 +490,7 @@ namespace Bravinix.AppBuilder.Library
             // ProcessKeyPreview sees key messages meant for child controls first, so Delete works
             // while the picture box or another child has focus.
             KeyEventArgs e = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
-            if (e.KeyCode == Keys.Delete)
+            if (m.Msg == 0x0100 && e.KeyCode == Keys.Delete)
             {
                 // A null argument is acceptable because DeleteField_Click never reads its event
                 // args.
