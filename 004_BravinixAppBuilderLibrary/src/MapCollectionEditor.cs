@@ -664,6 +664,12 @@ namespace Bravinix.AppBuilder.Library
                 this.mapNoteField.Left = 0;
             }
 
+            if (_mapField == null)
+            {
+                this.Width = width;
+                return;
+            }
+
             int lines = 5;
             // TryParse writes 0 on failure, so the default of 5 set above is lost; the zero check
             // that follows puts it back.
@@ -752,6 +758,8 @@ namespace Bravinix.AppBuilder.Library
         }
 
 
+       private const int WM_KEYDOWN = 0x0100;
+
        protected override bool  ProcessKeyPreview(ref Message m)
        {
            
@@ -759,7 +767,7 @@ namespace Bravinix.AppBuilder.Library
            // matched together with any modifiers.
            KeyEventArgs e = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
  
-           if (e.KeyCode == Keys.Delete)
+           if (m.Msg == WM_KEYDOWN && e.KeyCode == Keys.Delete)
            {
                // Delete removes this field from the design surface, and the message still goes on
                // to the base handler.
