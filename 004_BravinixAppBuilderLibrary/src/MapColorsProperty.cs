@@ -77,7 +77,7 @@ namespace Bravinix.AppBuilder.Library
                        _mapChartColor.backcolorSpecified = true;
 
                     if (parentProperty != null)
-                        parentProperty.SetValue(_mapChartColor.mParent,null,null);
+                        parentProperty.SetValue(_mapChartColor.mParent, _mapChartColor, null);
                 }
                 else
                 {
