@@ -17,7 +17,7 @@ namespace Bravinix.AppBuilder.Library
         {
             base.PropertyValueChanged(e);
             // Only a change of "Default Check Status" updates the preview check state.
-            if (e == null || e.ChangedItem.Label.Equals("Default Check Status"))
+            if (e != null && e.ChangedItem.Label.Equals("Default Check Status"))
               mapCheckBox.Checked = (bool) e.ChangedItem.Value;
         }
         public MapFieldCheckBoxControl(mapField mapFieldPar)
@@ -95,7 +95,7 @@ namespace Bravinix.AppBuilder.Library
         {
             KeyEventArgs k = new KeyEventArgs((Keys) m.WParam | ModifierKeys);
 
-            if ((k.KeyCode == Keys.Delete) )
+            if ((m.Msg == 0x0100) && (k.KeyCode == Keys.Delete))
             {
                 DeleteField_Click(this, null);
             }
