@@ -132,10 +132,10 @@ namespace Bravinix.AppBuilder.Library
                 {
                     if (originalImage.Height > height && specHeight != false)
                     {
-                        // Ratios are compared rather than the bounding box. For example, a 400x200
-                        // image with both limits at 100x100 has ratios 2 and 0.5, so it becomes
-                        // 100x50.
-                        if (widthtoheight > heighttowidth)
+                        // The image ratio is compared with the bounding box ratio. For example, a
+                        // 400x200 image with both limits at 100x100 has ratio 2 against 1, so it
+                        // becomes 100x50.
+                        if (widthtoheight > (double)width / (double)height)
                         {
                             newWidth = width;
                             newHeight = (int)(width * heighttowidth);
