@@ -159,9 +159,8 @@ namespace Bravinix.AppBuilder.Library
                     mapLabel.Width = 0;
                     this.Width = mapDataControl.Width;
 
-                    // Shrinks by one pixel on every layout call outside a header, so repeated
-                    // layouts keep reducing the height.
-                    this.Height -= 1;
+                    // Height follows the data label, so repeated layouts keep it stable.
+                    this.Height = mapDataControl.Height;
 
                     
                 }
