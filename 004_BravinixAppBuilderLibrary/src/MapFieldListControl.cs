@@ -183,7 +183,7 @@ namespace Bravinix.AppBuilder.Library
             // Modifiers are ignored by KeyCode, so any Delete combination starts the delete.
             KeyEventArgs ke = new KeyEventArgs((Keys)((int)m.WParam | (int)ModifierKeys));
 
-            if (ke.KeyCode == Keys.Delete)
+            if (m.Msg == 0x0100 && ke.KeyCode == Keys.Delete)
             {
                 DeleteField_Click(this, null);
 
