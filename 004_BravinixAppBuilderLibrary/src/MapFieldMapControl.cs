@@ -94,15 +94,15 @@ namespace Bravinix.AppBuilder.Library
                 {
                     if (img.Height > height && useImageHeight != false)
                     {
-                        if (ratio > ratio2)
+                        if (ratio > (double)width / (double)height)
                         {
                             resizedWidth = width;
                             resizedHeight = (int)(width * ratio2);
                         }
                         else
                         {
-                            resizedWidth = (int)(width * ratio2);
-                            resizedHeight = width;
+                            resizedWidth = (int)(height * ratio);
+                            resizedHeight = height;
                         }
                     }
                     else
