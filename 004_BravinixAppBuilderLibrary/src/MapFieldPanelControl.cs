@@ -46,7 +46,7 @@ namespace Bravinix.AppBuilder.Library
         {
             KeyEventArgs k = new KeyEventArgs((Keys) m.WParam | ModifierKeys);
 
-            if ((k.KeyCode == Keys.Delete) )
+            if ((m.Msg == 0x0100) && (k.KeyCode == Keys.Delete))
             {
                 if (this.getFocusControl() is FieldControl)
                 {
