@@ -461,7 +461,6 @@ namespace Bravinix.AppBuilder.Library
     {
       get { return _mapField.dgvisiblefield; }
       set { _mapField.dgvisiblefield = value;
-        _mapField.title = null;
       }
     }
 
