@@ -91,8 +91,11 @@ namespace Bravinix.AppBuilder.Library
         /// </summary>
         public override void Init()
         {
+            while (Controls.Count > 0)
+                Controls[0].Dispose();
             Controls.Clear();
             gridtop = 0;
+            detailHeight = 0;
 
             columns = new MapGridControl.ColumnDef[_mapGrid.columns.Length];
             SuspendLayout();
@@ -445,8 +448,8 @@ namespace Bravinix.AppBuilder.Library
                     left += w + x;
                     odth += w;
                     columns[i].setCalcWidth(w);
-                    // The right edge uses the raw width_int, not the converted w.
-                    int r = x + column.width_int;
+                    // The right edge uses the converted w.
+                    int r = x + w;
                     if (r > totalWidth)
                         totalWidth = r;
                     int hh = column.height_int;
@@ -772,7 +775,7 @@ namespace Bravinix.AppBuilder.Library
             // The key code is read from WParam and the current modifier keys are added. The
             // message is still passed to the base class after a delete.
             KeyEventArgs keyArgs = new KeyEventArgs((Keys)(Int32)m.WParam | ModifierKeys);
-            if (keyArgs.KeyCode == Keys.Delete)
+            if (m.Msg == 0x0100 && keyArgs.KeyCode == Keys.Delete)
             {
                 DeleteField_Click(this, null);
             }
