@@ -174,9 +174,9 @@ namespace Bravinix.AppBuilder.Library
 
         private void btnDeleteSelected_Click(object sender, EventArgs e)
         {
-            // Refused whenever only one language is listed, whatever is selected, so the project
-            // keeps at least one.
-            if (lstLangs.Items.Count == 1)
+            // Refused whenever only one language is listed, whatever is selected, or when every
+            // listed language is selected, so the project keeps at least one.
+            if (lstLangs.Items.Count == 1 || lstLangs.SelectedItems.Count >= lstLangs.Items.Count)
             {
                 MessageBox.Show("There  must be at leat one language defined");
                 return;
@@ -270,12 +270,20 @@ namespace Bravinix.AppBuilder.Library
         }
 
         /// <summary>
-        /// Delete is disabled when the first selected item is "en". Otherwise it is enabled for any
+        /// Delete is disabled when any selected item is "en". Otherwise it is enabled for any
         /// selection.
         /// </summary>
         private void lstLangs_SelectedIndexChanged(object sender, EventArgs e)
         {
             mapProject.langdef ld = ((mapProject.langdef)lstLangs.SelectedItem);
+
+            foreach (mapProject.langdef sel in lstLangs.SelectedItems)
+            {
+                if (sel.id == "en")
+                {
+                    ld = sel;
+                }
+            }
 
             if (ld != null && ld.id == "en")
             {
