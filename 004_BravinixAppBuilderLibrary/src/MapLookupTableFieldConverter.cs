@@ -33,9 +33,7 @@ namespace Bravinix.AppBuilder.Library
                 throw new Exception("wrong property type");
             }
 
-            mapField fi = (mapField)((MapFieldProperty)context.Instance).GetMapObject();
-
-            string tablename = fi.lookuptable;
+            string tablename = getTableName(context);
 
             // A null table name gives a one-item list holding a message. An empty name is not
             // caught here and goes on to the lookup.
