@@ -55,10 +55,10 @@ namespace Bravinix.AppBuilder.Library
             }
             set
             {
-                // Only non-empty rules on an item whose BeforeShowMenu script object exists but
-                // has empty script text trigger the prompt. Answering No leaves both the rules and
+                // Only non-empty rules on an item whose BeforeShowMenu script object exists and
+                // has script text trigger the prompt. Answering No leaves both the rules and
                 // the script untouched. Every other case stores the rules directly without asking.
-                if (!mapObject.IsEmpty<MapMenuRuleProperty>(value) && _mapMenuItem.beforeshowmenu != null && mapObject.IsEmpty(_mapMenuItem.beforeshowmenu.script))
+                if (!mapObject.IsEmpty<MapMenuRuleProperty>(value) && _mapMenuItem.beforeshowmenu != null && !mapObject.IsEmpty(_mapMenuItem.beforeshowmenu.script))
                 {
                     System.Windows.Forms.DialogResult dr = System.Windows.Forms.MessageBox.Show("Setting these rules will take the place of the  BeforeMenu script, do you want to replace the script with these menu rules ?", Bravinix.Utils.WhiteLabel.productName, System.Windows.Forms.MessageBoxButtons.YesNo);
                     if (dr == System.Windows.Forms.DialogResult.Yes)
@@ -91,24 +91,25 @@ namespace Bravinix.AppBuilder.Library
                 System.Windows.Forms.DialogResult dr = System.Windows.Forms.DialogResult.Yes;
                 // The result starts as Yes, so the assignment below goes ahead unless the prompt
                 // is shown and declined.
-                if (value == null || mapObject.IsEmpty(value.script))
+                if (value != null && !mapObject.IsEmpty(value.script))
                 {
-                    // The prompt appears only when the incoming script is null or blank and rules
+                    // The prompt appears only when the incoming script has text and rules
                     // already exist.
                     if (!mapObject.IsEmpty<mapMenuRule>(_mapMenuItem.menurules))
                         dr = System.Windows.Forms.MessageBox.Show("Setting this script will take the place of the  menu rules, do you want to replace the menu rules with the script?", Bravinix.Utils.WhiteLabel.productName, System.Windows.Forms.MessageBoxButtons.YesNo);
                 }
                 if (dr == System.Windows.Forms.DialogResult.Yes)
                 {
-                    // Every accepted assignment clears the rules, so this setter never leaves
-                    // rules and a script stored together.
-                    _mapMenuItem.menurules = null;
                     // A null or blank script is stored as null rather than as an empty script
-                    // object.
+                    // object and leaves the rules alone; a script with text replaces the rules,
+                    // so this setter never leaves rules and a script stored together.
                     if (value == null || mapObject.IsEmpty(value.script))
                         _mapMenuItem.beforeshowmenu = null;
                     else
+                    {
+                        _mapMenuItem.menurules = null;
                         _mapMenuItem.beforeshowmenu = value;
+                    }
 
                 }
             }
@@ -388,9 +389,6 @@ namespace Bravinix.AppBuilder.Library
             set
             {
                 _mapMenuItem.dgvisiblefield = value;
-                //This is to reset the display string to old label, in case a field is changed on the 
-                // server
-                _mapMenuItem.label = null;
             }
         }
 
