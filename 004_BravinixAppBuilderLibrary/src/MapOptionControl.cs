@@ -170,7 +170,7 @@ namespace Bravinix.AppBuilder.Library
         }
 
         /// <summary>
-        /// One tab, or none, is shown as a plain screen control; two or more are shown as a tab
+        /// One tab is shown as a plain screen control; none, or two or more, are shown as a tab
         /// control. A missing tab set is created empty with parent references.
         /// </summary>
         private void createControl(MapEditPanel mainAppControl,int width, int height)
@@ -185,9 +185,8 @@ namespace Bravinix.AppBuilder.Library
 
             if (_mapOption.tabs != null)
             {
-                // A null tab array leads to the tabs control; a zero-length array would fail at
-                // index 0.
-                if (_mapOption.tabs.tab != null && _mapOption.tabs.tab.Length < 2)
+                // A null or zero-length tab array leads to the tabs control.
+                if (_mapOption.tabs.tab != null && _mapOption.tabs.tab.Length == 1)
                 {
                     this._mapScreenOrTabsControl = new MapScreenControl(_mapOption.tabs.tab[0], mainAppControl, width, height);
                     _mapOption.tabs.mapControl = this._mapScreenOrTabsControl;
