@@ -206,8 +206,9 @@ namespace Bravinix.AppBuilder.Library
                     MessageBox.Show("There must be at least one tab to define the screen parameters. The tab header will not be shown");
                     return;
                 }
-				// Assumes tabs is not null. The getter returns null in that case, but this setter
-				// does not check.
+				// Without a tabs block, writes are ignored, matching the getter's null result.
+				if (_mapOption.tabs == null)
+					return;
 				_mapOption.tabs.tab = MapConvert.MapPropertyArrayToMapObjectArray<mapTab, MapTabProperty>(value);
 			}
 		}
@@ -266,11 +267,10 @@ namespace Bravinix.AppBuilder.Library
         {
             get
             {
-                // The null check and the default are applied to escapemenus, but the value
-                // returned comes from contextmenus.
-                if (_mapOption.escapemenus == null)
+                // Missing context menus are shown as an empty list without changing the model.
+                if (_mapOption.contextmenus == null)
                 {
-                    _mapOption.escapemenus = new mapMenuItem[0];
+                    return MapConvert.MapObjectArrayToMapPropertyArray<MapMenuItemProperty, mapMenuItem>(new mapMenuItem[0]);
                 }
 
                 return MapConvert.MapObjectArrayToMapPropertyArray<MapMenuItemProperty, mapMenuItem>(_mapOption.contextmenus);
