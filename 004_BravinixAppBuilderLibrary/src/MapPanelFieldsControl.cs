@@ -164,8 +164,8 @@ namespace Bravinix.AppBuilder.Library
         }
 
         /// <summary>
-        /// Only "useparentField" clears the children. Clearing removes the field controls even when
-        /// useparent becomes false, and they come back only on the next rebuild. Every property
+        /// Only "useparentField" clears the children. When useparent becomes false, the field
+        /// controls are rebuilt from the list. Every property
         /// change triggers a full panel layout.
         /// </summary>
         void header_propertyChanged(mapObject owner, string propertyName)
@@ -186,6 +186,10 @@ namespace Bravinix.AppBuilder.Library
                     }
                     label.AutoSize = true;
                     Controls.Add(label);
+                }
+                else
+                {
+                    RemoveAllControlsAndReAdd(-1, this.Width);
                 }
             }
             // Any failure in the panel layout is swallowed here, so a property change never shows
@@ -934,8 +938,7 @@ namespace Bravinix.AppBuilder.Library
         }
 
         /// <summary>
-        /// Wires the drag and mouse handlers of a new child. The cast to mapField would throw for a
-        /// grid item at index i.
+        /// Wires the drag and mouse handlers of a new child and links the item at index i to it.
         /// </summary>
         private UserControl addControl(MapControl _mapControl, int i)
         {
@@ -944,7 +947,7 @@ namespace Bravinix.AppBuilder.Library
             _mapControl.DragOver += new System.Windows.Forms.DragEventHandler(mapFields_DragOver);
             _mapControl.DragEnter += new System.Windows.Forms.DragEventHandler(_mapField_DragEnter);
 
-            ((mapField)(((object[])mapfields.Items)[i])).mapControl = _mapControl;
+            ((mapObject)(((object[])mapfields.Items)[i])).mapControl = _mapControl;
             return _mapControl;
         }
 
