@@ -177,10 +177,14 @@ namespace Bravinix.AppBuilder.Library
                 if (_mapSubTitleControl != null)
                     Controls.Remove(_mapSubTitleControl);
                 _mapScreen.tabtitle = null;
-                mapTabFieldsCtl.Top = 0;
-                // Reads the subtitle height before the next line clears the reference. For
-                // example, 184 + 30 gives back 214.
-                mapTabFieldsCtl.Height += _mapSubTitleControl.Height;
+                if (mapTabFieldsCtl != null)
+                {
+                    mapTabFieldsCtl.Top = 0;
+                    // Reads the subtitle height before the next line clears the reference. For
+                    // example, 184 + 30 gives back 214.
+                    if (_mapSubTitleControl != null)
+                        mapTabFieldsCtl.Height += _mapSubTitleControl.Height;
+                }
                 _mapSubTitleControl = null;
             }
         }
