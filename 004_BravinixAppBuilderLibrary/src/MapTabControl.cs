@@ -266,12 +266,13 @@ namespace Bravinix.AppBuilder.Library
                     Controls.Remove(_mapSubTitleControl);
 
                 _mapTab.tabtitle = null;
-                // mapTabFieldsCtl must exist here; after loadSubTitle it does only when a subtitle
-                // was absent or the tab had fields.
-                mapTabFieldsCtl.Top = 0;
+                // mapTabFieldsCtl exists here only when a subtitle was absent or the tab had
+                // fields.
+                if (mapTabFieldsCtl != null)
+                    mapTabFieldsCtl.Top = 0;
                 // The fields area grows by the freed subtitle height before the reference is
                 // dropped, since that height is needed for the sum.
-                if (_mapSubTitleControl != null)
+                if (_mapSubTitleControl != null && mapTabFieldsCtl != null)
                     mapTabFieldsCtl.Height = mapTabFieldsCtl.Height + _mapSubTitleControl.Height;
                 _mapSubTitleControl = null;
             }
@@ -346,9 +347,12 @@ namespace Bravinix.AppBuilder.Library
                 Bravinix.ProjectObjectModel.mapObject newMapObject = newObjs[0];
                 _mapTab.fields.Items = new object[] { newMapObject };
 
-                // This local control shadows the field, so layout and DeleteSubtitle keep using
-                // the earlier fields control; its Top stays at the default, not under a subtitle.
-                MapTabFieldsControl mapTabFieldsCtl = new MapTabFieldsControl(_mapTab.fields, _mapEditPanel, this.Width, this.Height);
+                // The new fields control replaces the earlier one and sits under any subtitle.
+                if (mapTabFieldsCtl != null)
+                    Controls.Remove(mapTabFieldsCtl);
+                mapTabFieldsCtl = new MapTabFieldsControl(_mapTab.fields, _mapEditPanel, this.Width, this.Height);
+                if (_mapSubTitleControl != null)
+                    mapTabFieldsCtl.Top = _mapSubTitleControl.Height;
                 Controls.Add(mapTabFieldsCtl);
             }
         } 
@@ -364,7 +368,11 @@ namespace Bravinix.AppBuilder.Library
 
             _mapTab.fields.Items = new object[] { newItem };
 
-            MapTabFieldsControl mapTabFieldsCtl = new MapTabFieldsControl(_mapTab.fields, _mapEditPanel, this.Width, this.Height);
+            if (mapTabFieldsCtl != null)
+                Controls.Remove(mapTabFieldsCtl);
+            mapTabFieldsCtl = new MapTabFieldsControl(_mapTab.fields, _mapEditPanel, this.Width, this.Height);
+            if (_mapSubTitleControl != null)
+                mapTabFieldsCtl.Top = _mapSubTitleControl.Height;
             Controls.Add(mapTabFieldsCtl);
         }
 
