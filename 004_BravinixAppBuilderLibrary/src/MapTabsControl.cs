@@ -69,14 +69,14 @@ namespace Bravinix.AppBuilder.Library
                         x++;
                     }
                     this.mapTabs.Tabs.AddRange ( ultraTabs );
-
-                    // These handlers are attached only when the model has a tab array at
-                    // construction time.
-                    this.mapTabs.SelectedTabChanged += new SelectedTabChangedEventHandler ( mapTabs_SelectedTabChanged );
-                    this.mapTabs.Click += new System.EventHandler ( this.mapTabs_Click );
-                    this.mapTabs.KeyUp += new System.Windows.Forms.KeyEventHandler ( this.mapTabs_KeyUp );
                     this.mapTabs.ResumeLayout ( false );
                 }
+
+                // These handlers are attached whether or not the model has a tab array at
+                // construction time.
+                this.mapTabs.SelectedTabChanged += new SelectedTabChangedEventHandler ( mapTabs_SelectedTabChanged );
+                this.mapTabs.Click += new System.EventHandler ( this.mapTabs_Click );
+                this.mapTabs.KeyUp += new System.Windows.Forms.KeyEventHandler ( this.mapTabs_KeyUp );
                 this.mapTabs.EndInit ();
                 this.ResumeLayout ();
             }
@@ -270,8 +270,9 @@ namespace Bravinix.AppBuilder.Library
                 }
 
                 // Check if deleted
-                foreach ( UltraTab tTab in mapTabs.Tabs )
+                for ( int i = mapTabs.Tabs.Count - 1; i >= 0; i-- )
                 {
+                    UltraTab tTab = mapTabs.Tabs[i];
                     // Pages with no child control are never matched against the model and stay in
                     // place.
                     if ( tTab.TabPage.Controls.Count != 0 )
@@ -304,8 +305,8 @@ namespace Bravinix.AppBuilder.Library
 
         public override void ParentColorsChanged ( mapGuiObject guiMapObject )
         {
-            // This loop assumes tab is not null; an empty tab set with a null array throws here.
-            foreach ( mapTab t in _mapTabs.tab )
+            // An empty tab set with a null array is treated as having no tabs.
+            foreach ( mapTab t in _mapTabs.tab ?? new mapTab[0] )
             {
                 if ( t.mapControl != null )
                 {
