@@ -185,7 +185,7 @@ namespace Bravinix.AppBuilder.Library
                 if (mt.fields == null)
                     return;
 
-                // A qualified name such as "orders.id" is matched on "id" alone.
+                // A qualified name such as "orders.id" is matched with its table first, then on "id" alone.
                 string[] names = fieldname.Split(new char[] { '.' });
                 string field = "";
 
@@ -194,7 +194,8 @@ namespace Bravinix.AppBuilder.Library
                 else
                     field = fieldname;
 
-                parseTableFields(mt, field);
+                if (field == fieldname || !parseTableFields(mt, fieldname))
+                    parseTableFields(mt, field);
             }
             catch (Exception e1)
             {
@@ -213,7 +214,7 @@ namespace Bravinix.AppBuilder.Library
             
             foreach (mapTableField mtf in tbl.fields)
             {
-                if (mtf.name == fieldname)
+                if (mtf.name == fieldname || mtf.getTableName() + "." + mtf.name == fieldname)
                 {
                     tablefield = mtf;
 
