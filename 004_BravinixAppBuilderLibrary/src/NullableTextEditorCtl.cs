@@ -36,14 +36,15 @@ namespace Bravinix.AppBuilder.Library
             }
             set
             {
-                // null only ticks Empty and leaves the old text in place. A non-null value does
-                // not untick Empty, so Value stays null while the box is ticked.
+                // null only ticks Empty and leaves the old text in place. A non-null value sets
+                // the text and unticks Empty.
                 if (value == null)
                 {
                     chkEmpty.Checked = true;
                     return;
                 }
                 textBox1.Text = value;
+                chkEmpty.Checked = false;
             }
         }
 
@@ -54,9 +55,11 @@ namespace Bravinix.AppBuilder.Library
 
         private void btnOk_Click(object sender, System.EventArgs e)
         {
-            // A handler must be attached before Ok is pressed, since the event is raised without a
-            // null check. The string argument is null, so handlers should read Value.
-            TextChanged(this, null);
+            // The event is raised only when a handler is attached. The string argument is null,
+            // so handlers should read Value.
+            TextChangedEventHandler handler = TextChanged;
+            if (handler != null)
+                handler(this, null);
         }
 
         public delegate void TextChangedEventHandler(object sender, string e);
