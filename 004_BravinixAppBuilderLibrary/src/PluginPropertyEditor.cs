@@ -151,6 +151,10 @@ namespace Bravinix.AppBuilder.Library
                 MessageBox.Show("Getting Plugin parameter names from server: Unable to connect to url " + ex.Message);
                 return null;
             }
+            catch (System.UriFormatException)
+            {
+                return null;
+            }
         }
 
         mapDeploy deploy;
