@@ -84,7 +84,7 @@ namespace Bravinix.AppBuilder.Library
                 while (!System.IO.Directory.Exists(ofd.InitialDirectory) )
                 {
                     pathsep = ofd.InitialDirectory.LastIndexOf("\\");
-                    ofd.InitialDirectory = ofd.InitialDirectory.Substring(0, pathsep);
+                    ofd.InitialDirectory = pathsep < 0 ? System.Windows.Forms.Application.StartupPath + "\\appicons" : ofd.InitialDirectory.Substring(0, pathsep);
                     if ( ofd.InitialDirectory.Length == 4)
                     {
                         // reached top, set to path of executible.
