@@ -403,7 +403,8 @@ namespace Bravinix.AppBuilder.Library
         /// </summary>
         public void NewLoadProjectIntoForm(mapProject project)
         {
-            ErrorHandler.Info("Usage: Opening project: " + project.name);
+            if (project != null)
+                ErrorHandler.Info("Usage: Opening project: " + project.name);
 
             this.project = project;
 
@@ -1336,8 +1337,10 @@ namespace Bravinix.AppBuilder.Library
                     form.escapemenus[0].menuactions[0].action = mapActionTypes.synch;
                     MessageBox.Show("Add the required find fields and select the Synch rule in the 'Find' menu item");
                     form.escapemenus[1] = new mapMenuItem();
-                    form.escapemenus[0].menuactions[0] = new mapAction();
-                    form.escapemenus[0].menuactions[0].action = mapActionTypes.cancel;
+                    form.escapemenus[1].menutype = mapMenuItemTypes.item;
+                    form.escapemenus[1].menuactions = new mapAction[1];
+                    form.escapemenus[1].menuactions[0] = new mapAction();
+                    form.escapemenus[1].menuactions[0].action = mapActionTypes.cancel;
                     form.escapemenus[1].label = "Cancel";
                     form.tabs = tabs;
                     form.name = "Find";
