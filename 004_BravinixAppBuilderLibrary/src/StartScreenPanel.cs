@@ -456,15 +456,18 @@ namespace Bravinix.AppBuilder.Library
             // to read from.
             if (apps.startscreen == null)
             {
+                if (loading)
+                    return;
                 apps.startscreen = new mapStartScreen();
                 apps.startscreen.setParentReferences(apps, apps.project);
             }
 
             string lang = mapProject.getLanguageIdFromDescriptiveName(cmbLang.SelectedItem.ToString());
+            bool wasLoading = loading;
             // Guarded so loading another language's text is not saved back as an edit.
             loading = true;
             textBox1.Text = apps.getResourceString(apps.startscreen.html, lang);
-            loading = false;
+            loading = wasLoading;
         }
     }
 }
