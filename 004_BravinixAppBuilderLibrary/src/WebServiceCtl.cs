@@ -84,10 +84,13 @@ namespace Bravinix.AppBuilder.Library
             treeWsdl.Nodes[0].Expand();
 
             System.Type[] typeInfo = assembly.GetTypes();
-            // The type UNSPSCFamilyList must exist in assembly, or packet_type is null and
-            // GetMethods throws.
+            // The type UNSPSCFamilyList may be absent from assembly, in which case packet_type
+            // is null and its methods are not read.
             System.Type packet_type = assembly.GetType("UNSPSCFamilyList");
-            System.Reflection.MethodInfo[] methods = packet_type.GetMethods();
+            if (packet_type != null)
+            {
+                System.Reflection.MethodInfo[] methods = packet_type.GetMethods();
+            }
 
         }
 
