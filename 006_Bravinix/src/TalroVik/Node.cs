@@ -411,11 +411,11 @@ namespace Bravinix.TalroVik
         private Value Number(WorkSpace ws)
         {
             // A dot marks a float literal; anything else must fit Int32 or Parse throws
-            // OverflowException. Parsing uses the current culture, so a comma-decimal locale
-            // changes how "1.5" is read.
+            // OverflowException. Float literals are parsed with the invariant culture, so the dot
+            // is always the decimal point.
             if (val.ToString().IndexOf(".") != -1)
             {
-                double valore = Double.Parse(val.ToString());
+                double valore = Double.Parse(val.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 return new Value(valore);
             }
             return new Value(Int32.Parse(val.ToString()));
@@ -806,7 +806,7 @@ namespace Bravinix.TalroVik
 
             StringBuilder retString = new StringBuilder();
             String s = "";
-            if ((child != null && child[1] != null))
+            if ((child != null && child.Length > 1 && child[1] != null))
             {
                 // The returned text is evaluated from child 0, the prompt expression, not from
                 // child 1.
@@ -961,9 +961,9 @@ namespace Bravinix.TalroVik
                 // Step and limit are evaluated once, before the loop, with step first.
                 int step = (int)child[2].exec(ws).IVal;
                 int max = (int)child[1].exec(ws).IVal;
-                // Only counts upward; a zero step never ends, and a negative step runs until i
-                // overflows and wraps below max.
-                for (; i <= max; i += step)
+                // Counts downward for a negative step and upward otherwise; a zero step never
+                // ends.
+                for (; step < 0 ? i >= max : i <= max; i += step)
                 {
                     ws.putVar(this.val, new Value(i));
                     child[3].exec(ws);
@@ -985,7 +985,7 @@ namespace Bravinix.TalroVik
                 double max = child[1].exec(ws).FVal;
                 // Float steps accumulate rounding, so a step of 0.1 may stop one pass short of an
                 // exact limit.
-                for (; i <= max; i += step)
+                for (; step < 0 ? i >= max : i <= max; i += step)
                 {
                     ws.putVar(this.val, new Value(i));
                     child[3].exec(ws);
