@@ -1037,15 +1037,15 @@ namespace Bravinix.TalroVik
                     nnn = (int)((Value)StackSupport.Pop(stack)).IVal;
                     string wh = ((Value)StackSupport.Pop(stack)).SVal.ToLower();
                     long nowtt = ((Value)StackSupport.Pop(stack)).LVal;
-                    System.DateTime now = new System.DateTime(DateTimeTicksTojavaTicks(nowtt));
-                    if (wh == "second") now.AddSeconds(nnn);
-                    else if (wh == "minute") now.AddMinutes(nnn);
-                    else if (wh == "hour") now.AddHours(nnn);
-                    else if (wh == "day") now.AddDays(nnn);
-                    else if (wh == "month") now.AddMonths((int)nnn);
-                    else if (wh == "year") now.AddYears((int)nnn);
+                    System.DateTime now = javaDataTicksToDateTime(nowtt);
+                    if (wh == "second") now = now.AddSeconds(nnn);
+                    else if (wh == "minute") now = now.AddMinutes(nnn);
+                    else if (wh == "hour") now = now.AddHours(nnn);
+                    else if (wh == "day") now = now.AddDays(nnn);
+                    else if (wh == "month") now = now.AddMonths((int)nnn);
+                    else if (wh == "year") now = now.AddYears((int)nnn);
                     else throw new System.Exception("invalid key " + wh);
-                    return new Value((System.Object)javaDataTicksToDateTime(now.Ticks));
+                    return new Value(DateTimeTicksTojavaTicks(now.Ticks));
 
                 case Bravinix.TalroVik.WorkSpace.FREEMEM:
                     return new Value(0);
@@ -1054,7 +1054,7 @@ namespace Bravinix.TalroVik
                     return new Value(0);
                 case Bravinix.TalroVik.WorkSpace.GC:
                     System.GC.Collect();
-                    break;
+                    return new Value();
                 // LEFT$(s, n). A count past the string length or below zero makes Substring throw,
                 // which is logged, and "" is returned.
                 case Bravinix.TalroVik.WorkSpace.LEFT:
@@ -1295,6 +1295,7 @@ namespace Bravinix.TalroVik
                 case Bravinix.TalroVik.WorkSpace.TABLEROWCOUNT:
                     p = root.child[0];
                     p.exec(this);
+                    StackSupport.Pop(stack);
                     return new Value(0);
 
                 // Numeric values are converted through IVal. Text must parse as a 32-bit integer.
@@ -1494,7 +1495,7 @@ namespace Bravinix.TalroVik
 				case Bravinix.TalroVik.WorkSpace.LOGVARS:
 					dump(getSymTab());
 					if (globalWSData != null) dump(globalWSData.getSymTab());
-					break;
+					return new Value();
 				
 				case Bravinix.TalroVik.WorkSpace.GETSCREEN:
 					p = root.child[0]; p.exec(this);
@@ -1554,8 +1555,8 @@ namespace Bravinix.TalroVik
                 default:
                     throw new System.Exception("unknown command in script");
             }
-			// Reached only by cases that break out of the switch instead of returning, namely GC
-			// and LOGVARS.
+			// Reached only by a case that breaks out of the switch instead of returning; none
+			// currently does.
 			throw new System.Exception("no return val in " + root.ToString());
 		}
 		
