@@ -407,7 +407,7 @@ namespace Bravinix.Utils
             }
             catch (Exception ex)
             {
-                ErrorHandler.handleError(ex);
+                log.Error("Error building system info", ex);
                 return null;
             }
         }
