@@ -133,7 +133,7 @@ namespace Bravinix.DBMetadata
 					"AND cons.constraint_name = cols.constraint_name  " + 
 					"AND cons.owner = cols.owner";
 			OracleCommand cmd = new OracleCommand(sql, db.conn);
-			cmd.Parameters.AddWithValue("tableName", tblName);
+			cmd.Parameters.AddWithValue("tableName", tblName.ToUpper());
 			OracleDataReader rdr = cmd.ExecuteReader();
 
 			List<string> indices = new List<string>();
