@@ -57,7 +57,6 @@ namespace Bravinix.DBMetadata
 			}
 			else
 			{
-				indexColNames = loadIndexes(tblName);
 				fields = new Dictionary<string, DBField>();
 				string sql = "Select " +
 								"COLUMN_NAME, DATA_TYPE " +
@@ -66,10 +65,13 @@ namespace Bravinix.DBMetadata
 				NpgsqlCommand cmd = new NpgsqlCommand(sql, db.conn);
 				// Null becomes an empty string, which matches no table, leaving fields empty.
 				cmd.Parameters.AddWithValue("@tableName", tblName ?? "");
-				NpgsqlDataReader rdr = cmd.ExecuteReader();
+				NpgsqlDataReader rdr = null;
 				isLoading = true;
 				try
 				{
+					// The key query is inside the try too, so its failure also clears the flag.
+					indexColNames = loadIndexes(tblName);
+					rdr = cmd.ExecuteReader();
 					while(rdr.Read())
 					{
 						string colName = rdr.GetString(0);
