@@ -65,7 +65,7 @@ namespace Bravinix.DBMetadata
 						"where TABLE_NAME = @tableName and TABLE_CATALOG = @catalogName";
 					// The subquery must return at most one constraint; matching tables in several
 					// schemas make it fail.
-					string primaryKey = "Select COLUMN_NAME FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE " +
+					string primaryKey = "USE " + db.dbname + ";Select COLUMN_NAME FROM INFORMATION_SCHEMA.KEY_COLUMN_USAGE " +
 							"where CONSTRAINT_NAME = (Select CONSTRAINT_NAME from INFORMATION_SCHEMA.TABLE_CONSTRAINTS " +
 									"where TABLE_NAME = @tableName and CONSTRAINT_TYPE = 'PRIMARY KEY' and CONSTRAINT_CATALOG = @catalogName)";
 					List<string> primaryColumns = new List<string>();
