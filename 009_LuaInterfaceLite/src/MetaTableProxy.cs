@@ -59,7 +59,7 @@ namespace LuaInterfaceLite {
             if (attributes.Length == 1) {	// obj has a default property
                 var name = ((DefaultMemberAttribute)attributes[0]).MemberName;
 
-                var property = obj.GetType().GetProperty(name);
+                var property = GetIndexer(obj.GetType(), name, keyType);
 
                 if (property != null) {	// may not be public so it's possible that prop would be null
                     ParameterInfo[] parameters = property.GetIndexParameters();
@@ -88,6 +88,16 @@ namespace LuaInterfaceLite {
                 }
             }
             throw new LuaException("The object has no default property");
+        }
+
+        private static PropertyInfo GetIndexer(Type type, string name, LuaTypes keyType) {
+            try {
+                return type.GetProperty(name);
+            }
+            catch (AmbiguousMatchException) {
+                // Overloaded indexers: pick the one whose parameter matches the Lua key type.
+                return type.GetProperty(name, new Type[] { keyType == LuaTypes.LUA_TNUMBER ? typeof(int) : typeof(string) });
+            }
         }
 
         /// <summary>
@@ -129,7 +139,7 @@ namespace LuaInterfaceLite {
             if (attributes.Length == 1) {	// obj has a default property
                 var name = ((DefaultMemberAttribute)attributes[0]).MemberName;
 
-                var property = obj.GetType().GetProperty(name);
+                var property = GetIndexer(obj.GetType(), name, keyType);
                 if (property != null) {	// may not be public so it's possible that prop would be null
                     ParameterInfo[] parameters = property.GetIndexParameters();
                     var param = parameters[0];
