@@ -52,6 +52,9 @@ namespace LuaInterfaceLite {
             if (valueType != typeof(IndexedList)) {
                 var fields = valueType.GetFields();
                 foreach (var field in fields) {
+                    if (field.IsStatic && field.FieldType == valueType) {
+                        continue;
+                    }
                     // Field values are converted recursively, so a field holding another object
                     // produces a nested table built at push time, not a live link.
                     AddFieldToTable(luaState, field, value);
