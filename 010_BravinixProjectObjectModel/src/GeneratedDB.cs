@@ -226,11 +226,11 @@ namespace Bravinix.ProjectObjectModel
             }
             if (project.upgradexsdversion32 && !mapObject.IsEmpty(this.sendrecords))
             {
-                if (this.updaterecords == null || !mapObject.IsEmpty(this.updaterecords))
+                if (this.updaterecords == null)
                 {
                     this.updaterecords = "<%TABLEUPDATE%>";
                 }
-                if (this.insertrecords == null || !mapObject.IsEmpty(this.insertrecords))
+                if (this.insertrecords == null)
                 {
                     this.insertrecords = "<%TABLEINSERT%>";
                 }
