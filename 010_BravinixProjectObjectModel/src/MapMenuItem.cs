@@ -332,7 +332,7 @@ namespace Bravinix.ProjectObjectModel
         {
             mapMenuItem newitem = new mapMenuItem();
             if (this.beforeshowmenu != null) newitem.beforeshowmenu = (mapScript)this.beforeshowmenu.deepcopy();
-            newitem.confirm = this.confirm;
+            newitem.confirm = project.copyResourceStrings(this.confirm);
             newitem.dglabelfield = this.dglabelfield;
             newitem.dgvisiblefield = this.dgvisiblefield;
             if(createNewId) newitem.id = this.id + " Copy " + ((int) (new Random().NextDouble() * 10000)).ToString();
@@ -520,11 +520,12 @@ namespace Bravinix.ProjectObjectModel
                     s = s + a.ToString();
                     first = false;
                 }
+                string lbl = this.project.getResourceString(label);
                 if (mapObject.IsEmpty(this.res_label))
                 {
-                    this.label = "Unnamed";
+                    lbl = "Unnamed";
                 }
-                return "Menu Item(" + this.project.getResourceString(label) + ") in " + this.mParent.ToString() + "(" + s + ")";
+                return "Menu Item(" + lbl + ") in " + this.mParent.ToString() + "(" + s + ")";
             }
         }
 
@@ -702,6 +703,13 @@ namespace Bravinix.ProjectObjectModel
             {
                 this.wng = null;
                 this.ignoredWarnings = null;
+            }
+            if (this.menuconditions != null)
+            {
+                foreach (mapMenuCondition m in this.menuconditions)
+                {
+                    ret |= m.Check(prefix, errors, reset);
+                }
             }
             return ret;
         }
