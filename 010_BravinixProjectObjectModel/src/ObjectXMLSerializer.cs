@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -12,6 +13,7 @@ namespace Bravinix.ProjectObjectModel
     /// </summary>
     public static class ObjectXMLSerializer<T> where T : class
     {
+        private static readonly Dictionary<Type, XmlSerializer> extraTypeSerializers = new Dictionary<Type, XmlSerializer>();
         /// <summary>
         /// The extra type lets the XML hold a subclass of T that the serializer would otherwise
         /// reject.
@@ -22,7 +24,15 @@ namespace Bravinix.ProjectObjectModel
 
             using (TextReader input = new StringReader(xml))
             {
-                XmlSerializer serializer = CreateXmlSerializer(new Type[] { type });
+                XmlSerializer serializer;
+                lock (extraTypeSerializers)
+                {
+                    if (!extraTypeSerializers.TryGetValue(type, out serializer))
+                    {
+                        serializer = CreateXmlSerializer(new Type[] { type });
+                        extraTypeSerializers.Add(type, serializer);
+                    }
+                }
                 // "as" gives null when the root element deserializes to something not assignable
                 // to T.
                 result = serializer.Deserialize(input) as T;
