@@ -629,6 +629,9 @@ namespace Bravinix.ProjectObjectModel
             column.wordwrap = this.wordwrap;
             column.xpos = this.xpos;
             column.ypos = this.ypos;
+            column.sortorder = this.sortorder;
+            column.labeldisplayfield = this.labeldisplayfield;
+            column.wng = this.wng;
             if (this.cellcolor != null)
             {
                 column.cellcolor = this.cellcolor.deepcopy();     
@@ -721,6 +724,15 @@ namespace Bravinix.ProjectObjectModel
             return b;
         }
 
+        private void ensureCellColor()
+        {
+            if (this.cellcolor == null)
+            {
+                this.cellcolor = new mapColorsCType();
+                this.cellcolor.setParentReferences(this);
+            }
+        }
+
         #region mapGuiObject
 
         [XmlIgnore]
@@ -739,6 +751,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
+                this.ensureCellColor();
                 this.cellcolor.setForeColorFromProperty(value, ForeColor);
             }
 
@@ -760,6 +773,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
+                this.ensureCellColor();
                 this.cellcolor.setBackColorFromProperty(value, this.BackColor);
             }
         }
@@ -779,6 +793,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
+                this.ensureCellColor();
                 this.cellcolor.setBorderColorFromProperty(value);
             }
 
@@ -800,6 +815,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
+                this.ensureCellColor();
                 this.cellcolor.setFocusColorFromProperty(value);
             }
 
