@@ -222,7 +222,9 @@ namespace Bravinix.ProjectObjectModel
                 foreach (var a in action) a.getScripts(scripts);
             }
 
-
+            if (elseaction!=null) {
+                foreach (var a in elseaction) a.getScripts(scripts);
+            }
         }
     }
 
