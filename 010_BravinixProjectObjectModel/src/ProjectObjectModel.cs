@@ -485,6 +485,8 @@ namespace Bravinix.ProjectObjectModel {
             executeOnCompleteAsyncthis.forecolor = this.forecolor;
             executeOnCompleteAsyncthis.forecolorSpecified = this.forecolorSpecified;
             executeOnCompleteAsyncthis.hidefield = this.hidefield;
+            executeOnCompleteAsyncthis.hidefieldSpecified = this.hidefieldSpecified;
+            executeOnCompleteAsyncthis.validationstr = this.project.copyResourceStrings(this.validationstr);
             executeOnCompleteAsyncthis.newvalue = this.newvalue;
             executeOnCompleteAsyncthis.@readonly = this.@readonly;
             executeOnCompleteAsyncthis.readonlySpecified = this.readonlySpecified;
