@@ -424,6 +424,8 @@ public class mapApplication : mapObject {
                     if (!found)
                         return found;
                     found = false;
+                    if (grid.forms == null)
+                        return found;
                     foreach (mapOption opt in grid.forms)
                         if (opt.id == optionid) {
                             found = true;
