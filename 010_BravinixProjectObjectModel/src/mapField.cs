@@ -1155,6 +1155,8 @@ namespace Bravinix.ProjectObjectModel {
         public mapField deepcopy(bool createNewId) {
             mapField newField = new mapField();
             newField.align = align;
+            newField.alignicon = alignicon;
+            newField.autoTouchHeight = autoTouchHeight;
             newField.backcolor = BackColor;
             newField.backcolorSpecified = backcolorSpecified;
             newField.bold = bold;
@@ -1179,6 +1181,7 @@ namespace Bravinix.ProjectObjectModel {
                 newField.fields = fields.deepcopy(createNewId);
 
             newField.focusable = focusable;
+            newField.focusactions = mapArrays.DeepCopy(focusactions);
             newField.focuscolor = FocusColor;
             newField.focuscolorSpecified = focuscolorSpecified;
             newField.focusicon = focusicon;
@@ -1215,6 +1218,10 @@ namespace Bravinix.ProjectObjectModel {
             newField.value = project.copyResourceStrings(value);
             newField.visible = visible;
             newField.width = width;
+            newField.gpsProvider = gpsProvider;
+            newField.shortcut = shortcut;
+            newField.systemmenuoverride = systemmenuoverride;
+            newField.zoomlevel = zoomlevel;
             newField.project = project;
             return newField;
         }
@@ -1233,7 +1240,7 @@ namespace Bravinix.ProjectObjectModel {
             return newField;
         }
 
-        public mapField(string title, mapColors backColor, mapObject p) {
+        public mapField(string title, mapColors backColor, mapObject p) : this() {
             type = type;
             backcolor = backColor;
             this.title = title;
@@ -1254,8 +1261,8 @@ namespace Bravinix.ProjectObjectModel {
             // check also children field ids
             if (fields != null && fields.Items != null) {
                 foreach (var fld in fields.Items) {
-                    mapField f = (mapField)fld;
-                    if (f.checkIdExists(newid)) return true;
+                    mapField f = fld as mapField;
+                    if (f != null && f.checkIdExists(newid)) return true;
                 }
             }
             return false;
@@ -1281,7 +1288,7 @@ namespace Bravinix.ProjectObjectModel {
             // check also children field ids
             if (fields != null && fields.Items != null) {
                 foreach (var fld in fields.Items) {
-                    mapField f = ((mapField)fld).findFieldId(fldid);
+                    mapField f = (fld as mapField)?.findFieldId(fldid);
                     if (f != null) return f;
                 }
             }
