@@ -945,6 +945,27 @@ namespace Bravinix.ProjectObjectModel {
             newobj.rowactions = mapArrays.DeepCopy(rowactions);
             newobj.rows = rows;
             if (selectionchanged != null) { newobj.selectionchanged = selectionchanged.deepcopy(); }
+            if (onDisplay != null) { newobj.onDisplay = onDisplay.deepcopy(); }
+            newobj.onDisplayScript = onDisplayScript;
+            newobj.position = position;
+            newobj.width = width;
+            newobj.visible = visible;
+            newobj.shortcut = shortcut;
+            newobj.charttype = charttype;
+            newobj.charttarget = charttarget;
+            newobj.displayxscale = displayxscale;
+            newobj.displayyscale = displayyscale;
+            newobj.showlegend = showlegend;
+            newobj.chartlabelfield = chartlabelfield;
+            newobj.legendlabel = legendlabel;
+            newobj.xaxislabel = xaxislabel;
+            newobj.yaxislabel = yaxislabel;
+            newobj.chartwidth = chartwidth;
+            newobj.chartheight = chartheight;
+            newobj.chartxscale = chartxscale;
+            newobj.chartxincrement = chartxincrement;
+            newobj.chartyscale = chartyscale;
+            newobj.chartyincrement = chartyincrement;
             newobj.table = table;
             return (newobj);
         }
@@ -1056,7 +1077,7 @@ namespace Bravinix.ProjectObjectModel {
                             tablenames.Add(t.name);
                             break;
                         }
-                        grid = (mapGrid)((mapObject)grid.mParent).mParent.mParent.mParent.mParent;
+                        grid = ((mapObject)grid.mParent).mParent.mParent.mParent.mParent as mapGrid;
                     }
                 }
             }
@@ -1494,6 +1515,10 @@ namespace Bravinix.ProjectObjectModel {
             int gridID = 0;
             foreach (mapGrid mf in grids)
             {
+                if (mf.id == null)
+                {
+                    continue;
+                }
                 string crit = Regex.Replace(mf.id, "[.0-9]", "");
                 if (crit.Equals(fieldName))
                 {
