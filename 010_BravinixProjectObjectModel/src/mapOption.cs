@@ -172,11 +172,13 @@ namespace Bravinix.ProjectObjectModel {
 
         public override mapObject deepcopyArray(bool createNewId) {
             mapOption o = new mapOption();
-            o.tabs = new mapTabs();
-            o.tabs.tab = new mapTab[this.tabs.tab.Length];
-            int i = 0;
-            foreach ( mapTab tab in this.tabs.tab ) {
-                o.tabs.tab[i++] = tab.deepcopy ( createNewId);
+            if (this.tabs != null) {
+                o.tabs = new mapTabs();
+                o.tabs.tab = new mapTab[this.tabs.tab.Length];
+                int i = 0;
+                foreach ( mapTab tab in this.tabs.tab ) {
+                    o.tabs.tab[i++] = tab.deepcopy ( createNewId);
+                }
             }
             if (this.colors != null) {
                 o.colors = this.colors.deepcopy();
@@ -195,13 +197,13 @@ namespace Bravinix.ProjectObjectModel {
             o.name = o.id;
 
 
-            if (tabs.header != null) {
+            if (tabs != null && tabs.header != null) {
                 o.tabs.header = tabs.header.deepcopy(createNewId);
             }
-            if (tabs.footer != null) {
+            if (tabs != null && tabs.footer != null) {
                 o.tabs.footer = tabs.footer.deepcopy(createNewId);
             }
-            if (tabs.onloadactions != null) {
+            if (tabs != null && tabs.onloadactions != null) {
                 o.tabs.onloadactions = mapArrays.DeepCopy(tabs.onloadactions);
             }
             if (colors != null) {
@@ -351,7 +353,12 @@ namespace Bravinix.ProjectObjectModel {
                 return MapGlobal.forecolor;
             }
             set {
-                colors.setForeColorFromProperty(value, this.ForeColor);
+                mapColors old = this.ForeColor;
+                if (colors == null) {
+                    colors = new mapColorsCType();
+                    colors.setParentReferences(this, project);
+                }
+                colors.setForeColorFromProperty(value, old);
             }
         }
 
@@ -364,7 +371,12 @@ namespace Bravinix.ProjectObjectModel {
                 return MapGlobal.backcolor;
             }
             set {
-                colors.setBackColorFromProperty(value, this.BackColor);
+                mapColors old = this.BackColor;
+                if (colors == null) {
+                    colors = new mapColorsCType();
+                    colors.setParentReferences(this, project);
+                }
+                colors.setBackColorFromProperty(value, old);
             }
         }
 
@@ -377,6 +389,10 @@ namespace Bravinix.ProjectObjectModel {
                 return MapGlobal.bordercolor;
             }
             set {
+                if (colors == null) {
+                    colors = new mapColorsCType();
+                    colors.setParentReferences(this, project);
+                }
                 colors.setBorderColorFromProperty(value);
             }
         }
@@ -390,6 +406,10 @@ namespace Bravinix.ProjectObjectModel {
                 return MapGlobal.focuscolor;
             }
             set {
+                if (colors == null) {
+                    colors = new mapColorsCType();
+                    colors.setParentReferences(this, project);
+                }
                 colors.setFocusColorFromProperty(value);
             }
         }
