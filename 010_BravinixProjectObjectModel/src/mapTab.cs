@@ -286,7 +286,10 @@ namespace Bravinix.ProjectObjectModel
                 newm.colors = this.colors.deepcopy();
             }
 
-            newm.fields = this.fields.deepcopy(createNewId);
+            if (this.fields != null)
+            {
+                newm.fields = this.fields.deepcopy(createNewId);
+            }
             newm.menuitems = mapArrays.DeepCopy(this.menuitems,createNewId);
 
             if (createNewId)
@@ -298,6 +301,9 @@ namespace Bravinix.ProjectObjectModel
                 newm.name = this.project.copyResourceStrings(this.name);
             }
             newm.size = this.size;
+            newm.bold = this.bold;
+            newm.visibleheader = this.visibleheader;
+            newm.shortcut = this.shortcut;
             if (this.tabtitle != null)
             {
                 newm.tabtitle = this.tabtitle.deepcopy(createNewId);
@@ -378,6 +384,7 @@ namespace Bravinix.ProjectObjectModel
             get
             {
                 List<mapField> c = new List<mapField>();
+                if (fields == null || fields.Items == null) return c.ToArray();
                 foreach (mapObject o in this.fields.Items)
                 {
                     if (o is mapField)
@@ -528,7 +535,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
-                this.colors.setForeColorFromProperty(value, this.parent.ForeColor);
+                this.ensureColors().setForeColorFromProperty(value, this.parent.ForeColor);
             }
         }
 
@@ -546,7 +553,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
-                this.colors.setBackColorFromProperty(value, this.parent.BackColor);
+                this.ensureColors().setBackColorFromProperty(value, this.parent.BackColor);
             }
         }
 
@@ -564,7 +571,7 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
-                this.colors.setBorderColorFromProperty(value);
+                this.ensureColors().setBorderColorFromProperty(value);
             }
         }
 
@@ -582,8 +589,18 @@ namespace Bravinix.ProjectObjectModel
             }
             set
             {
-                this.colors.setFocusColorFromProperty(value);
+                this.ensureColors().setFocusColorFromProperty(value);
             }
+        }
+
+        private mapColorsCType ensureColors()
+        {
+            if (this.colors == null)
+            {
+                this.colors = new mapColorsCType();
+                this.colors.setParentReferences(this, project);
+            }
+            return this.colors;
         }
 
         #region resources
