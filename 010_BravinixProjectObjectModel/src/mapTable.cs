@@ -355,7 +355,7 @@ namespace Bravinix.ProjectObjectModel
         {
             if (project.DoneDBWarning)
             {
-                throw(new Exception("No database metadata loaded. \r\nClick \"Database Connection\" property and check the connection setting"));
+                throw(new DbException("No database metadata loaded. \r\nClick \"Database Connection\" property and check the connection setting"));
             }
             if (project.dbservertype == mapServerType.None)
             {
@@ -547,7 +547,7 @@ namespace Bravinix.ProjectObjectModel
 
         public bool hasSql()
         {
-            if (tablesql.hasSql())
+            if (tablesql != null && tablesql.hasSql())
                 return true;
             if (fields != null)
             {
@@ -578,7 +578,9 @@ namespace Bravinix.ProjectObjectModel
             {
                 try
                 {
-                    cols.AddRange(tbl.getDbFieldNames((addTblName ? tbl.name + "." : "")));
+                    string[] names = tbl.getDbFieldNames((addTblName ? tbl.name + "." : ""));
+                    if (names != null)
+                        cols.AddRange(names);
                     tbl.AddAvailableJoinedTableCols(cols, addTblName);
                 } catch(DbException)
                 {
