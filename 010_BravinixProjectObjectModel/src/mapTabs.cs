@@ -477,6 +477,13 @@ namespace Bravinix.ProjectObjectModel {
                         }
                     }
                 }
+                if (this.footer != null && this.footer.fields != null && this.footer.fields.Items != null) {
+                    foreach (System.Object obj in this.footer.fields.Items) {
+                        if ((obj is mapField) && ((mapField)obj).checkIdExists(newid)) {
+                            return true;
+                        }
+                    }
+                }
                 if (this.tab != null) {
                     foreach (mapTab mtab in this.tab) {
                         if (mtab.fields != null && mtab.fields.Items != null) {
