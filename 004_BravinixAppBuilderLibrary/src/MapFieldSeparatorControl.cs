@@ -79,11 +79,11 @@ namespace Bravinix.AppBuilder.Library
         {
 
             // KeyCode strips the modifier bits, so Shift+Delete or Ctrl+Delete also delete the
-            // field. The message type is not checked, and the message is still passed on to the
+            // field. Only the key-down message counts, and the message is still passed on to the
             // base afterwards.
             KeyEventArgs ke = new KeyEventArgs((Keys)((int)m.WParam | (int)ModifierKeys));
             
-            if (ke.KeyCode == Keys.Delete)
+            if (m.Msg == 0x0100 && ke.KeyCode == Keys.Delete)
             {
                 DeleteField_Click(this, null);
 
