@@ -1099,8 +1099,8 @@ namespace Bravinix.TalroVik
 
         /// <summary>
         /// Runs one library call. Argument expressions hang under root.child[0] and push their
-        /// values onto the stack, so arguments are popped last-first. Most cases return a Value. GC
-        /// and LOGVARS break out of the switch and end in the exception at the bottom.
+        /// values onto the stack, so arguments are popped last-first. Every case returns a Value or
+        /// throws.
         /// </summary>
         public Value execLib(Node root)
         {
@@ -1338,7 +1338,7 @@ namespace Bravinix.TalroVik
                         int dval2 = SupportClass.StackSupport.Pop(stack).IVal;
                         string key = (SupportClass.StackSupport.Pop(stack).SVal).ToLower();
                         long currdte = SupportClass.StackSupport.Pop(stack).LVal;
-                        DateTime dnew = new DateTime(MAPClient.Utils.DateTimeTicksTojavaTicks(currdte));
+                        DateTime dnew = MAPClient.Utils.javaDataTicksToDateTime(currdte);
                         if (key == "second")
                         {
                             dnew = dnew.AddSeconds(dval2);
@@ -1368,7 +1368,7 @@ namespace Bravinix.TalroVik
                             throw new Exception("invalid key " + key);
                         }
 
-                        return new Value(MAPClient.Utils.javaDataTicksToDateTime(dnew.Ticks));
+                        return new Value(MAPClient.Utils.DateTimeTicksTojavaTicks(dnew.Ticks));
                     }
                 // FREEMEM and TOTALMEM always return 0.
                 case FREEMEM:
@@ -1382,7 +1382,7 @@ namespace Bravinix.TalroVik
                 case GC:
                     {
                         System.GC.Collect();
-                        break;
+                        return new Value();
                     }
                 case LEFT:
                     {
@@ -2143,7 +2143,7 @@ namespace Bravinix.TalroVik
                         {
                             dump(globalWSData.getSymTab());
                         }
-                        break;
+                        return new Value();
                     }
                 case GETSCREEN:
                     {
@@ -2270,8 +2270,8 @@ namespace Bravinix.TalroVik
                         throw new Exception("unknown command in script");
                     }
             }
-            // Reached by the cases that break instead of returning, GC and LOGVARS, so a script
-            // using them as a value gets this exception.
+            // Reached only by a case that breaks out of the switch instead of returning; none
+            // currently does.
             throw new Exception("no return val in " + root.ToString());
         }
 
