@@ -100,7 +100,7 @@ int GetDeviceUniqueID(const unsigned char *appData, int cbAppData, int version, 
 }
 
 /* Nobody has touched this device since it started: idle time is 0 ms. */
-int64_t GetIdleTime(void) { return 0; }
+uint32_t GetIdleTime(void) { return 0; }
 
 /* There is no start menu or desktop folder on this device to put a shortcut in. */
 int SHCreateShortcut(char *shortcut, char *target) { return 0; }
