@@ -27,7 +27,7 @@ namespace Bravinix.AppBuilder.Library
             if (editorService != null)
             {
                 string path = (string)value;
-                return chooseFile(ref path);
+                return chooseFile(ref path) ?? value;
             }
             return null;
         }
