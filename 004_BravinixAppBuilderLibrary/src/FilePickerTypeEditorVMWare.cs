@@ -27,7 +27,7 @@ namespace Bravinix.AppBuilder.Library
             if (editorService != null)
             {
                 string filename = (string)value;
-                return chooseFile(ref filename);
+                return chooseFile(ref filename) ?? value;
             }
             return null;
         }
