@@ -242,6 +242,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void EmptyCellsReadAsZeroAndGoAsEmptyParameters()
+        {
+            BravinixDataRow row = app().getDataTable("Jobs").newRowWithPK("J1");
+            row.setCellData("Jobs.name", "Pump", false);
+
+            Assert.Equal(0L, row.getCellDataLong("Jobs.status"));
+            Assert.Contains("&Jobs.name=Pump&Jobs.status=&", row.getColumnsAsParameters());
+        }
+
+        [Fact]
         public void BundleWithABadChecksumIsRefused()
         {
             XMLData bundle = new XMLData();

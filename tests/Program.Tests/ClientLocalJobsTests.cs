@@ -464,6 +464,24 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DateFieldResetShowsItsDefaultMillisecondsAsThatDate()
+        {
+            mapField due = new mapField();
+            due.id = due.title = "Due";
+            due.type = mapFieldType.date;
+            due.value = "1500000000000";
+            mapApplication application = new mapApplication();
+            application.name = "Dates";
+            application.metadata = new mapMetaData();
+            application.forms = new mapOption[] { form("Main", due) };
+            start(application);
+            DateEditField field = (DateEditField)MapApp.getApp().getActiveScreenInterface().getFieldList().getField("Due");
+
+            field.resetField();
+            Assert.Equal(1500000000000L, (long)field.getValue());
+        }
+
+        [Fact]
         public void ExitFromTheStartScreenEndsTheClient()
         {
             // The client itself, in a folder of its own with a project whose start page exits.

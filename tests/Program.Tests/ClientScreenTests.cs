@@ -257,6 +257,16 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void TextCutToTheBoxKeepsItsFullTextUntilEdited()
+        {
+            FixedWidthField box = new FixedWidthField((TextBoxField)screen.getField("Name"), "abcdefgh", 5, 0, SystemFonts.DefaultFont, false);
+            Assert.Equal("abcde", box.Text);
+            Assert.Equal("abcdefgh", box.getFullText());
+            box.Text = "xy";
+            Assert.Equal("xy", box.getFullText());
+        }
+
+        [Fact]
         public void DateFilterKeepsRowsInTheRange()
         {
             grid().setSort("Items.name");

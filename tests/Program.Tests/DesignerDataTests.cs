@@ -550,6 +550,28 @@ namespace Program.Tests
         }
 
         /// <summary>
+        /// A field set to Update with its own update SQL goes into the Insert once, as a plain
+        /// field does.
+        /// </summary>
+        [Fact]
+        public void FieldWithItsOwnUpdateSqlIsInsertedOnce()
+        {
+            List<string> rows = new List<string>();
+            tables(postgres(), (navigator, tree, open) =>
+            {
+                UltraGrid grid = field<UltraGrid>(open("customers"), "grdDBFields");
+                RowsCollection sql = grid.Rows[0].ChildBands[0].Rows, fields = grid.Rows[0].ChildBands[1].Rows;
+                fields[1].Cells["UpdateSql"].Value = "customers.name=upper(:customers.name:)";
+                fields[1].Cells["Sync"].Value = true;
+                foreach (UltraGridRow row in sql)
+                    rows.Add(row.Cells["sqltype"].Text + ": " + row.Cells["sql"].Text);
+            }, null);
+            Assert.Equal(new string[] { "Select: SELECT customers.id,customers.name FROM  customers",
+                "Insert: INSERT INTO customers (name) VALUES (:customers.name:);SELECT CURRVAL(pg_get_serial_sequence('my_tbl_name','id_col_name'));",
+                "Update: UPDATE customers SET customers.name=upper(:customers.name:) WHERE customers.id=:customers.id:" }, rows.ToArray());
+        }
+
+        /// <summary>
         /// A secondary table's Synchronization tab shows its rules, and saving the table's fields keeps them.
         /// </summary>
         [Fact]

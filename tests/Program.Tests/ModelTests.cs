@@ -67,6 +67,18 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void DeletingOneOfTwoTabsLeavesTheOtherWithTheFormColors()
+        {
+            mapProject p = newProject(null);
+            mapOption form = new mapOption() { id = "f", name = "f", tabs = new mapTabs() { tab = new mapTab[] { new mapTab(), new mapTab() } } };
+            p.applications.application[0].forms = new mapOption[] { form };
+            p.setParentReferences();
+            form.tabs.tab[1].DeleteMe();
+            Assert.Single(form.tabs.tab);
+            Assert.Equal(form.BackColor, form.tabs.tab[0].BackColor);
+        }
+
+        [Fact]
         public void LanguageFileExportedAndImportedKeepsTabsAndLineBreaks()
         {
             mapProject p = newProject(null);

@@ -108,6 +108,19 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void ForWithNegativeStepCountsDown()
+        {
+            Assert.Equal("3,2,1,", run("FOR i = 3 TO 1 STEP -1\n PRINT i; \",\"\nNEXT"));
+        }
+
+        [Fact]
+        public void DateAddAddsToAMillisecondTimestamp()
+        {
+            // One day after 1970-01-02 00:00 UTC, in milliseconds since 1970.
+            Assert.Equal("172800000", run("PRINT DATEADD(86400000, \"day\", 1)"));
+        }
+
+        [Fact]
         public void ValuesReadAsAnotherTypeConvertInsteadOfFailing()
         {
             // Numbers and the empty value read as text, text read as a number and as a condition.
