@@ -472,30 +472,30 @@ namespace Bravinix.ProjectObjectModel {
         }
 
         public override mapObject deepcopyArray() {
-            mapAction executeOnCompleteAsyncthis = new mapAction();
-            executeOnCompleteAsyncthis.action = this.action;
-            executeOnCompleteAsyncthis.actionstring = this.project.copyResourceStrings(this.actionstring);
-            executeOnCompleteAsyncthis.backcolor = this.backcolor;
-            executeOnCompleteAsyncthis.backcolorSpecified = this.backcolorSpecified;
-            executeOnCompleteAsyncthis.confirm = this.project.copyResourceStrings(this.confirm);
-            executeOnCompleteAsyncthis.databindtype = this.databindtype;
-            executeOnCompleteAsyncthis.field = this.field;
-            executeOnCompleteAsyncthis.focuscolor = this.focuscolor;
-            executeOnCompleteAsyncthis.focuscolorSpecified = this.focuscolorSpecified;
-            executeOnCompleteAsyncthis.forecolor = this.forecolor;
-            executeOnCompleteAsyncthis.forecolorSpecified = this.forecolorSpecified;
-            executeOnCompleteAsyncthis.hidefield = this.hidefield;
-            executeOnCompleteAsyncthis.hidefieldSpecified = this.hidefieldSpecified;
-            executeOnCompleteAsyncthis.validationstr = this.project.copyResourceStrings(this.validationstr);
-            executeOnCompleteAsyncthis.newvalue = this.newvalue;
-            executeOnCompleteAsyncthis.@readonly = this.@readonly;
-            executeOnCompleteAsyncthis.readonlySpecified = this.readonlySpecified;
+            mapAction copy = new mapAction();
+            copy.action = this.action;
+            copy.actionstring = this.project.copyResourceStrings(this.actionstring);
+            copy.backcolor = this.backcolor;
+            copy.backcolorSpecified = this.backcolorSpecified;
+            copy.confirm = this.project.copyResourceStrings(this.confirm);
+            copy.databindtype = this.databindtype;
+            copy.field = this.field;
+            copy.focuscolor = this.focuscolor;
+            copy.focuscolorSpecified = this.focuscolorSpecified;
+            copy.forecolor = this.forecolor;
+            copy.forecolorSpecified = this.forecolorSpecified;
+            copy.hidefield = this.hidefield;
+            copy.hidefieldSpecified = this.hidefieldSpecified;
+            copy.validationstr = this.project.copyResourceStrings(this.validationstr);
+            copy.newvalue = this.newvalue;
+            copy.@readonly = this.@readonly;
+            copy.readonlySpecified = this.readonlySpecified;
             if ((this.script != null)) {
-                executeOnCompleteAsyncthis.script = this.script.deepcopy();
+                copy.script = this.script.deepcopy();
             }
-            executeOnCompleteAsyncthis.visible = this.visible;
-            executeOnCompleteAsyncthis.visibleSpecified = this.visibleSpecified;
-            return executeOnCompleteAsyncthis;
+            copy.visible = this.visible;
+            copy.visibleSpecified = this.visibleSpecified;
+            return copy;
         }
 
         public override void DeleteMe() {
