@@ -11,18 +11,16 @@ namespace MAPClient
 	{
 		public static string getXMLToSend<T>(T data)
 		{
-            XmlSerializer Sidj;
-            Sidj = new XmlSerializer(typeof(T));
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
             StringWriter myWriter = new StringWriter();
-            Sidj.Serialize(myWriter, data);
+            serializer.Serialize(myWriter, data);
             return myWriter.GetStringBuilder().ToString();
 		}
         
         public static void writeXML<T>(T data, Stream outStream)
 		{
-            XmlSerializer Sidj;
-            Sidj = new XmlSerializer(typeof(T));
-            Sidj.Serialize(outStream, data);
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            serializer.Serialize(outStream, data);
 		}
         
 		public static T loadFromXMLStream<T>(Stream strm)
