@@ -1011,7 +1011,7 @@ namespace MAPClient
             // GDI drawing uses a raw DC, and the Graphics object can neither measure nor draw while
             // it is out: the text is measured here, and the shadow and text drawn after ReleaseHdc.
             SizeF size = e.Graphics.MeasureString(Text, Font);
-            IntPtr hEnableBackColorBoarderhDC = g.GetHdc();
+            IntPtr hdc = g.GetHdc();
             Color backColor = Color.White;
 
             if (hasFocus)
@@ -1025,11 +1025,11 @@ namespace MAPClient
 
             //all this BGR and RGB stuff is good for password minds, it really gets the brain going.
             Color tempbkgr = Color.FromArgb(backColor.B, backColor.G, backColor.R);
-            uint rgbbackgr = (uint)Win32.RGB(mapColorConvert.mapColorToColor(colors.bordercolor));
+            uint rgbBorder = (uint)Win32.RGB(mapColorConvert.mapColorToColor(colors.bordercolor));
             uint rgb = (uint)Win32.RGB(tempbkgr);
 
-            IntPtr hpen = Win32.CreatePen(Win32.PS_SOLID, 1, rgbbackgr);
-            IntPtr holdPen = Win32.SelectObject(hEnableBackColorBoarderhDC, hpen);
+            IntPtr hpen = Win32.CreatePen(Win32.PS_SOLID, 1, rgbBorder);
+            IntPtr holdPen = Win32.SelectObject(hdc, hpen);
 
             //The round rect title bar is much larger than the others, don't want it to have rounded
             //corners at the bottom.
@@ -1042,14 +1042,14 @@ namespace MAPClient
 
             // The first pass draws with the default brush; the second pass repeats the shape with
             // the background brush selected.
-            Win32.RoundRect(hEnableBackColorBoarderhDC, 0, 0,
+            Win32.RoundRect(hdc, 0, 0,
                 winw + 0, winh + 0, roundAmt, roundAmt);
 
             IntPtr hBrushSolid = Win32.CreateSolidBrush(rgb);
-            IntPtr holdBrush = Win32.SelectObject(hEnableBackColorBoarderhDC, hBrushSolid);
+            IntPtr holdBrush = Win32.SelectObject(hdc, hBrushSolid);
 
 
-            Win32.RoundRect(hEnableBackColorBoarderhDC, 0, 0,
+            Win32.RoundRect(hdc, 0, 0,
                         winw + 0, winh + 0, roundAmt, roundAmt);
 
             int xloc = 0;
@@ -1064,25 +1064,25 @@ namespace MAPClient
                 if (!colors.isFocused)
                 {
                     Color c = mapColorConvert.mapColorToColor(colors.focuscolor);
-                    IntPtr holdBrushRectangle = Win32.CreateSolidBrush((uint)Win32.RGB(Color.FromArgb(c.B, c.G, c.R)));
-                    IntPtr oldEnableBackColorRecCheck = Win32.SelectObject(hEnableBackColorBoarderhDC, holdBrushRectangle);
+                    IntPtr hBarBrush = Win32.CreateSolidBrush((uint)Win32.RGB(Color.FromArgb(c.B, c.G, c.R)));
+                    IntPtr hReplacedBrush = Win32.SelectObject(hdc, hBarBrush);
                     // The brush that was replaced here is the hBrushSolid created above; it is
                     // deleted now, and holdBrush is restored at the end.
-                    Win32.DeleteObject(oldEnableBackColorRecCheck);
+                    Win32.DeleteObject(hReplacedBrush);
 
                     int textsize = (int)size.Width;
-                    Win32.RoundRect(hEnableBackColorBoarderhDC, xloc-4, MapGlobal.textPadding-1,
+                    Win32.RoundRect(hdc, xloc-4, MapGlobal.textPadding-1,
                         xloc+textsize+4, (Height - MapGlobal.textPadding + 1), 8, 8);
                 }
             }
             // The original pen and brush are selected back before deleting the created objects,
             // because GDI objects must not be deleted while they are selected into a DC.
-            hpen = Win32.SelectObject(hEnableBackColorBoarderhDC, holdPen);
+            hpen = Win32.SelectObject(hdc, holdPen);
             Win32.DeleteObject(hpen);
-            hBrushSolid = Win32.SelectObject(hEnableBackColorBoarderhDC, holdBrush);
+            hBrushSolid = Win32.SelectObject(hdc, holdBrush);
             Win32.DeleteObject(hBrushSolid);
 
-            g.ReleaseHdc(hEnableBackColorBoarderhDC);
+            g.ReleaseHdc(hdc);
             if (!selected)
             {
                 Brush shadowBrush = new SolidBrush(mapColorConvert.mapColorToColor(colors.bordercolor));
