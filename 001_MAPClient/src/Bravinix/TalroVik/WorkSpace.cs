@@ -487,10 +487,10 @@ namespace Bravinix.TalroVik
 
         private ScreenFieldInterface getField(string id)
         {
-            ScreenFieldInterface fieldtosetindustry = fieldList.getBravinixField(id);
-            if (fieldtosetindustry != null)
+            ScreenFieldInterface targetField = fieldList.getBravinixField(id);
+            if (targetField != null)
             {
-                return fieldtosetindustry;
+                return targetField;
             }
             else
             {
@@ -837,7 +837,7 @@ namespace Bravinix.TalroVik
         /// </summary>
         public Value getVar(object key)
         {
-            Value gettingthis = null;
+            Value localValue = null;
             string realkey = key.ToString().ToUpper();
             if (realkey == "CANCEL")
             {
@@ -874,12 +874,12 @@ namespace Bravinix.TalroVik
                 }
                 if (getSymTab().ContainsKey(realkey))
                 {
-                    gettingthis = getSymTab()[realkey];
+                    localValue = getSymTab()[realkey];
                 }
 
-                if (gettingthis != null)
+                if (localValue != null)
                 {
-                    return gettingthis;
+                    return localValue;
                 }
             }
             return new Value();
@@ -2132,8 +2132,8 @@ namespace Bravinix.TalroVik
                         node.exec(this);
                         Value itemname = SupportClass.StackSupport.Pop(stack);
                         Value fieldid = SupportClass.StackSupport.Pop(stack);
-                        ScreenFieldInterface fieldtosetindustry = getField(fieldid.SVal);
-                        fieldtosetindustry.runItem(itemname.SVal);
+                        ScreenFieldInterface targetField = getField(fieldid.SVal);
+                        targetField.runItem(itemname.SVal);
                         return new Value(0);
                     }
                 case LOGVARS:
