@@ -111,10 +111,10 @@ namespace Bravinix.ProjectObjectModel
 
             string[] output = new string[this.synchsettingslist.Length];
 
-            int argivx = 0;
+            int i = 0;
             foreach (mapSynchPolicySettings argsettings in this.synchsettingslist)
             {
-                output[argivx++] = argsettings.name;
+                output[i++] = argsettings.name;
             }
 
             return output;
@@ -131,8 +131,8 @@ namespace Bravinix.ProjectObjectModel
                 if (secondarytables == null)
                     return new string[0];
                 string[] output = new string[secondarytables.Length];
-                for (int argivx = 0; argivx < secondarytables.Length; argivx++)
-                    output[argivx] = secondarytables[argivx].name;
+                for (int i = 0; i < secondarytables.Length; i++)
+                    output[i] = secondarytables[i].name;
                 return output;
             }
         }
@@ -309,20 +309,20 @@ namespace Bravinix.ProjectObjectModel
 
         public static mapTable findTable(mapTable[] tables, string tablename)
         {
-            foreach (mapTable argunk in tables)
+            foreach (mapTable table in tables)
             {
-                if (argunk.name == tablename)
-                    return argunk;
+                if (table.name == tablename)
+                    return table;
 
                 // Else if the passed in table name is present as one of the master tables joined to this one?
-                mapTable tbl = argunk.FindJoinedTable(tablename);
+                mapTable tbl = table.FindJoinedTable(tablename);
                 if (tbl != null)
                 {
                     return tbl;
                 }
 
                 // Else if the passed in table name is a detail table of this one?
-                tbl = argunk.FindDetailTable(tablename);
+                tbl = table.FindDetailTable(tablename);
                 if (tbl != null)
                 {
                     return tbl;
