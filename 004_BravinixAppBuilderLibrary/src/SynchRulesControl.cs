@@ -343,8 +343,8 @@ namespace Bravinix.AppBuilder.Library
 
             foreach (mapSynchPolicy policy in policies)
             {
-                mapWhereclause xxx = policy.whereclause;
-                if (xxx != null)
+                mapWhereclause whereclause = policy.whereclause;
+                if (whereclause != null)
                 {
 
                     txtExportedSql.Text = policy.whereclause.recordsreceived;

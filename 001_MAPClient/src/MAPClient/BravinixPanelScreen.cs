@@ -1381,13 +1381,13 @@ namespace MAPClient {
                     }
                 }
                 else if (bravinixField is BravinixGrid) {
-                    BravinixGrid grididgid = (BravinixGrid)bravinixField;
-                    mapGrid mg = grididgid.getMapGrid();
+                    BravinixGrid grid = (BravinixGrid)bravinixField;
+                    mapGrid mg = grid.getMapGrid();
                     mapFieldAction[] actions = mg.fieldactions;
                     if (actions != null) {
                         if (forminterface != null) {
                             forminterface.setField(null);
-                            forminterface.setGrid(grididgid);
+                            forminterface.setGrid(grid);
                         }
                         BravinixTrigger.executeFieldActions(actions, bravinixField, forminterface, fromScript);
                     }
