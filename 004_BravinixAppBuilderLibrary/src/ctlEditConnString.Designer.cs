@@ -729,8 +729,7 @@ namespace Bravinix.AppBuilder.Library
             {
                 if (isWebService())
                 {
-                    string hmmm = this.txtWebServiceUrl.Text;
-                    return hmmm;
+                    return this.txtWebServiceUrl.Text;
                 }
                 if (!isODBCActive())
                 {
