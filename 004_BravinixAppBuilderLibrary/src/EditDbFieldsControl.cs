@@ -2278,10 +2278,10 @@ namespace Bravinix.AppBuilder.Library
             if (obj.StartsWith("Join"))
             {
                 string tname = obj.Substring(4);
-                int upderindex = tname.LastIndexOf("%%");
-                if (upderindex != -1)
+                int markerIndex = tname.LastIndexOf("%%");
+                if (markerIndex != -1)
                 {
-                    return tname.Substring(upderindex + 3);
+                    return tname.Substring(markerIndex + 3);
                 }
                 else
                 {

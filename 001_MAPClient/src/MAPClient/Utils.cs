@@ -176,15 +176,15 @@ namespace MAPClient
 
         public static string  getApplicationVersions() 
         {
-            string reterval = "Versions:";
+            string versions = "Versions:";
             var currentDomain = System.AppDomain.CurrentDomain;
     string filestr = //gives file path
 		    System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.FullyQualifiedName;
             FileVersionInfo fv = FileVersionInfo.GetVersionInfo(filestr);
             
-            reterval += "\r\n OS   " + System.Environment.OSVersion.Version.ToString();
-            reterval += "\r\n .Net   " + System.Environment.Version.ToString();
-            return reterval;
+            versions += "\r\n OS   " + System.Environment.OSVersion.Version.ToString();
+            versions += "\r\n .Net   " + System.Environment.Version.ToString();
+            return versions;
         }
         private bool CreateDesktopShortcut()
         {
