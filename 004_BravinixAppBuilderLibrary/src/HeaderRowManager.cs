@@ -39,8 +39,8 @@ namespace Bravinix.AppBuilder.Library
 
         public void layout()
         {
-            int thisLeft = 0;
-            int thisRight = 0;
+            int left = 0;
+            int cellWidth = 0;
 
             // Only cells shown in the header are child controls. Any non-HeaderCell control makes
             // this cast throw. Widths 80 and 120 give Left 0 and 80.
@@ -48,10 +48,10 @@ namespace Bravinix.AppBuilder.Library
             {
                 if (f.isVisible)
                 {
-                    thisRight = f.Width;
+                    cellWidth = f.Width;
 
-                    f.Left = thisLeft;
-                    thisLeft = thisLeft + thisRight;
+                    f.Left = left;
+                    left = left + cellWidth;
 
                     f.Height = this.Height;
                     f.Top = 0;

@@ -165,11 +165,11 @@ namespace MAPClient
                 sb.Append(htmlIn.Substring(start, startS - start));
                 if (end != -1)
                 {
-                    Bravinix.ProjectObjectModel.mapScript talroViks = new Bravinix.ProjectObjectModel.mapScript();
-                    talroViks.script = htmlIn.Substring(startS + tagstart.Length, end - startS - tagend.Length + 1);
-                    talroViks.type = scripttype;
+                    Bravinix.ProjectObjectModel.mapScript script = new Bravinix.ProjectObjectModel.mapScript();
+                    script.script = htmlIn.Substring(startS + tagstart.Length, end - startS - tagend.Length + 1);
+                    script.type = scripttype;
 
-                    TalroVik bs = new TalroVik(talroViks, "browser");
+                    TalroVik bs = new TalroVik(script, "browser");
 
                     StringBuilder out_sb = new System.Text.StringBuilder();
                     bs.runBrowserScript(out_sb);
@@ -240,10 +240,10 @@ namespace MAPClient
                 string objectID = getUrlName(e.Url);
 
          
-                mapScript talroViks = new mapScript();
-                talroViks.script = StringUtility.unReplaceForHTTPPost(objectID);
+                mapScript script = new mapScript();
+                script.script = StringUtility.unReplaceForHTTPPost(objectID);
 
-                TalroVik bs = new TalroVik(talroViks, "startscreen");
+                TalroVik bs = new TalroVik(script, "startscreen");
                 e.Cancel = true;
                 bool s_return = false;
                 bool returnval = bs.runScriptStartScreen(s_return);
