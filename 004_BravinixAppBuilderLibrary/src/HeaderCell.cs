@@ -66,9 +66,9 @@ namespace Bravinix.AppBuilder.Library
             }
 
             // draw the borders
-            Pen boarderColor = new Pen(mapColorConvert.mapColorToColor(colors.BorderColor));
-            graphics.DrawLine(boarderColor, 0, h, w, h);
-            graphics.DrawLine(boarderColor, w, 1, w, h - 1);
+            Pen borderPen = new Pen(mapColorConvert.mapColorToColor(colors.BorderColor));
+            graphics.DrawLine(borderPen, 0, h, w, h);
+            graphics.DrawLine(borderPen, w, 1, w, h - 1);
             // now draw the column name
             int top2 = MapGlobal.textPadding - 2;
             int width2 = w - MapGlobal.textPadding * 2 + 2;

@@ -665,9 +665,9 @@ namespace Bravinix.AppBuilder.Library
                     }
                     else if (editNode is MapTableTreeNode)
                     {
-                        MapTableTreeNode stable = (MapTableTreeNode)editNode;
-                        MapTablePanel mapTablePanel = getTablePanel(true, stable.GetMapObject().getApplication());
-                        mapTablePanel.SetSelectedTable((mapTable)stable.GetMapObject(), stable.EditSuffix);
+                        MapTableTreeNode tableNode = (MapTableTreeNode)editNode;
+                        MapTablePanel mapTablePanel = getTablePanel(true, tableNode.GetMapObject().getApplication());
+                        mapTablePanel.SetSelectedTable((mapTable)tableNode.GetMapObject(), tableNode.EditSuffix);
                         enabledEditPanel = true;
                     }
                     else if (editNode is MapProjectTreeNode)
@@ -932,19 +932,19 @@ namespace Bravinix.AppBuilder.Library
                 }
                 else if (tblsTreeNode.tableType == tableTypes.Secondary)
                 {
-                    mapMetaData applicationTable = (mapMetaData)tblsTreeNode.GetMapObject();
-                    applicationTable.secondarytables =
-                         mapArrays.InsertAtEnd<mapTable>(applicationTable.secondarytables, newTable);
-                    applicationTable.setParentReferences(applicationTable.mParent, project);
+                    mapMetaData metaData = (mapMetaData)tblsTreeNode.GetMapObject();
+                    metaData.secondarytables =
+                         mapArrays.InsertAtEnd<mapTable>(metaData.secondarytables, newTable);
+                    metaData.setParentReferences(metaData.mParent, project);
                     newTable.type = tableTypes.Secondary;
                     newTable.addPKField();
                 }
                 else if (tblsTreeNode.tableType == tableTypes.RowObject)
                 {
-                    mapMetaData applicationTable = (mapMetaData)tblsTreeNode.GetMapObject();
-                    applicationTable.rowobjects =
-                         mapArrays.InsertAtEnd<mapTable>(applicationTable.rowobjects, newTable);
-                    applicationTable.setParentReferences(applicationTable.mParent, project);
+                    mapMetaData metaData = (mapMetaData)tblsTreeNode.GetMapObject();
+                    metaData.rowobjects =
+                         mapArrays.InsertAtEnd<mapTable>(metaData.rowobjects, newTable);
+                    metaData.setParentReferences(metaData.mParent, project);
                     newTable.type = tableTypes.RowObject;
                     newTable.addPKField();
                 }
