@@ -634,7 +634,7 @@ namespace MAPClient
 	    void setSelectedIndex(int x);
 	    void setSelectedIndex(Object val);
 	    int getSize();
-	    void setColors(mapColorsCType fieldColorr);
+	    void setColors(mapColorsCType colors);
 
 	    void fieldChangeNotify(int x);
 	    void doClick();

@@ -816,14 +816,14 @@ namespace MAPClient
 		/// <summary>
 		/// The progress screen is shown without blocking, and CloseProgress closes it later.
 		/// </summary>
-		private static bool doShowProgressAction(mapAction action, ActionData actioData)
+		private static bool doShowProgressAction(mapAction action, ActionData actionData)
 		{
 			ProgressScreen wait;
 			wait = ProgressScreen.getProgressScreen (action.actionstring, ProgressScreen.PROGRESS_ALLOWBACKGROUND_PROMPT);
 			((System.Windows.Forms.Form)wait).Show();
 			return true;
 		}
-		private static bool doCloseProgressAction(mapAction action, ActionData actioData)
+		private static bool doCloseProgressAction(mapAction action, ActionData actionData)
 		{
 			ProgressScreen.closeIfNoError ();
 			return true;

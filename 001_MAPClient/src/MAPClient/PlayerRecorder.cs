@@ -397,7 +397,7 @@ namespace MAPClient
             
         }
 
-        private void butPlayy_Click(object sender, System.EventArgs e)
+        private void butPlay_Click(object sender, System.EventArgs e)
         {
             if (_recorder.CurStatus == RecorderStatus.Playing)
             {
@@ -424,7 +424,7 @@ namespace MAPClient
         /// Only the Playing, Init and Pause states lead to recording. A click while Recording does
         /// nothing here; SetButtons also disables the button in that state.
         /// </summary>
-        private void butRecordd_Click(object sender, System.EventArgs e)
+        private void butRecord_Click(object sender, System.EventArgs e)
         {
             if (_recorder.CurStatus == RecorderStatus.Playing)
             {
@@ -615,7 +615,7 @@ namespace MAPClient
             this.butPlay.Name = "butPlay";
             this.butPlay.Size = new System.Drawing.Size(FontUtilities.resizeWidth_X(24), FontUtilities.resizeHeight_X(20));
             this.butPlay.TabIndex = 3;
-            this.butPlay.Click += new System.EventHandler(this.butPlayy_Click);
+            this.butPlay.Click += new System.EventHandler(this.butPlay_Click);
             // 
             // butRecord
             // 
@@ -628,7 +628,7 @@ namespace MAPClient
             this.butRecord.Name = "butRecord";
             this.butRecord.Size = new System.Drawing.Size(FontUtilities.resizeWidth_X(24), FontUtilities.resizeHeight_X(20));
             this.butRecord.TabIndex = 2;
-            this.butRecord.Click += new System.EventHandler(this.butRecordd_Click);
+            this.butRecord.Click += new System.EventHandler(this.butRecord_Click);
             // 
             // btnVolumn
             // 
