@@ -18,7 +18,7 @@ namespace MAPClient
 
         static bool SynchIsRunning = false;
 
-        private object Semaphore = new object();
+        private object queueLock = new object();
         private ManualResetEvent wait = new ManualResetEvent(false);
 
         static int sleepTime = 60000;
@@ -106,7 +106,7 @@ namespace MAPClient
 
                     {
                         Boolean qempty = false;
-                        lock (Semaphore)
+                        lock (queueLock)
                         {
                             if (synchQueueList.Count == 0)
                             {
@@ -141,7 +141,7 @@ namespace MAPClient
                         }
                     }
 
-                    lock (Semaphore)
+                    lock (queueLock)
                     {
                         if (synchQueueList.Count > 0)
                         {
@@ -184,7 +184,7 @@ namespace MAPClient
 
                                     }
                                     tries = 0;
-                                    lock (Semaphore)
+                                    lock (queueLock)
                                     {
                                         synchQueueList.Remove(syncRule);
                                     }
@@ -247,7 +247,7 @@ namespace MAPClient
         private void addSynchrule(DataSyncRule synchrule)
         {
            
-            lock (Semaphore)
+            lock (queueLock)
             {
                 int x = 0;
 
