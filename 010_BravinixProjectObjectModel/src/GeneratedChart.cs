@@ -156,8 +156,7 @@ namespace Bravinix.ProjectObjectModel
 
         public static mapChartLine createDefault()
         {
-            mapChartLine cc = new mapChartLine();
-            return cc;
+            return new mapChartLine();
         }
         public override void setParentReferences(mapObject p, mapProject project)
         {

@@ -1160,8 +1160,7 @@ namespace Bravinix.ProjectObjectModel
 
         public mapActionList deepcopy(bool createNewId)
         {
-            mapActionList mal = new mapActionList();
-            return mal;
+            return new mapActionList();
         }
 
         public override void DeleteMe()

@@ -1016,8 +1016,7 @@ namespace MAPClient
         /// </summary>
         public DataSync copy()
         {
-            DataSync x = new DataSync(appData, findData, noAlerts);
-            return x;
+            return new DataSync(appData, findData, noAlerts);
         }
 
         /// <summary>
