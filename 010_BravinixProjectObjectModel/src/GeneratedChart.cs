@@ -63,9 +63,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool hasFailed = false;
-
-            return hasFailed;
+            return false;
         }
 
         public static mapChartColor Create(mapObject parent, mapColors f, mapColors b, mapColors fc, mapColors bc)
@@ -142,9 +140,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool hasFailed = false;
-
-            return hasFailed;
+            return false;
         }
 
         public static mapChartLine Create(mapObject parent, mapColors f, mapColors b, mapColors fc, mapColors bc)

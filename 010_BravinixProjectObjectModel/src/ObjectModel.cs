@@ -68,9 +68,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool bRet = false;
-
-            return bRet;
+            return false;
         }
 
         public override void setParentReferences(mapObject p, mapProject project)
@@ -204,9 +202,7 @@ namespace Bravinix.ProjectObjectModel
         }
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool bRet = false;
-
-            return bRet;
+            return false;
         }
         internal void buildDictionary()
         {
@@ -410,9 +406,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool bRet = false;
-
-            return bRet;
+            return false;
         }
 
         override public void notifyChange(string propname)
@@ -509,9 +503,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool bRet = false;
-
-            return bRet;
+            return false;
         }
 
         public override void setParentReferences(mapObject p, mapProject project)
@@ -973,9 +965,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool bRet = false;
-
-            return bRet;
+            return false;
         }
         public bool isUniitialized()
         {

@@ -270,9 +270,7 @@ namespace Bravinix.ProjectObjectModel
         }
 
         internal override bool Check(string prefix, System.Collections.Generic.List<CheckError> errors, bool reset)  {
-            bool result = false;
-            
-            return result;
+            return false;
         }
 
         public override void setParentReferences(mapObject p, mapProject project) {

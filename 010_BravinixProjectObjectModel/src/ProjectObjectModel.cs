@@ -964,8 +964,7 @@ namespace Bravinix.ProjectObjectModel {
         }
 
         internal override bool Check(String prefix, List<CheckError> errors, bool reset) {
-            bool hasErrors = false;
-            return hasErrors;
+            return false;
         }
         
         /// <remarks/>

@@ -18,8 +18,7 @@ namespace Bravinix.ProjectObjectModel
 
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool error = false;
-            return error;
+            return false;
         }
 
         public override void setParentReferences(mapObject p, mapProject project)

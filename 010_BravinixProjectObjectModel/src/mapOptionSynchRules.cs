@@ -17,9 +17,7 @@ namespace Bravinix.ProjectObjectModel
         }
         internal override bool Check(string prefix, List<CheckError> errors, bool reset)
         {
-            bool returnError = false;
-
-            return returnError;
+            return false;
         }
 
         public override void setParentReferences(mapObject p, mapProject project)
