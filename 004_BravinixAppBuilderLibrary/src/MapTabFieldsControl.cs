@@ -1260,15 +1260,13 @@ namespace Bravinix.AppBuilder.Library
 			GetMapObject().mapControl = null;
 			this.Controls.Remove(fieldControl);
 			object[] fields = this.mapfields.Items;
-			object[] ItemsObjTemp = (object[])fields;
 			object[] NewItemsObj = null;
 			// With only one item, NewItemsObj stays null and Items becomes null. Deleting the last
 			// field empties the collection rather than leaving an empty array, and
 			// RemoveAllControlsAndReAdd returns early on null.
-			if (((object[])fields).Length > 1)
+			if (fields.Length > 1)
 			{
-				ItemsObjTemp = (object[])fields;
-				NewItemsObj = mapArrays.RemoveItemObject(ItemsObjTemp, mapObject);
+				NewItemsObj = mapArrays.RemoveItemObject(fields, mapObject);
 
 			}
 			fields = NewItemsObj;
@@ -1288,12 +1286,10 @@ namespace Bravinix.AppBuilder.Library
 						control.GetMapObject().mapControl = null;
 						this.Controls.Remove(fieldControl);
 						object[] fields = control.mapfields.Items;
-						object[] ItemsObjTemp = (object[])fields;
 						object[] NewItemsObj = null;
-						if (((object[])fields).Length > 1)
+						if (fields.Length > 1)
 						{
-						    ItemsObjTemp = (object[])fields;
-						    NewItemsObj = mapArrays.RemoveItemObject(ItemsObjTemp, mapObject);
+						    NewItemsObj = mapArrays.RemoveItemObject(fields, mapObject);
 						
 						}
 						fields = NewItemsObj;
