@@ -431,7 +431,6 @@ namespace Bravinix.AppBuilder.Library
             int.TryParse(_mapGrid.rows, out maxRows);
             if (isGrid)
             {
-                int odth = 0;
                 for (int i = 0; i < columns.Length; i++)
                 {
                     ColumnDef def = columns[i];
@@ -446,7 +445,6 @@ namespace Bravinix.AppBuilder.Library
                     if (column.getWidthUnits() == '%')
                         w = Parent.Width * column.width_int / 100;
                     left += w + x;
-                    odth += w;
                     columns[i].setCalcWidth(w);
                     // The right edge uses the converted w.
                     int r = x + w;

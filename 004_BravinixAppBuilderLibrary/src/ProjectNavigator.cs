@@ -867,8 +867,6 @@ namespace Bravinix.AppBuilder.Library
                 MapOptionProperty[] newItems = (MapOptionProperty[])e.ChangedItem.Value;
                 if (newItems != null)
                 {
-                    MapOptionProperty[] jncopy = new MapOptionProperty[newItems.Length];
-                    newItems.CopyTo(jncopy, 0);
                     if (oldItems.Length < newItems.Length)
                         Load_Navigation_Tree();
                 }
