@@ -385,7 +385,7 @@ namespace MAPClient
                     if (!Char.IsDigit(strCheck[count]))
                     {
                         //Il carattere non e' valido se non e' il '-' (divide numero prefisso)
-                        if (!(count == 3 && strCheck[count] == '-'))
+                        if (!(count == AERA_CODE_LEN && strCheck[count] == AERA_CODE_SEPERATOR))
                         {
                             valid = false;
                             break;
