@@ -59,8 +59,7 @@ namespace Bravinix.AppBuilder.Library
                 item.setParentReferences(((IMapPropertyInterface)Context.Instance).GetMapObject(),item.mParent.project);
             }    
 
-            ITEMPROPERTY itemProperty;
-            itemProperty = new ITEMPROPERTY();
+            ITEMPROPERTY itemProperty = new ITEMPROPERTY();
            
             // setProperty casts to the concrete model type, so ITEM must match the type that
             // ITEMPROPERTY expects.
@@ -71,16 +70,12 @@ namespace Bravinix.AppBuilder.Library
 
         protected override Type CreateCollectionItemType()
         {
-            Type returnType;
-            returnType = typeof(ITEMPROPERTY);
-            return returnType;
+            return typeof(ITEMPROPERTY);
         }
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            object returnValue = base.EditValue(context, provider, value);
-
-            return returnValue;
+            return base.EditValue(context, provider, value);
         }
     }
 

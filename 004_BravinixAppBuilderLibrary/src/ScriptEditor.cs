@@ -68,7 +68,7 @@ namespace Bravinix.AppBuilder.Library {
 				}
 
 				// SHOW THE EDITOR
-				ScriptEditorMdiContainer.editScript( myScript ,((mapObject)parent).getApplication());
+				ScriptEditorMdiContainer.editScript( myScript ,parent.getApplication());
 
 				// Returns the new or edited script; the property setter then stores null if its
 				// text is empty.

@@ -818,9 +818,7 @@ namespace MAPClient
 		/// </summary>
 		private static bool doShowProgressAction(mapAction action, ActionData actionData)
 		{
-			ProgressScreen wait;
-			wait = ProgressScreen.getProgressScreen (action.actionstring, ProgressScreen.PROGRESS_ALLOWBACKGROUND_PROMPT);
-			((System.Windows.Forms.Form)wait).Show();
+			ProgressScreen.getProgressScreen (action.actionstring, ProgressScreen.PROGRESS_ALLOWBACKGROUND_PROMPT).Show();
 			return true;
 		}
 		private static bool doCloseProgressAction(mapAction action, ActionData actionData)

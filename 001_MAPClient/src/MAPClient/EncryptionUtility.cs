@@ -15,7 +15,7 @@ namespace MAPClient
 
         public static string md5Encrypt(string text)
         {
-            string returnValue = (string)text;
+            string returnValue = text;
             try
             {
                 //hash implementation

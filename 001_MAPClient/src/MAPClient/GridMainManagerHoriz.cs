@@ -181,7 +181,7 @@ namespace MAPClient
 
                     Point screenPos = cr.getScreenPos();
                 
-                    rect = new Rectangle(screenPos.X,cr.getScreenPos().Y, (int)rowWidth, (int)this.rowHeight);
+                    rect = new Rectangle(screenPos.X,cr.getScreenPos().Y, rowWidth, this.rowHeight);
                 
                     if (rect.Contains(new Point(rx, ry)))
                     {

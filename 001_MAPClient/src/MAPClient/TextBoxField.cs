@@ -409,7 +409,7 @@ namespace MAPClient
                     gpsAcquireTxt = "Re-Acquire Location";
 
                     BravinixMenuItem temp1 = new BravinixMenuItem("Show Location", false);
-                    temp1.Click += (EventHandler)delegate(object sender, EventArgs ev) {
+                    temp1.Click += delegate(object sender, EventArgs ev) {
                         gpsDisplayLocation();
                     };
                     menu.MenuItems.Add(temp1);
@@ -417,7 +417,7 @@ namespace MAPClient
 
                 if (!mapfield.@readonly) {
                     BravinixMenuItem tmp = new BravinixMenuItem(gpsAcquireTxt, false);
-                    tmp.Click += (EventHandler)delegate(object sender, EventArgs ev) {
+                    tmp.Click += delegate(object sender, EventArgs ev) {
                         gpsAcquireLocation();
                     };
                     menu.MenuItems.Add(tmp);

@@ -352,7 +352,7 @@ namespace MAPClient
                 {
                     String sz = synchResult.getRecordsReceived().Count.ToString();
                     String appname = appData.getName();
-                    appData.setNewRecords((int)newrecords);
+                    appData.setNewRecords(newrecords);
                     
                     if (MapApp.getApp().isForeground())
                         doAlerts(synchRule.getFG_AlertSound(), synchRule.getFG_Vibrate(), synchRule.getFG_Popup(), sz, appname, synchRule);
