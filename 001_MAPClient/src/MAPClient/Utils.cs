@@ -443,7 +443,7 @@ namespace MAPClient
             return ret;
         }
         /// <summary>
-        /// Must stay the inverse of ConvertIntoToGPSActivity; unknown values map to 0 (off).
+        /// Must stay the inverse of ConvertIntToGPSActivity; unknown values map to 0 (off).
         /// </summary>
         public static int ConvertGPSActivityToInt(Bravinix.ProjectObjectModel.mapGPSActivity activity)
         {
@@ -461,7 +461,7 @@ namespace MAPClient
         /// <summary>
         /// Any number other than 1 or 2 becomes off, so bad stored values never throw.
         /// </summary>
-        public static Bravinix.ProjectObjectModel.mapGPSActivity ConvertIntoToGPSActivity(int activity)
+        public static Bravinix.ProjectObjectModel.mapGPSActivity ConvertIntToGPSActivity(int activity)
         {
             switch (activity)
             {
