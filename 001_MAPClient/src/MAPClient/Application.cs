@@ -414,7 +414,7 @@ namespace MAPClient
             {
                 return null;
             }
-            return s.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;").Replace("'", "&apos;");
+            return StringUtility.replaceXMLTags(s);
         }
 
         private String DoTransaction(ChargeInfo info)
