@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Threading;
@@ -38,26 +41,7 @@ namespace Program.Tests
             {
                 window = ScriptEditorMdiContainer.showme(project, true);
                 window.toggleBreakpoint(script, breakpoint);
-                // Xvfb has no window manager to activate the client's connect dialog; and the
-                // client asks to press ok once connected.
-                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer() { Interval = 100 };
-                user.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                    {
-                        if (f.Text.StartsWith("Connecting to debugger") && f.Visible && f.Tag == null)
-                        {
-                            f.Tag = f;
-                            typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { EventArgs.Empty });
-                        }
-                        if (f.Text.StartsWith("Connected to debugger"))
-                        {
-                            f.Close();
-                            return;
-                        }
-                    }
-                };
-                user.Start();
+                answerConnectDialogs();
                 shown.Set();
                 Application.Run(window);
             });
@@ -65,6 +49,32 @@ namespace Program.Tests
             ui.Start();
             shown.WaitOne();
             listening();
+        }
+
+        /// <summary>
+        /// Xvfb has no window manager to activate the client's connect dialog; and the client asks
+        /// to press ok once connected. Answers both on the calling UI thread.
+        /// </summary>
+        internal static void answerConnectDialogs()
+        {
+            System.Windows.Forms.Timer user = new System.Windows.Forms.Timer() { Interval = 100 };
+            user.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Text.StartsWith("Connecting to debugger") && f.Visible && f.Tag == null)
+                    {
+                        f.Tag = f;
+                        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { EventArgs.Empty });
+                    }
+                    if (f.Text.StartsWith("Connected to debugger"))
+                    {
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            user.Start();
         }
 
         /// <summary>
@@ -208,6 +218,52 @@ namespace Program.Tests
                 device.GetStream().Write(messages, 0, messages.Length);
                 waitFor(() => status() == "Ended dbg");
             }
+        }
+    }
+
+    /// <summary>
+    /// The client's connection alone, to a debugger that answers only once it has the client's
+    /// handshake and then closes the connection.
+    /// </summary>
+    [Collection("Designer windows")]
+    public class DebuggerConnectionTests
+    {
+        [Fact]
+        public void HandshakeIsSentAndTheDebuggersCloseEndsTheConnection()
+        {
+            TcpListener debugger = new TcpListener(IPAddress.Loopback, 0);
+            debugger.Start();
+            string handshake = null;
+            Thread peer = new Thread(() =>
+            {
+                using (TcpClient device = debugger.AcceptTcpClient())
+                {
+                    device.ReceiveTimeout = 5000;
+                    try { handshake = new StreamReader(device.GetStream()).ReadLine(); } catch (IOException) { }
+                    StreamWriter writer = new StreamWriter(device.GetStream());
+                    writer.WriteLine("HANDSHAKE");
+                    writer.Flush();
+                }
+            });
+            peer.Start();
+            DebuggerTCPClient client = null;
+            Thread ui = new Thread(() =>
+            {
+                Form host = new Form();
+                IntPtr handle = host.Handle;
+                DebuggerTests.answerConnectDialogs();
+                client = new DebuggerTCPClient(new LuaExtendedDebugger(), host);
+                client.Connect("127.0.0.1", ((IPEndPoint)debugger.LocalEndpoint).Port);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(20000));
+            Assert.True(peer.Join(10000));
+            debugger.Stop();
+
+            Assert.Equal("HANDSHAKE|WM", handshake);
+            Thread reader = (Thread)typeof(DebuggerTCPClient).GetField("socketreaderthread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+            Assert.True(reader.Join(5000));
         }
     }
 }

@@ -112,19 +112,22 @@ namespace LuaInterfaceLite.Debugger
         }
 
         /// <summary>
-        /// Any earlier reader thread is aborted first, so only one thread at a time reads the
-        /// socket and sets errMsg.
+        /// Any earlier reader thread is aborted first, its connection closed and its end waited
+        /// for, so only one thread at a time reads the socket and sets errMsg, and its closing
+        /// end() cannot reach the new connection.
         /// </summary>
         public void ReConnect()
         {
             errMsg = null;
             if (socketreaderthread != null)
             {
+                end();
                 try
                 {
                  socketreaderthread.Abort();
                 }
                 catch(Exception){}
+                socketreaderthread.Join();
             }
             socketreaderthread = new Thread(new ThreadStart(run));
 
@@ -285,7 +288,7 @@ namespace LuaInterfaceLite.Debugger
                     // below takes the debugger's reply and discards it without checking its
                     // content.
                     m_Writer.WriteLine("HANDSHAKE|WM");
-                    stream.Flush();
+                    m_Writer.Flush();
 
                     Thread.Sleep(400);
 
@@ -296,13 +299,16 @@ namespace LuaInterfaceLite.Debugger
                     // to the debugger before it has answered.
                     ConnectDisconnect(true);
                     InitDebugger();
-                    // The loop ends only when ReadLine throws a SocketException or IOException;
-                    // any other exception leaves through the finally block and is not caught here.
+                    // The loop ends at the end of the stream, or when ReadLine throws a
+                    // SocketException or IOException; any other exception leaves through the
+                    // finally block and is not caught here.
                     while (true)
                     {
-                        // ReadLine returns null at end of stream; the null is queued and stops the
-                        // dequeue loop in processCommands without ending this loop.
+                        // ReadLine returns null at end of stream: the debugger has closed the
+                        // connection.
                         string o1 = rd.ReadLine();
+                        if (o1 == null)
+                            break;
                         enqueueCommand(o1);
                     }
 
