@@ -265,5 +265,15 @@ namespace Program.Tests
 
             Assert.Throws<CrcException>(() => new XMLData().receive(new MemoryStream(bytes), null));
         }
+
+        [Fact]
+        public void BundleStartsWithTextOfItsOwnBytesOnly()
+        {
+            XMLData bundle = new XMLData();
+            bundle.setXml("<café/>");
+
+            Assert.True(bundle.equals("<café"));
+            Assert.False(bundle.equals("<café/><more/>"));
+        }
     }
 }

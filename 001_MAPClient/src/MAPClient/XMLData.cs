@@ -93,8 +93,11 @@ namespace MAPClient {
 		/// <returns>Wether or not this equals the given value.</returns>
 		public bool equals(string val) {
 			if(xmlData == null) return false;
-			// Compares val with a prefix of the stored bytes, using val.Length as the byte count.
-			string currData = Encoding.UTF8.GetString(xmlData, 0, val.Length);
+			// Compares val with a prefix of the stored bytes as long as val's own UTF-8 bytes; data
+			// shorter than that cannot equal it.
+			int length = Encoding.UTF8.GetByteCount(val);
+			if(length > xmlData.Length) return false;
+			string currData = Encoding.UTF8.GetString(xmlData, 0, length);
 			return (currData == val);
 		}
 		/// <summary>
