@@ -171,6 +171,22 @@ namespace Program.Tests
             Assert.True(bmp.GetPixel(bmp.Width - 5, 5).B > 200 && bmp.GetPixel(bmp.Width - 5, 5).R < 50);
         }
 
+        /// <summary>
+        /// The preview's zoom mark takes the inverse of the picture's average colour, 127 less each
+        /// channel.
+        /// </summary>
+        [Fact]
+        public void PreviewMarkColourFollowsThePicture()
+        {
+            Bitmap bmp = new Bitmap(7, 3, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(bmp))
+                g.Clear(Color.FromArgb(10, 20, 30));
+            ThumbnailViewer viewer = new ThumbnailViewer();
+            viewer.setImage(bmp);
+
+            Assert.Equal(Color.FromArgb(128, 117, 107, 97), viewer.MarkColor);
+        }
+
         [Fact]
         public void CameraPictureIsImportedIntoTheFieldAndSavedInTheRecord()
         {

@@ -327,7 +327,7 @@ namespace MAPClient
         /// </summary>
         public static Color GetDominantColor(Bitmap bmp, bool includeAlpha)
         {
-            System.Drawing.Imaging.BitmapData lockedData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            System.Drawing.Imaging.BitmapData lockedData = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             
             int stride;
             IntPtr ptr;
