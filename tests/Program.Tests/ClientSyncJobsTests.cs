@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -182,6 +183,33 @@ namespace Program.Tests
             UserMessageException e = Assert.Throws<UserMessageException>(() => get(jobs, "Get"));
             Assert.Equal("Logon failed, unknown username", e.Message);
             Assert.Equal(0, jobs.getDataTable("Jobs").getNumRecords());
+        }
+
+        /// <summary>
+        /// A fatal reply ("*LOCKOUT") ends the background queue, which says so.
+        /// </summary>
+        [Fact]
+        public void FatalReplyEndsTheBackgroundQueue()
+        {
+            int shown = 0;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form form in new List<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()))
+                    if (form.GetType().Name == "MessageBoxForm") { shown++; form.Close(); }
+            };
+            timer.Start();
+            AppData jobs = start(" lockout");
+            Thread queue = (Thread)typeof(SynchQueue).GetField("theThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SynchQueue.getSynchQueue());
+            mapAction action = new mapAction();
+            action.action = mapActionTypes.Synch;
+            action.actionstring = "Get";
+            BravinixTrigger.executeAction(action, new ActionData(null, null, screen().getAppInstance(), screen(), screen()), false);
+
+            pump(300, () => queue.IsAlive);
+            timer.Stop();
+            Assert.False(queue.IsAlive);
+            Assert.Equal(1, shown);
         }
 
         [Fact]

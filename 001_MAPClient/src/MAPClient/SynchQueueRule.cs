@@ -85,7 +85,7 @@ namespace MAPClient
                                             return false;
                                         }
                                     }
-                                    return true;
+                                    return !fatalerror;
 
                                 }
 
