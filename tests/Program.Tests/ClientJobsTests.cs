@@ -260,6 +260,11 @@ namespace Program.Tests
             new UpdatePasswordThread(screen, "ann", "secret").run();
             Assert.Equal("ann", MapApp.project.getUserName());
             Assert.Equal(MapApp.project.encryptPw("secret"), MapApp.project.getPassword());
+
+            // A reload logs in with them and keeps them.
+            new ReloadThread(MapApp.getApp()).run();
+            Assert.Equal("ann", MapApp.project.getUserName());
+            Assert.Equal(MapApp.project.encryptPw("secret"), MapApp.project.getPassword());
         }
 
         [Fact]

@@ -39,8 +39,8 @@ namespace MAPClient
             HttpReturnData hrd = null;
 
             int tries = 0;
-            userName = null;
-            encryptedPassword = null;
+            userName = MapApp.project.getUserName();
+            encryptedPassword = MapApp.project.getPassword();
 
             while (tries++ < 4)
             {

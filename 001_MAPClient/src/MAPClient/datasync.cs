@@ -948,8 +948,8 @@ namespace MAPClient
 
 
         /// <summary>
-        /// When in the foreground, the prompt is posted to the UI thread and this method does not
-        /// wait for it. error is then still empty, so no exception is thrown here.
+        /// When in the foreground, the prompt runs on the UI thread and InvokeLater waits for it, so
+        /// its error text is thrown here as in the background.
         /// </summary>
         private void handleUnauthorized(UserUnauthorizedException e)
         {
@@ -969,7 +969,7 @@ namespace MAPClient
         
         private void handleUnauthorizedMainThread(StringBuilder error, UserUnauthorizedException e)
         {
-            // Counts each failure, including those handled asynchronously.
+            // Counts each failure.
             MapApp.project.loginTries++;
             try
             {
