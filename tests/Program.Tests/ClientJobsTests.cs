@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -351,6 +352,24 @@ namespace Program.Tests
             GpsThread.stopGPS();
 
             Assert.StartsWith("51.5", where.getText());
+        }
+
+        [Fact]
+        public void GpsPositionKeepsItsDecimalPointsOnADeviceThatWritesDecimalCommas()
+        {
+            CultureInfo culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                GpsPositionFillsTheLocationField();
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
+            TextBoxField where = (TextBoxField)((BravinixPanelScreen)MapApp.getApp().getActiveScreenInterface()).getField("Where");
+            Assert.Equal("51.500000,-0.125000", where.getText());
+            Assert.Equal(new double[] { 51.5, -0.125 }, GpsThread.parseLocationStringDouble(where.getText()));
         }
     }
 }

@@ -262,10 +262,9 @@ namespace MAPClient
 		{ 
 			double lat = position.dbLatitude; 
 
-			// Six decimals, e.g. "12.345678,-98.765432". Formatting uses the current culture, so a
-			// comma decimal separator gives more than two tokens and the parse methods return
-			// zeros.
-			return lat.ToString("F6") + "," + position.dbLongitude.ToString("F6"); 
+			// Six decimals, e.g. "12.345678,-98.765432", always with a decimal point so that the
+			// comma only separates the two values.
+			return lat.ToString("F6", System.Globalization.CultureInfo.InvariantCulture) + "," + position.dbLongitude.ToString("F6", System.Globalization.CultureInfo.InvariantCulture); 
 		} 
 
 		/** 
@@ -359,14 +358,14 @@ namespace MAPClient
 			{ 
 				try 
 				{ 
-					loc[0] = double.Parse(tokens[0]); 
+					loc[0] = double.Parse(tokens[0], System.Globalization.CultureInfo.InvariantCulture); 
 				} 
 				catch (Exception) 
 				{ 
 				} 
 				try 
 				{ 
-					loc[1] = double.Parse(tokens[1]); 
+					loc[1] = double.Parse(tokens[1], System.Globalization.CultureInfo.InvariantCulture); 
 				} 
 				catch (Exception) 
 				{ 
@@ -390,14 +389,14 @@ namespace MAPClient
 				try 
 				{ 
 					// Scaled by 100000 and truncated, e.g. "45.123456" gives 4512345.
-					loc[0] = (int)(double.Parse(tokens[0]) * 100000); 
+					loc[0] = (int)(double.Parse(tokens[0], System.Globalization.CultureInfo.InvariantCulture) * 100000); 
 				} 
 				catch (Exception) 
 				{ 
 				} 
 				try 
 				{ 
-					loc[1] = (int)(double.Parse(tokens[1]) * 100000); 
+					loc[1] = (int)(double.Parse(tokens[1], System.Globalization.CultureInfo.InvariantCulture) * 100000); 
 				} 
 				catch (Exception) 
 				{ 

@@ -372,7 +372,7 @@ namespace MAPClient
             double[] loc = GpsThread.parseLocationStringDouble(gpsLocation);
             try
             {
-                location = loc[0] + "," + loc[1];
+                location = loc[0].ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + loc[1].ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 // Requests a 200x200 roadmap at zoom 14, centred on the point with a marker at the
                 // same point.
