@@ -16,6 +16,7 @@ SQL
 PGPASSWORD=maptest psql -q -h 127.0.0.1 -U maptest maptest <<'SQL'
 CREATE TABLE customers (id integer PRIMARY KEY, name varchar(40), balance real, created timestamp, photo bytea);
 CREATE TABLE orderlines (orderid integer, line integer, qty integer, PRIMARY KEY (orderid, line));
+CREATE TABLE readings (id integer PRIMARY KEY, weight double precision);
 SQL
 
 mysql <<'SQL'
@@ -28,4 +29,5 @@ GRANT ALL ON maptest.* TO 'maptest'@'localhost', 'maptest'@'127.0.0.1';
 USE maptest;
 CREATE TABLE customers (id integer PRIMARY KEY, name varchar(40), balance double, created datetime, photo blob);
 CREATE TABLE orderlines (orderid integer, line integer, qty integer, PRIMARY KEY (orderid, line));
+CREATE TABLE readings (id integer PRIMARY KEY, weight double);
 SQL

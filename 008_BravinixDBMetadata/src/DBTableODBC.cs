@@ -154,7 +154,7 @@ namespace Bravinix.DBMetadata
 				{
 					// Oracle compares the name as stored, so tblName must already be in the stored
 					// case.
-					string getfields = "Select column_name, data_type from all_tab_cols where table_name ='" + escapeLiteral(tblName) + "';";
+					string getfields = "Select column_name, data_type from all_tab_cols where table_name ='" + escapeLiteral(tblName) + "'";
 					OdbcCommand cmd = new OdbcCommand(getfields, db.conn);
 					OdbcDataReader rdr = null;
 					try
@@ -240,6 +240,7 @@ namespace Bravinix.DBMetadata
 							{
 							}
 						}
+						isLoading = false;
 					}
 					catch (Exception x)
 					{
@@ -330,9 +331,9 @@ namespace Bravinix.DBMetadata
 			DataUtils.columnTypes attType = DataUtils.columnTypes.AttributeTypeStr;
 			// Lower-casing lets driver type names in either case match.
 			strInput = strInput.ToLower();
-			if(strInput.StartsWith("float"))
+			if(strInput.StartsWith("float") || strInput.StartsWith("double") || strInput.StartsWith("real") || strInput.StartsWith("decimal"))
 				attType = DataUtils.columnTypes.AttributeTypeFloat;
-			else if(strInput.StartsWith("int"))
+			else if(strInput.StartsWith("int") || strInput.StartsWith("bigint") || strInput.StartsWith("numeric"))
 				attType = DataUtils.columnTypes.AttributeTypeINT;
 			else if(strInput.StartsWith("char"))
 				attType = DataUtils.columnTypes.AttributeTypeStr;

@@ -126,7 +126,7 @@ namespace Bravinix.DBMetadata
 		private void addField(string colName, string fType, bool index)
 		{			
 			DataUtils.columnTypes colType; 
-			if(fType == "real" || fType == "float" || fType == "decimal" )
+			if(fType == "real" || fType == "float" || fType == "decimal" || fType == "double precision")
 				colType = DataUtils.columnTypes.AttributeTypeFloat;
 			else if(fType.Contains("int") || fType == "numeric" || fType == "bool")
 				colType = DataUtils.columnTypes.AttributeTypeINT;

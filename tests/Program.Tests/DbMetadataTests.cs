@@ -48,6 +48,7 @@ namespace Program.Tests
             Assert.Contains("orderlines", tables);
             Assert.Equal("balance:real created:date id:integer* name:text photo:blob", describe(db.getTableFields("customers", null, false)));
             Assert.Equal("line:integer* orderid:integer* qty:integer", describe(db.getTableFields("orderlines", null, false)));
+            Assert.Equal("id:integer* weight:real", describe(db.getTableFields("readings", null, false)));
             Assert.Equal("balance:real name:text", describe(db.getTableFields("rich", "select name, balance from customers where balance > 100", true)));
         }
 
@@ -57,6 +58,7 @@ namespace Program.Tests
             DBDatabase db = project(mapServerType.ODBC, string.Format(odbc, "maptest")).getDbDatabase();
             Assert.Contains("orderlines", db.getTableNames());
             Assert.Equal("line:integer* orderid:integer* qty:integer", describe(db.getTableFields("orderlines", null, false)));
+            Assert.Contains("balance:real", describe(db.getTableFields("customers", null, false)));
         }
 
         [Fact]
