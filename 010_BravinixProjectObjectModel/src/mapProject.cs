@@ -1194,7 +1194,9 @@ namespace Bravinix.ProjectObjectModel {
                 if (err.InnerException != null) msg += err.InnerException.Message;
                 if (msg != "Could not find a part of the path.")
                     System.Windows.Forms.MessageBox.Show("Error saving project, " + msg);
-                System.IO.File.Move(tempfile, localPath);
+                // The copy of the original is put back only once it has been written.
+                if (new System.IO.FileInfo(tempfile).Length > 0)
+                    System.IO.File.Copy(tempfile, localPath, true);
                 return false;
             }
             finally
@@ -1237,7 +1239,8 @@ namespace Bravinix.ProjectObjectModel {
                 if (err.InnerException != null) msg += err.InnerException.Message;
                 if (msg != "Could not find a part of the path.")
                     System.Windows.Forms.MessageBox.Show("Error saving project, " + msg);
-                System.IO.File.Move(tempfile, associatedDeployProject.localPath);
+                if (new System.IO.FileInfo(tempfile).Length > 0)
+                    System.IO.File.Copy(tempfile, associatedDeployProject.localPath, true);
                 return false;
             }
             finally

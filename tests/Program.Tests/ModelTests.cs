@@ -55,6 +55,29 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void SaveThatFailsLeavesTheSavedProjectAsItWas()
+        {
+            LicenseActivation.curLicense = new LicenseActivation("not a key");
+            string path = Path.Combine(Path.GetTempPath(), "modeltest" + Guid.NewGuid().ToString("N") + ".map");
+            mapProject p = newProject(path);
+            Assert.True(p.save(false));
+            byte[] saved = File.ReadAllBytes(path);
+            // A field of a type the project file cannot hold fails the save; its message is closed.
+            p.applications.application[0].forms = new mapOption[] { new mapOption() { tabs = new mapTabs() { tab = new mapTab[] { new mapTab() { fields = new mapFields() { Items = new object[] { "not a field" } } } } } } };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (System.Windows.Forms.Form form in new List<System.Windows.Forms.Form>(System.Linq.Enumerable.Cast<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms)))
+                    form.Close();
+            };
+            timer.Start();
+
+            Assert.False(p.save(false));
+            timer.Stop();
+            Assert.Equal(saved, File.ReadAllBytes(path));
+        }
+
+        [Fact]
         public void CheckReportsAnApplicationWithoutForms()
         {
             mapProject p = newProject(null);
