@@ -193,10 +193,8 @@ namespace Bravinix.AppBuilder.Library
 		]
 		public MapMenuItemProperty[] MapsMenuItems
 		{
-			// These accessors read and write contactmenuitems, so this property shares its data
-			// with ContactsMenuItems.
-			get { return MapConvert.MapObjectArrayToMapPropertyArray<MapMenuItemProperty, mapMenuItem>(_mapApplication.contactmenuitems); }
-			set { _mapApplication.contactmenuitems = MapConvert.MapPropertyArrayToMapObjectArray<mapMenuItem, MapMenuItemProperty>(value); }
+			get { return MapConvert.MapObjectArrayToMapPropertyArray<MapMenuItemProperty, mapMenuItem>(_mapApplication.mapsmenuitems); }
+			set { _mapApplication.mapsmenuitems = MapConvert.MapPropertyArrayToMapObjectArray<mapMenuItem, MapMenuItemProperty>(value); }
 		}
 
 		[Category("External Menu Items"),

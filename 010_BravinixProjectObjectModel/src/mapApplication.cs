@@ -21,6 +21,8 @@ public class mapApplication : mapObject {
 
     private mapMenuItem[] calendarmenuitemsField;
 
+    private mapMenuItem[] mapsmenuitemsField;
+
     private mapAction[] incomingcalleventField;
 
     private mapAction[] answeredcalleventField;
@@ -148,6 +150,22 @@ public class mapApplication : mapObject {
                     project.dirty = true;
             this.calendarmenuitemsField = value;
             notifyChange("calendarmenuitemsField");;
+        }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlArrayItemAttribute("menuitem", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=false)]
+    [System.Xml.Serialization.XmlArrayAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+    public mapMenuItem[] mapsmenuitems {
+        get {
+            return this.mapsmenuitemsField;
+        }
+        set {
+            if (project != null)
+                if (this.mapsmenuitemsField != value)
+                    project.dirty = true;
+            this.mapsmenuitemsField = value;
+            notifyChange("mapsmenuitemsField");;
         }
     }
     
@@ -599,6 +617,10 @@ public class mapApplication : mapObject {
             foreach (mapMenuItem item in calendarmenuitems) {
                 item.getResourceStrings(resourceids, create);
             }
+        if (mapsmenuitems != null)
+            foreach (mapMenuItem item in mapsmenuitems) {
+                item.getResourceStrings(resourceids, create);
+            }
         if(incomingcallevent != null)
             foreach (mapAction item in incomingcallevent) {
                 item.getResourceStrings(resourceids, create);
@@ -622,6 +644,10 @@ public class mapApplication : mapObject {
             }
         if (calendarmenuitems != null)
             foreach (mapMenuItem item in calendarmenuitems) {
+                item.removeResourceStrings(remove);
+            }
+        if (mapsmenuitems != null)
+            foreach (mapMenuItem item in mapsmenuitems) {
                 item.removeResourceStrings(remove);
             }
         if (incomingcallevent != null)
@@ -672,6 +698,10 @@ public class mapApplication : mapObject {
             }
         if (calendarmenuitems != null)
             foreach (mapMenuItem item in calendarmenuitems) {
+                item.setParentReferences(this);
+            }
+        if (mapsmenuitems != null)
+            foreach (mapMenuItem item in mapsmenuitems) {
                 item.setParentReferences(this);
             }
         if (incomingcallevent != null)

@@ -445,6 +445,7 @@ namespace Program.Tests
                 set("Project Name", "Shop2");
                 pick(tree, "Application: Sales");
                 set("Name", "Sales2");
+                set("Maps Menu Items", new MapMenuItemProperty[] { new MapMenuItemProperty(new mapMenuItem() { label = "Route" }) });
                 pick(tree, "Main");
                 set("BackColor", mapColors.LightGray);
                 pick(tree, "Send");
@@ -457,6 +458,8 @@ namespace Program.Tests
             Assert.Empty(shown);
             Assert.Equal(new string[] { "Shop2", "Sales2", "LightGray", "Sep1", "2", "1" },
                 new string[] { project.name, project.applications.application[0].name, ((mapGuiObject)main.colors).BackColor.ToString(), main.contextmenus[0].menutype.ToString(), grid.shortcut, field.shortcut });
+            Assert.Null(project.applications.application[0].contactmenuitems);
+            Assert.Equal("Route", project.applications.application[0].mapsmenuitems[0].label);
         }
 
         static GridItem gridItem(PropertyGrid page, string label)
