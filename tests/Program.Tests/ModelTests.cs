@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Bravinix.ProjectObjectModel;
 using Bravinix.Utils;
 using Xunit;
@@ -64,10 +66,10 @@ namespace Program.Tests
             byte[] saved = File.ReadAllBytes(path);
             // A field of a type the project file cannot hold fails the save; its message is closed.
             p.applications.application[0].forms = new mapOption[] { new mapOption() { tabs = new mapTabs() { tab = new mapTab[] { new mapTab() { fields = new mapFields() { Items = new object[] { "not a field" } } } } } } };
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            Timer timer = new Timer() { Interval = 100 };
             timer.Tick += delegate
             {
-                foreach (System.Windows.Forms.Form form in new List<System.Windows.Forms.Form>(System.Linq.Enumerable.Cast<System.Windows.Forms.Form>(System.Windows.Forms.Application.OpenForms)))
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     form.Close();
             };
             timer.Start();
